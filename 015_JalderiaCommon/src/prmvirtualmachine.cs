@@ -1,0 +1,8 @@
+using Microsoft.Win32;
+
+using Jalderia.Common;
+
+//---------------------------------------------------------------------------
+namespace Jalderia.Common
+{
+}

@@ -1,0 +1,19 @@
+using Vim25Api;
+
+namespace ZENRATEC.Util.VSphere.V51h
+{
+    /// <summary>
+    /// Virtual machine adapter that adds nothing; all behaviour comes from V51v.
+    /// </summary>
+    internal class VsVirtualMachine : V51v.VsVirtualMachine
+    {
+        #region public functions
+
+        public VsVirtualMachine(VsUtil vsUtil, ManagedObjectReference vimMor)
+            : base(vsUtil, vimMor)
+        {
+        }
+
+        #endregion
+    }
+}

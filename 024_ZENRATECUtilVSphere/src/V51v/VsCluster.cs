@@ -1,0 +1,12 @@
+using System.Collections.Concurrent;
+using AppUtil;
+using log4net;
+using Vim25Api = Vmware.Vim;
+
+namespace ZENRATEC.Util.VSphere.V51v {
+    internal class VsCluster : ZENRATEC.Util.VSphere.VsCluster {
+        public VsCluster(VsUtil vsUtil, Vim25Api.ManagedObjectReference vimMor)
+            : base(vsUtil, vimMor) {
+        }
+    }
+}
