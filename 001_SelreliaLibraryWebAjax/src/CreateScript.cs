@@ -41,7 +41,7 @@ namespace Selrelia.Library.Web.Ajax
 
         public override string GetPageContent()
         {
-            Assembly asm = AjaxScriptPageHandler.GetAssembly(this.ClassName);
+            Assembly asm = this.GetAssembly(this.ClassName);
             if (asm == null) { throw new AssemblyNotFoundException(); }
             StringBuilder result = new StringBuilder();
             result.AppendLine("Utility.CreateClass('" + this.ClassName + "', {");

@@ -30,12 +30,12 @@ namespace ELLEDEX.Monitor.Update
 		{
 			get
 			{
-				string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase).Substring(6);
+				string path = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 
 				// Callers append file and folder names straight onto this path, so it must end
-				// with a backslash.
-				if (!path.EndsWith("\\"))
-					path += "\\";
+				// with a directory separator.
+				if (!path.EndsWith(Path.DirectorySeparatorChar.ToString()))
+					path += Path.DirectorySeparatorChar;
 
 				return path;
 			}

@@ -106,9 +106,9 @@ namespace Jalderia.Common
         /// </summary>
         public static bool StateTransit(JalderiaTaskState taskCurrentState, JalderiaTaskCommand taskCommand, out JalderiaTaskState taskNewState)
         {
-            if (taskCommand == JalderiaTaskCommand.None)
+            if (taskCommand == JalderiaTaskCommand.Submit)
             {
-                // None only submits a freshly created task.
+                // Submit only submits a freshly created task.
                 if (taskCurrentState == JalderiaTaskState.Created)
                 {
                     taskNewState = JalderiaTaskState.Submitted;
