@@ -97,7 +97,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
 		/// <returns>
 		/// The amazon EC2 API client.
 		/// </returns>
-		public AmazonEC2 GetEC2Client(string region)
+		public IAmazonEC2 GetEC2Client(string region)
 		{
 			this.Validate();
 
@@ -111,7 +111,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
 		/// <returns>
 		/// The amazon EC2 API client.
 		/// </returns>
-		public AmazonEC2 GetEC2Client(RegionEndpoint endpoint = null)
+		public IAmazonEC2 GetEC2Client(RegionEndpoint endpoint = null)
 		{
 			this.Validate();
 

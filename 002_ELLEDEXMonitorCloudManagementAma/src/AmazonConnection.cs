@@ -8,6 +8,8 @@ using Amazon.EC2;
 using Amazon.EC2.Model;
 using ELLEDEX.Monitor.CloudManagement.Amazon.Types;
 using ELLEDEX.Monitor.CloudManagement.Amazon.Utils;
+using Region = ELLEDEX.Monitor.CloudManagement.Amazon.Types.Region;
+using Instance = ELLEDEX.Monitor.CloudManagement.Amazon.Types.Instance;
 
 namespace ELLEDEX.Monitor.CloudManagement.Amazon
 {
@@ -57,7 +59,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
                 using (var client = factory.GetEC2Client(RegionEndpoint.APNortheast1))
                 {
                     var response = client.DescribeRegions(new DescribeRegionsRequest());
-                    var output = ServerTypesConverter.ConvertRegions(response.DescribeRegionsResult.Region);
+                    var output = ServerTypesConverter.ConvertRegions(response.DescribeRegionsResult.Regions);
                     result.Items = output;
                 }
                 cacheStore.SetRegions(result);
@@ -113,7 +115,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
                                 client.DescribeSecurityGroups(new DescribeSecurityGroupsRequest());
                             if (response != null && response.DescribeSecurityGroupsResult != null)
                             {
-                                result.Groups.AddRange(ServerTypesConverter.ConvertSecurityGroups(response.DescribeSecurityGroupsResult.SecurityGroup, new Region(reg.Name, reg.Identifier, reg.Endpoint)));
+                                result.Groups.AddRange(ServerTypesConverter.ConvertSecurityGroups(response.DescribeSecurityGroupsResult.SecurityGroups, new Region(reg.Name, reg.Identifier, reg.Endpoint)));
                             }
                         }
                     }
@@ -130,7 +132,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
                     var response = client.DescribeSecurityGroups(new DescribeSecurityGroupsRequest());
                     if (response != null && response.DescribeSecurityGroupsResult != null)
                     {
-                        result.Groups.AddRange(ServerTypesConverter.ConvertSecurityGroups(response.DescribeSecurityGroupsResult.SecurityGroup, region));
+                        result.Groups.AddRange(ServerTypesConverter.ConvertSecurityGroups(response.DescribeSecurityGroupsResult.SecurityGroups, region));
                     }
                 }
             }
@@ -157,9 +159,9 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
                             var response =
                                 client.DescribeInstances(new DescribeInstancesRequest());
                             if (response != null && response.DescribeInstancesResult != null &&
-                                response.DescribeInstancesResult.Reservation.Count > 0)
+                                response.DescribeInstancesResult.Reservations.Count > 0)
                             {
-                                result.Items.AddRange(ServerTypesConverter.ConvertInstances(response.DescribeInstancesResult.Reservation, new Region(reg.Name, reg.Identifier, reg.Endpoint)));
+                                result.Items.AddRange(ServerTypesConverter.ConvertInstances(response.DescribeInstancesResult.Reservations, new Region(reg.Name, reg.Identifier, reg.Endpoint)));
                             }
                         }
                     }
@@ -177,10 +179,10 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
                 {
                     var response = client.DescribeInstances(new DescribeInstancesRequest());
                     if (response != null && response.DescribeInstancesResult != null &&
-                        response.DescribeInstancesResult.Reservation.Count > 0)
+                        response.DescribeInstancesResult.Reservations.Count > 0)
                     {
                         result.Items.AddRange(ServerTypesConverter.ConvertInstances(
-                            response.DescribeInstancesResult.Reservation, region));
+                            response.DescribeInstancesResult.Reservations, region));
                     }
                 }
             }
@@ -208,13 +210,13 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
                 {
                     case InstanceCommand.Stop:
                         var stopRequest = new StopInstancesRequest();
-                        stopRequest.InstanceId.Add(instance.InstanceId);
+                        stopRequest.InstanceIds.Add(instance.InstanceId);
                         stopRequest.Force = force;
                         client.StopInstances(stopRequest);
                         break;
                     case InstanceCommand.Reboot:
                         var rebootRequest = new RebootInstancesRequest();
-                        rebootRequest.InstanceId.Add(instance.InstanceId);
+                        rebootRequest.InstanceIds.Add(instance.InstanceId);
                         client.RebootInstances(rebootRequest);
                         break;
                     // Run launches one new instance that copies this instance's image, type, IP,
@@ -229,27 +231,27 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
                         runRequest.PrivateIpAddress = instance.PrivateIPAddress;
                         runRequest.KeyName = instance.KeyName;
                         runRequest.KernelId = instance.KernelId;
-                        runRequest.SecurityGroup.AddRange(instance.SecurityGroups);
+                        runRequest.SecurityGroups.AddRange(instance.SecurityGroups);
                         client.RunInstances(runRequest);
                         break;
                     case InstanceCommand.Unmonitor:
                         var unmonitorRequest = new UnmonitorInstancesRequest();
-                        unmonitorRequest.InstanceId.Add(instance.InstanceId);
+                        unmonitorRequest.InstanceIds.Add(instance.InstanceId);
                         client.UnmonitorInstances(unmonitorRequest);
                         break;
                     case InstanceCommand.Monitor:
                         var monitorRequest = new MonitorInstancesRequest();
-                        monitorRequest.InstanceId.Add(instance.InstanceId);
+                        monitorRequest.InstanceIds.Add(instance.InstanceId);
                         client.MonitorInstances(monitorRequest);
                         break;
                     case InstanceCommand.Terminate:
                         var terminateRequest = new TerminateInstancesRequest();
-                        terminateRequest.InstanceId.Add(instance.InstanceId);
+                        terminateRequest.InstanceIds.Add(instance.InstanceId);
                         client.TerminateInstances(terminateRequest);
                         break;
                     case InstanceCommand.Start:
                         var startRequest = new StartInstancesRequest();
-                        startRequest.InstanceId.Add(instance.InstanceId);
+                        startRequest.InstanceIds.Add(instance.InstanceId);
                         client.StartInstances(startRequest);
                         break;
                 }
@@ -263,17 +265,17 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
         public Instance GetInstance(string instanceId, Region region = null)
         {
             var request = new DescribeInstancesRequest();
-            request.InstanceId.Add(instanceId);
+            request.Filters.Add(new Filter("instance-id", new List<string> { instanceId }));
             if (region != null)
             {
                 using (var client = factory.GetEC2Client(region.Identifier))
                 {
                     var response = client.DescribeInstances(request);
                     if (response != null && response.DescribeInstancesResult != null &&
-                        response.DescribeInstancesResult.Reservation.Count > 0)
+                        response.DescribeInstancesResult.Reservations.Count > 0)
                     {
                         var regionalInstance =
-                            ServerTypesConverter.ConvertInstances(response.DescribeInstancesResult.Reservation,
+                            ServerTypesConverter.ConvertInstances(response.DescribeInstancesResult.Reservations,
                                                                   region).FirstOrDefault();
                         return regionalInstance;
                     }
@@ -288,9 +290,9 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon
                     {
                         var response = client.DescribeInstances(request);
                         if (response == null || response.DescribeInstancesResult == null ||
-                            response.DescribeInstancesResult.Reservation.Count == 0) continue;
+                            response.DescribeInstancesResult.Reservations.Count == 0) continue;
                         var regionalInstance =
-                            ServerTypesConverter.ConvertInstances(response.DescribeInstancesResult.Reservation,
+                            ServerTypesConverter.ConvertInstances(response.DescribeInstancesResult.Reservations,
                                                                   new Region(reg.Name, reg.Identifier, reg.Endpoint)).
                                 FirstOrDefault();
                         return regionalInstance;

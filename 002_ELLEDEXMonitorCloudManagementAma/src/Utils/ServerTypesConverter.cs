@@ -29,11 +29,11 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon.Utils
                 securityGroupCopy.VPCID = awsSecurityGroup.VpcId;
                 securityGroupCopy.GroupID = awsSecurityGroup.GroupId;
                 securityGroupCopy.GroupName = awsSecurityGroup.GroupName;
-                securityGroupCopy.GroupDescription = awsSecurityGroup.GroupDescription;
+                securityGroupCopy.GroupDescription = awsSecurityGroup.Description;
                 // The helper converters never return null, which lets ToString format these
                 // collections without null checks.
-                securityGroupCopy.Tags = ConvertTags(awsSecurityGroup.Tag);
-                securityGroupCopy.IPPermissions = ConvertIPPermissions(awsSecurityGroup.IpPermission);
+                securityGroupCopy.Tags = ConvertTags(awsSecurityGroup.Tags);
+                securityGroupCopy.IPPermissions = ConvertIPPermissions(awsSecurityGroup.IpPermissions);
                 securityGroupCopy.IPPermissionsEgress = ConvertIPPermissions(awsSecurityGroup.IpPermissionsEgress);
                 securityGroupCopy.Region = region;
 
@@ -70,12 +70,12 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon.Utils
             {
                 // One reservation can hold several instances, and each instance produced here
                 // repeats that reservation's ids.
-                foreach (var awsInstance in reservation.RunningInstance)
+                foreach (var awsInstance in reservation.Instances)
                 {
                     var instanceCopy = new Instance();
                     // The key match is case-sensitive. Name stays null when there is no "Name" tag
                     // or its value is empty.
-                    var tagName = awsInstance.Tag.FirstOrDefault(i => i.Key == "Name");
+                    var tagName = awsInstance.Tags.FirstOrDefault(i => i.Key == "Name");
                     if (tagName != null && !string.IsNullOrEmpty(tagName.Value))
                     {
                         instanceCopy.Name = tagName.Value;
@@ -90,9 +90,9 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon.Utils
                     instanceCopy.PublicDNSName = awsInstance.PublicDnsName;
                     instanceCopy.StateTransitionReason = awsInstance.StateTransitionReason;
                     instanceCopy.KeyName = awsInstance.KeyName;
-                    instanceCopy.AmiLaunchIndex = awsInstance.AmiLaunchIndex;
+                    instanceCopy.AmiLaunchIndex = awsInstance.AmiLaunchIndex.ToString();
                     instanceCopy.InstanceType = awsInstance.InstanceType;
-                    instanceCopy.LaunchTime = awsInstance.LaunchTime;
+                    instanceCopy.LaunchTime = awsInstance.LaunchTime.ToString();
                     instanceCopy.KernelId = awsInstance.KernelId;
                     instanceCopy.RamdiskId = awsInstance.RamdiskId;
                     instanceCopy.Platform = awsInstance.Platform;
@@ -100,7 +100,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon.Utils
                     instanceCopy.VpcId = awsInstance.VpcId;
                     instanceCopy.PrivateIPAddress = awsInstance.PrivateIpAddress;
                     instanceCopy.SourceDestCheck = awsInstance.SourceDestCheck;
-                    instanceCopy.IPAddress = awsInstance.IpAddress;
+                    instanceCopy.IPAddress = awsInstance.PublicIpAddress;
                     instanceCopy.Architecture = awsInstance.Architecture;
                     instanceCopy.RootDeviceName = awsInstance.RootDeviceName;
                     instanceCopy.RootDeviceType = awsInstance.RootDeviceType;
@@ -112,7 +112,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon.Utils
                     instanceCopy.Region = region;
                     // Holds the group names the instance reports, not converted SecurityGroup
                     // objects.
-                    instanceCopy.SecurityGroups = awsInstance.GroupName;
+                    instanceCopy.SecurityGroups = awsInstance.SecurityGroups.Select(g => g.GroupName).ToList();
 
                     // Placement, InstanceState and StateReason can each be absent. In that case
                     // the matching fields keep their default values.
@@ -122,10 +122,10 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon.Utils
                         instanceCopy.Tenancy = awsInstance.Placement.Tenancy;
                     }
 
-                    if (awsInstance.InstanceState != null)
+                    if (awsInstance.State != null)
                     {
-                        instanceCopy.StateCode = awsInstance.InstanceState.Code;
-                        instanceCopy.StateDescription = awsInstance.InstanceState.Name;
+                        instanceCopy.StateCode = awsInstance.State.Code;
+                        instanceCopy.StateDescription = awsInstance.State.Name;
                     }
 
                     if (awsInstance.StateReason != null)
@@ -241,8 +241,8 @@ namespace ELLEDEX.Monitor.CloudManagement.Amazon.Utils
                 permission.IPProtocol = ipPermission.IpProtocol;
                 permission.FromPort = (int)ipPermission.FromPort;
                 permission.ToPort = (int)ipPermission.ToPort;
-                permission.UserIDGroupPairs = ConvertUserIDGroupPairs(ipPermission.UserIdGroupPair);
-                permission.IPRange = ipPermission.IpRange;
+                permission.UserIDGroupPairs = ConvertUserIDGroupPairs(ipPermission.UserIdGroupPairs);
+                permission.IPRange = ipPermission.IpRanges;
                 permissions.Add(permission);
             }
 
