@@ -1,0 +1,35 @@
+using System;
+using System.Management.Automation;
+using ELLEDEX.Monitor.PowerShellWrapper;
+using Xunit;
+
+public class PowerShellWrapperTests
+{
+	[Fact]
+	public void TerminalReturnsTheCommandsTextAsOneString()
+	{
+		var results = new TerminalModule().Execute("echo one; echo two");
+		Assert.Equal("one\ntwo\n", Assert.Single(results).ToString());
+	}
+
+	[Fact]
+	public void ExchangeReportsTheMissingSnapInOfEachVersion()
+	{
+		var e2007 = Assert.Throws<PSSnapInException>(() => new ExchangeModule(ExchangeVersion.EXCHANGE2007).Execute("Get-Mailbox"));
+		var e2010 = Assert.Throws<PSSnapInException>(() => new ExchangeModule(ExchangeVersion.EXCHANGE2010).Execute("Get-Mailbox"));
+		Assert.Contains("Microsoft.Exchange.Management.PowerShell.Admin", e2007.Message);
+		Assert.Contains("Microsoft.Exchange.Management.PowerShell.E2010", e2010.Message);
+	}
+
+	// Needs the advapi32 stand-in (stubs/advapi32) installed, as .ci/run does.
+	[Fact]
+	public void ImpersonationFailsAtLogonUntilRemoved()
+	{
+		var terminal = new TerminalModule();
+		terminal.SetupImpersonation("CORP", "bob", "secret");
+		var ex = Assert.Throws<Exception>(() => terminal.Execute("echo hi"));
+		Assert.Equal("LogonUser failed with error code : 1326", ex.Message);
+		terminal.RemoveImpersonation();
+		Assert.Equal("hi\n", terminal.Execute("echo hi")[0].ToString());
+	}
+}
