@@ -78,7 +78,7 @@ namespace DatabaseMaintenance
             // Specify the type of device you wish to use for the database backup.
             bkp.Devices.AddDevice(pathName, DeviceType.File);
 
-            ServerConnection sc = new ServerConnection(new SqlConnection(this.connString));
+            ServerConnection sc = new ServerConnection(new Microsoft.Data.SqlClient.SqlConnection(this.connString));
             Server serv = new Server(sc);
 
             bkp.SqlBackup(serv);

@@ -1,0 +1,89 @@
+using System;
+using System.Data.SqlServerCe;
+using System.IO;
+using DatabaseMaintenance;
+using Mono.Data.Sqlite;
+using Xunit;
+
+public class DatabaseSqlCeTests
+{
+    private readonly string file = Path.Combine(Path.GetTempPath(), "dm-" + Guid.NewGuid().ToString("N") + ".sdf");
+    private readonly DatabaseSqlCe db;
+
+    public DatabaseSqlCeTests()
+    {
+        // The database file, made from the shipped schema with two event-log rows.
+        using (var conn = new SqliteConnection("Data Source=" + file))
+        {
+            conn.Open();
+            new SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ralvorix.sql")) +
+                "INSERT INTO TsysConfig VALUES (20, NULL); INSERT INTO tblNtlogMessage VALUES (1, 'started'), (2, 'stopped');" +
+                "INSERT INTO tblNtlog (AssetID, MessageID) VALUES (1, 1), (1, 2);", conn).ExecuteNonQuery();
+        }
+        db = new DatabaseSqlCe("Data Source=" + file + ";Max Database Size=4000;");
+    }
+
+    private object Scalar(string sql)
+    {
+        using (var conn = new SqlCeConnection("Data Source=" + file + ";"))
+        {
+            conn.Open();
+            SqlCeCommand cmd = new SqlCeCommand(sql, conn);
+            return sql.StartsWith("SELECT") ? cmd.ExecuteScalar() : cmd.ExecuteNonQuery();
+        }
+    }
+
+    [Fact]
+    public void InfoShowsFileAndSize()
+    {
+        DatabaseInfo info = db.getInfo();
+        Assert.Equal(file, info.connection);
+        Assert.Equal(Math.Round(new FileInfo(file).Length / 1024d, 2) + " KB", info.size);
+    }
+
+    [Fact]
+    public void VerifiesRepairsAndCompactsKeepingRows()
+    {
+        Assert.True(db.verify());
+        db.repair();
+        db.compact();
+        Assert.True(db.verify());
+        Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM tblNtlog"));
+    }
+
+    [Fact]
+    public void ShrinkGivesBackFreedSpace()
+    {
+        Scalar("INSERT INTO tsysDBobjects VALUES ('big', '" + new string('x', 500000) + "')");
+        Scalar("DELETE FROM tsysDBobjects");
+        long before = new FileInfo(file).Length;
+        db.shrink();
+        Assert.True(new FileInfo(file).Length < before / 4);
+    }
+
+    [Fact]
+    public void BackupCopiesTheFile()
+    {
+        string copy = file + ".bak";
+        db.backup(copy);
+        Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(copy));
+    }
+
+    [Fact]
+    public void TruncateLogsEmptiesBothTablesAndKeepsTheForeignKey()
+    {
+        db.truncateLogs();
+        Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM tblNtlog"));
+        Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM tblNtlogMessage"));
+        Assert.Throws<SqlCeException>(() => Scalar("INSERT INTO tblNtlog (AssetID, MessageID) VALUES (1, 9)"));
+    }
+
+    [Fact]
+    public void TruncateLogsRestoresAMissingForeignKey()
+    {
+        Scalar("ALTER TABLE [tblNtlog] DROP CONSTRAINT [FK_tblntlog_tblntlogmessage]");
+        Assert.Throws<SqlCeException>(() => db.truncateLogs());
+        Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM tblNtlogMessage"));
+        Assert.Throws<SqlCeException>(() => Scalar("INSERT INTO tblNtlog (AssetID, MessageID) VALUES (1, 9)"));
+    }
+}
