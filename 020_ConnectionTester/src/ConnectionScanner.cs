@@ -388,11 +388,20 @@ namespace ConnectionTester
                 print("Scanning WMI..", 0, "");
 
 
-                ConnectionOptions connectionOptions = new ConnectionOptions();
-                if (login != null && password != null)
+                ConnectionOptions connectionOptions = null;
+                try
                 {
-                    connectionOptions.Username = login;
-                    connectionOptions.Password = password;
+                    connectionOptions = new ConnectionOptions();
+                    if (login != null && password != null)
+                    {
+                        connectionOptions.Username = login;
+                        connectionOptions.Password = password;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // Without WMI on this machine (Mono) each WMI step below reports its own failure.
+                    print(ex.Message, 1, "red");
                 }
 
                 //
@@ -730,7 +739,7 @@ namespace ConnectionTester
 
                             bool rundeploy = false;
 
-                            using (TaskService m_objTask = new TaskService(hostname, null, null, null, xpTask))
+                            using (TaskService m_objTask = new TaskService(hostname, null, null, (string)null, xpTask))
                             {
                                 TaskDefinition td = m_objTask.NewTask();
                                 // Task Scheduler 1.2 or later is needed for RunLevel and
@@ -779,7 +788,7 @@ namespace ConnectionTester
 
                             if (rundeploy)
                             {
-                                using (TaskService m_objTask = new TaskService(hostname, null, null, null, xpTask))
+                                using (TaskService m_objTask = new TaskService(hostname, null, null, (string)null, xpTask))
                                 {
                                     if (m_objTask.RootFolder.Tasks.Exists("Deployment Connectiontester"))
                                     {

@@ -55,8 +55,10 @@ namespace TesterCore
                     }
                     // Marked busy under the same lock as the dequeue, so waitAll never sees an
                     // empty queue while a taken job is still unmarked.
-                    threadBusy[threadIndex] = true;
                     task = taskObjects.Dequeue();
+                    // A worker that takes its closing null is not busy; waitAll is woken to recheck.
+                    threadBusy[threadIndex] = task != null;
+                    Monitor.PulseAll(locker);
                 }
 
                 // Each worker consumes exactly one null and exits, which is why one null is queued

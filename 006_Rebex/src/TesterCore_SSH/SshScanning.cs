@@ -230,9 +230,7 @@ namespace TesterCore_SSH
             {
                 res["Error"] = err.Message;
 
-                // Assumes a "ProtocolCode" entry is present in the exception data; if it is
-                // missing, this line throws.
-                res["Errorcode"] = err.Data["ProtocolCode"].ToString();
+                res["Errorcode"] = Convert.ToString(err.Data["ProtocolCode"]);
             }
             catch (Exception err)
             {
