@@ -1,4 +1,4 @@
-namespace vim25Api {
+namespace Vim25Api {
     using System.Diagnostics;
     using System.Xml.Serialization;
     using System;

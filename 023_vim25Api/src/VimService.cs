@@ -1,4 +1,4 @@
-namespace vim25Api {
+namespace Vim25Api {
     using System.Xml.Serialization;
     using System;
     using System.Web.Services.Protocols;

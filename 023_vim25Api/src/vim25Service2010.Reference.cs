@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace vim25Api {
+namespace Vim25Api {
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <summary>
