@@ -336,7 +336,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure
             enrollment.Subject = dn;
             enrollment.Issuer = dn;
             enrollment.NotBefore = DateTime.Now;
-            enrollment.NotAfter = DateTime.Now;
+            enrollment.NotAfter = DateTime.Now.AddYears(10);
             enrollment.X509Extensions.Add((CERTENROLLLib.CX509Extension)ekuExt);
             enrollment.HashAlgorithm = hashobj;
             enrollment.Encode();
@@ -385,8 +385,9 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure
                 this.FireConfigurationTested("Testing configuration...", false, false);
 
                 AzureConnection con = new AzureConnection(this.settings);
-                // Only success matters here; the returned list is ignored.
-                con.ListVirtualMachineInstances();
+                // Only success matters here; the returned list is ignored. The call runs off the UI
+                // thread's synchronization context, on which Mono's WCF client never completes.
+                System.Threading.Tasks.Task.Run(() => con.ListVirtualMachineInstances()).GetAwaiter().GetResult();
 
                 this.FireConfigurationTested("Configuration tested successfully.", true, false);
             }

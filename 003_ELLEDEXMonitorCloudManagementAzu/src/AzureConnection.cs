@@ -8,6 +8,9 @@ using ELLEDEX.Monitor.CloudManagement.Azure.API.Proxy.VM;
 using ELLEDEX.Monitor.CloudManagement.Azure.Types;
 using ELLEDEX.Monitor.CloudManagement.Azure.Types.Cache;
 using ELLEDEX.Monitor.CloudManagement.Azure.Utils;
+using DeploymentSlot = ELLEDEX.Monitor.CloudManagement.Azure.Types.DeploymentSlot;
+using InputEndpoint = ELLEDEX.Monitor.CloudManagement.Azure.Types.InputEndpoint;
+using InstanceEndpoint = ELLEDEX.Monitor.CloudManagement.Azure.Types.InstanceEndpoint;
 
 namespace ELLEDEX.Monitor.CloudManagement.Azure
 {
@@ -19,7 +22,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure
     public class AzureConnection
     {
         #region Attributes
-        private const string SERVICE_URL = "https://management.core.windows.net";
+        private static readonly string SERVICE_URL = System.Configuration.ConfigurationManager.AppSettings["AzureServiceManagementUrl"] ?? "https://management.core.windows.net";
 
         private readonly CacheStore cacheStore = new CacheStore();
 

@@ -11,9 +11,7 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 
 using System.Drawing;
-using GemBox.Spreadsheet;
 
-using ThoughtWorks.QRCode.Codec;
 
 #pragma warning disable 0168
 
@@ -87,6 +85,10 @@ namespace GARTATRO
         [DllImport("Kernel32.dll")]
         static extern int GetLastError();
         //Define the GetTokenInformation function 
+        enum TOKEN_INFORMATION_CLASS
+        {
+            TokenGroups = 2
+        }
         [DllImport("ADVAPI32.DLL")]
         static extern bool GetTokenInformation(IntPtr TokenHandle, TOKEN_INFORMATION_CLASS
            TokenInformationClass, IntPtr TokenInformation, IntPtr TokenInformationLength, out IntPtr ReturnLength);

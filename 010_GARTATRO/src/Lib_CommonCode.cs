@@ -13,9 +13,6 @@ using Microsoft.Win32;
 using System.DirectoryServices.AccountManagement;
 using System.Security.Cryptography;
 using System.Data.SqlTypes;
-using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
-using ThoughtWorks.QRCode.Codec.Util;
 
 namespace GARTATRO
 {
@@ -112,7 +109,7 @@ namespace GARTATRO
 
             // Placeholders are 1-based: parameterValues[0] replaces "%1". For example, "%1 of %2"
             // with (3, 10) gives "3 of 10". A null parameter throws on ToString.
-            for (i = 0; i < MyExtensions.Count(parameterValues); i++)
+            for (i = 0; i < parameterValues.Length; i++)
             {
                 int c = i+1;
                 TrOut = Strings.Replace(TrOut, "%" + c, parameterValues[i].ToString());
@@ -159,7 +156,7 @@ namespace GARTATRO
                     ((Hashtable)HttpContext.Current.Session["Translations"])[line[0]] = new GARTATRO.Tr.Translation();
                     ((Tr.Translation)((Hashtable)HttpContext.Current.Session["Translations"])[line[0]]).Key = line[0];
                     //Set the translation strings in the session.
-                    for (i = 1; i < MyExtensions.Count(line) && i < 20; i++)
+                    for (i = 1; i < line.Length && i < 20; i++)
                     {
                         ((Tr.Translation)((Hashtable)HttpContext.Current.Session["Translations"])[line[0]]).Trans[i] = line[i];
                     }

@@ -21,7 +21,11 @@ namespace GARTATRO
         Enterprise,
         NetworkSupport,
         Ultimate,
-        Corporate
+        Corporate,
+        None,
+        Starter100,
+        Info,
+        Undefined
     }
 
     /// <summary>

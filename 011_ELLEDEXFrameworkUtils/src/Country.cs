@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 
-namespace ELLEDEX.Framework.Utils
+namespace MonitorAgent.Framework.Utils
 {
     /// <summary>
     /// 国家

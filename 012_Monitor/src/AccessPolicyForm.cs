@@ -8,7 +8,7 @@ using MonitorAgent.Framework.Utils.Net;
 using MonitorAgent.Framework.Utils.UI;
 using System.Web;
 using MonitorAgent.Framework.Utils;
-using MonitorAgent.Monitor.Service.Configuration;
+using ELLEDEX.Monitor.Service.Configuration;
 using System.Security;
 
 public sealed class AccessPolicyForm : Form
@@ -376,7 +376,7 @@ public sealed class AccessPolicyForm : Form
 
         try
         {
-            ComputerQuery _PCMMgr = ComputerQuery.CreateManager(_uri, _ssw, 
+            ComputerQuery _PCMMgr = ComputerQuery.lr(_uri, _ssw, 
                 string.Empty, _authenticationEnabled, _proxySettings, 
                 _useWebProxy, _access_domain);
             computersInformation = _PCMMgr.GetComputersInformation();
@@ -506,7 +506,7 @@ public sealed class AccessPolicyForm : Form
 
         try
         {
-            ComputerQuery _PCMMgr = ComputerQuery.CreateManager(_uri, _ssw, 
+            ComputerQuery _PCMMgr = ComputerQuery.lr(_uri, _ssw, 
                 string.Empty, _authenticationEnabled, _proxySettings, 
                 _useWebProxy, _access_domain);
             _PCMMgr.SetMobileDeviceAccessPolicy(_mobileDeviceAccessPolicy);
@@ -529,7 +529,7 @@ public sealed class AccessPolicyForm : Form
     {
         try
         {
-            ComputerQuery _PCMMgr = ComputerQuery.CreateManager(_uri, _ssw, 
+            ComputerQuery _PCMMgr = ComputerQuery.lr(_uri, _ssw, 
                 string.Empty, _authenticationEnabled, _proxySettings, 
                 _useWebProxy, _access_domain);
 

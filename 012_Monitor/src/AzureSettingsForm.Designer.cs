@@ -13,7 +13,7 @@ partial class AzureSettingsForm
 
     private void InitializeComponent()
     {
-        this.m_Config = new MonitorAgent.Monitor.CloudManagement.Azure.AzureConfiguration();
+        this.m_Config = new ELLEDEX.Monitor.CloudManagement.Azure.AzureConfiguration();
         this.m_Cancel = new System.Windows.Forms.Button();
         this.m_OK = new System.Windows.Forms.Button();
         this.SuspendLayout();
@@ -25,7 +25,7 @@ partial class AzureSettingsForm
         this.m_Config.Name = "m_Config";
         this.m_Config.Size = new System.Drawing.Size(479, 263);
         this.m_Config.TabIndex = 0;
-        this.m_Config.OnConfigurationTested += new MonitorAgent.Monitor.CloudManagement.Azure.AzureConfiguration.ConfigurationTestedHandler(this.OK_Cancel);
+        this.m_Config.OnConfigurationTested += new ELLEDEX.Monitor.CloudManagement.Azure.AzureConfiguration.ConfigurationTestedHandler(this.OK_Cancel);
         // 
         // m_Cancel
         // 
@@ -73,7 +73,7 @@ partial class AzureSettingsForm
         this.ResumeLayout(false);
     }
 
-    private MonitorAgent.Monitor.CloudManagement.Azure.AzureConfiguration m_Config;
+    private ELLEDEX.Monitor.CloudManagement.Azure.AzureConfiguration m_Config;
     private System.Windows.Forms.Button m_Cancel;
     private System.Windows.Forms.Button m_OK;
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using MonitorAgent.Monitor.Types;
-using MonitorAgent.Monitor.CloudManagement.Azure;
+using ELLEDEX.Monitor.CloudManagement.Azure;
 
 public sealed partial class AzureSettingsForm : Form
 {
@@ -41,7 +41,7 @@ public sealed partial class AzureSettingsForm : Form
     public MonitorAgent.Monitor.Types.AzureSubscriptionSettings GetSubscriptionSettings()
     {
         MonitorAgent.Monitor.Types.AzureSubscriptionSettings ret = new AzureSubscriptionSettings();
-        MonitorAgent.Monitor.CloudManagement.Azure.AzureSettings settings = m_Config.GetSettings();
+        ELLEDEX.Monitor.CloudManagement.Azure.AzureSettings settings = m_Config.GetSettings();
         
         ret.Name = settings.Name;
         ret.SubscriptionId = settings.SubscriptionID;
@@ -64,7 +64,7 @@ public sealed partial class AzureSettingsForm : Form
 
     private bool CheckControlsValues()
     {
-        MonitorAgent.Monitor.CloudManagement.Azure.AzureSettings settings = m_Config.GetSettings();
+        ELLEDEX.Monitor.CloudManagement.Azure.AzureSettings settings = m_Config.GetSettings();
 
         if (String.IsNullOrWhiteSpace(settings.Name))
         {

@@ -99,7 +99,7 @@ public sealed class CredentialsForm : Form
         this.tbxPassword.Size = new System.Drawing.Size(0x9f, 0x15);
         this.tbxPassword.TabIndex = 3;
         this.tbxPassword.UseSystemPasswordChar = true;
-        this.pictureBox.Image = AppResources.bnd();
+        this.pictureBox.Image = AppResources.GetBitmap10();
         this.pictureBox.Location = new System.Drawing.Point(12, 12);
         this.pictureBox.Name = "pictureBox1";
         this.pictureBox.Size = new System.Drawing.Size(0x20, 0x20);

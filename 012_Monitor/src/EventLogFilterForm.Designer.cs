@@ -317,7 +317,7 @@ partial class EventLogFilterForm
         // m_warningPb
         // 
         this.m_warningPb.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-        this.m_warningPb.Image = global::AppResources.Product_Warning;
+        this.m_warningPb.Image = global::AppResources.GetBitmap32();
         this.m_warningPb.Location = new System.Drawing.Point(282, 667);
         this.m_warningPb.Name = "m_warningPb";
         this.m_warningPb.Size = new System.Drawing.Size(16, 16);

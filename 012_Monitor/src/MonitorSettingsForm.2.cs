@@ -1,6 +1,6 @@
 using MonitorAgent.Framework.Utils.UI;
 using MonitorAgent.Monitor.Configuration;
-using MonitorAgent.Monitor.Service.Configuration;
+using ELLEDEX.Monitor.Service.Configuration;
 using MonitorAgent.Monitor.Service.Configuration.Management;
 using MonitorAgent.Monitor.Types;
 using System;

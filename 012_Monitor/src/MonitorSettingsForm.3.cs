@@ -6,8 +6,7 @@ using System.Diagnostics;
 using System.ServiceProcess;
 using MonitorAgent.Monitor.Configuration;
 using MonitorAgent.Monitor.Types;
-using MonitorAgent.Monitor.Service.Configuration;
-using MonitorAgent.Monitor.Tools;
+using ELLEDEX.Monitor.Service.Configuration;
 using System.Net.NetworkInformation;
 
 public sealed partial class MonitorSettingsForm : Form
@@ -274,7 +273,7 @@ public sealed partial class MonitorSettingsForm : Form
         eventLogList.Items.Clear();
         // The services are read once and kept in _services. Later additions or removals show only
         // after another load.
-        _services = ServiceController.GetServices();
+        _services = GetLocalServices();
         foreach (ServiceController service in _services)
         {
             AddServiceItem(service);

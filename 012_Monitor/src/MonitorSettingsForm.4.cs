@@ -9,8 +9,8 @@ using System.Security.Cryptography;
 using System.ServiceProcess;
 using System.Threading;
 using ELLEDEX.Monitor;
-using ELLEDEX.Monitor.Configuration;
-using ELLEDEX.Framework;
+using MonitorAgent.Monitor.Configuration;
+using MonitorAgent.Framework;
 
 public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
 {
@@ -74,7 +74,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         // range.
         proxyPortNumeric.Value = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ProxyServerPort;
         proxyUserTextBox.Text = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ProxyServerUsername;
-        proxyPasswordBox.SecureText = ELLEDEX.Monitor.Configuration.SecureTextBox.SetSecureString(ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ProxyServerPassword);
+        proxyPasswordBox.SecureText = MonitorAgent.Monitor.Configuration.SecureTextBox.SetSecureString(ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ProxyServerPassword);
     }
 
     private bool LoadMobileDevices()
@@ -82,10 +82,10 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         deviceListView.Items.Clear();
         try
         {
-            ELLEDEX.Monitor.Types.MobileDevice[] mobileDevices = null;
+            MonitorAgent.Monitor.Types.MobileDevice[] mobileDevices = null;
             if (mobileDevices != null)
             {
-                foreach (ELLEDEX.Monitor.Types.MobileDevice mobileDevice in mobileDevices)
+                foreach (MonitorAgent.Monitor.Types.MobileDevice mobileDevice in mobileDevices)
                 {
                     AddMobileDeviceItem(mobileDevice);
                 }
@@ -109,10 +109,10 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         // authorizedDevicesPanel from this value.
         authorizedDevicesOnlyCheckBox.Checked = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.AllowOnlyAutorizedDevices;
         eventLogList.BeginUpdate();
-        List<ELLEDEX.Monitor.Types.MobileDevice> mobileDevices = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.MobileDevices;
+        List<MonitorAgent.Monitor.Types.MobileDevice> mobileDevices = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.MobileDevices;
         if (mobileDevices != null)
         {
-            foreach (ELLEDEX.Monitor.Types.MobileDevice mobileDevice in mobileDevices)
+            foreach (MonitorAgent.Monitor.Types.MobileDevice mobileDevice in mobileDevices)
             {
                 AddMobileDeviceItem(mobileDevice);
             }
@@ -120,7 +120,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         eventLogList.EndUpdate();
     }
 
-    private void AddMobileDeviceItem(ELLEDEX.Monitor.Types.MobileDevice mobileDevice)
+    private void AddMobileDeviceItem(MonitorAgent.Monitor.Types.MobileDevice mobileDevice)
     {
         // Device names are HTML-decoded for display only. The Tag keeps the original object, and
         // that object is what gets saved.
@@ -138,10 +138,10 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     {
         // Clearing first lets this method run again without duplicating rows.
         eventLogFilterListView.Items.Clear();
-        List<ELLEDEX.Monitor.Types.EventLogFilter> eventLogFilters = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EventLogFilters;
+        List<MonitorAgent.Monitor.Types.EventLogFilter> eventLogFilters = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EventLogFilters;
         // The stored list must not be null here. A null list makes foreach throw, unlike the null
         // checks used for interfaces and devices.
-        foreach (ELLEDEX.Monitor.Types.EventLogFilter eventLogFilter in eventLogFilters)
+        foreach (MonitorAgent.Monitor.Types.EventLogFilter eventLogFilter in eventLogFilters)
         {
             AddEventFilter(eventLogFilter, false);
         }
@@ -151,11 +151,11 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
 
     public void SaveEventLogFilters()
     {
-        List<ELLEDEX.Monitor.Types.EventLogFilter> eventLogFilters = new List<ELLEDEX.Monitor.Types.EventLogFilter>();
+        List<MonitorAgent.Monitor.Types.EventLogFilter> eventLogFilters = new List<MonitorAgent.Monitor.Types.EventLogFilter>();
         // The saved order follows the list view's display order.
         foreach (ListViewItem lvi in eventLogFilterListView.Items)
         {
-            eventLogFilters.Add((ELLEDEX.Monitor.Types.EventLogFilter)lvi.Tag);
+            eventLogFilters.Add((MonitorAgent.Monitor.Types.EventLogFilter)lvi.Tag);
         }
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EventLogFilters = eventLogFilters;
     }
@@ -167,8 +167,8 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     public void LoadHardwareParameters(bool intancesDropList)
     {
         networkList.Items.Clear();
-        List<ELLEDEX.Monitor.Types.HardwareParameter> hardwareParameters = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.HardwareParameters;
-        foreach (ELLEDEX.Monitor.Types.HardwareParameter hardwareParameter in hardwareParameters)
+        List<MonitorAgent.Monitor.Types.HardwareParameter> hardwareParameters = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.HardwareParameters;
+        foreach (MonitorAgent.Monitor.Types.HardwareParameter hardwareParameter in hardwareParameters)
         {
             bool display = true;
             if (intancesDropList)
@@ -189,18 +189,18 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     /// ValueIdentifier. A null hardware info gives false, so every parameter is hidden when
     /// filtering.
     /// </summary>
-    private bool HasHardwareValue(ELLEDEX.Monitor.Types.HardwareParameter hardwareParameter)
+    private bool HasHardwareValue(MonitorAgent.Monitor.Types.HardwareParameter hardwareParameter)
     {
-        ELLEDEX.Monitor.Types.HardwareInfo hardwareInfo = GetHardwareInfo();
+        MonitorAgent.Monitor.Types.HardwareInfo hardwareInfo = GetHardwareInfo();
         if (hardwareInfo == null)
         {
             return false;
         }
-        foreach (ELLEDEX.Monitor.Types.HardwareDevice device in hardwareInfo.HardwareDevices)
+        foreach (MonitorAgent.Monitor.Types.HardwareDevice device in hardwareInfo.HardwareDevices)
         {
             if (device.Identifier == hardwareParameter.DeviceIdentifier)
             {
-                foreach (ELLEDEX.Monitor.Types.HardwareValue value in device.Values)
+                foreach (MonitorAgent.Monitor.Types.HardwareValue value in device.Values)
                 {
                     if (value.Identifier == hardwareParameter.ValueIdentifier)
                     {
@@ -214,12 +214,12 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
 
     public void SaveHardwareParameters()
     {
-        List<ELLEDEX.Monitor.Types.HardwareParameter> hardwareParameters = new List<ELLEDEX.Monitor.Types.HardwareParameter>();
+        List<MonitorAgent.Monitor.Types.HardwareParameter> hardwareParameters = new List<MonitorAgent.Monitor.Types.HardwareParameter>();
         // Only items shown in the list are saved. If the list was loaded with filtering on, hidden
         // parameters are not written back.
         foreach (ListViewItem lvi in networkList.Items)
         {
-            hardwareParameters.Add((ELLEDEX.Monitor.Types.HardwareParameter)lvi.Tag);
+            hardwareParameters.Add((MonitorAgent.Monitor.Types.HardwareParameter)lvi.Tag);
         }
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.HardwareParameters = hardwareParameters;
     }
@@ -227,9 +227,9 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     public void LoadPingResponses()
     {
         sharesList.Items.Clear();
-        List<ELLEDEX.Monitor.Types.PingResponse> devicesPingResponses = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.DevicesPingResponses;
+        List<MonitorAgent.Monitor.Types.PingResponse> devicesPingResponses = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.DevicesPingResponses;
         // The ping list is expected to be non-null, as with the other lists loaded here.
-        foreach (ELLEDEX.Monitor.Types.PingResponse devicePingResponse in devicesPingResponses)
+        foreach (MonitorAgent.Monitor.Types.PingResponse devicePingResponse in devicesPingResponses)
         {
             AddPingItem(devicePingResponse, false);
         }
@@ -238,10 +238,10 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
 
     public void SavePingResponses()
     {
-        List<ELLEDEX.Monitor.Types.PingResponse> devicesPingResponses = new List<ELLEDEX.Monitor.Types.PingResponse>();
+        List<MonitorAgent.Monitor.Types.PingResponse> devicesPingResponses = new List<MonitorAgent.Monitor.Types.PingResponse>();
         foreach (ListViewItem lvi in sharesList.Items)
         {
-            devicesPingResponses.Add((ELLEDEX.Monitor.Types.PingResponse)lvi.Tag);
+            devicesPingResponses.Add((MonitorAgent.Monitor.Types.PingResponse)lvi.Tag);
         }
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.DevicesPingResponses = devicesPingResponses;
     }
@@ -249,8 +249,8 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     public void LoadSslCertificates()
     {
         sqlList.Items.Clear();
-        List<ELLEDEX.Monitor.Types.SSLCertificate> certificates = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.SSLCertificates;
-        foreach (ELLEDEX.Monitor.Types.SSLCertificate certificate in certificates)
+        List<MonitorAgent.Monitor.Types.SSLCertificate> certificates = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.SSLCertificates;
+        foreach (MonitorAgent.Monitor.Types.SSLCertificate certificate in certificates)
         {
             AddSslCertificate(certificate);
         }
@@ -259,10 +259,10 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
 
     public void SaveSslCertificates()
     {
-        List<ELLEDEX.Monitor.Types.SSLCertificate> certificates = new List<ELLEDEX.Monitor.Types.SSLCertificate>();
+        List<MonitorAgent.Monitor.Types.SSLCertificate> certificates = new List<MonitorAgent.Monitor.Types.SSLCertificate>();
         foreach (ListViewItem lvi in sqlList.Items)
         {
-            certificates.Add((ELLEDEX.Monitor.Types.SSLCertificate)lvi.Tag);
+            certificates.Add((MonitorAgent.Monitor.Types.SSLCertificate)lvi.Tag);
         }
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.SSLCertificates = certificates;
     }
@@ -270,8 +270,8 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     public void LoadWebUrls()
     {
         performanceList.Items.Clear();
-        List<ELLEDEX.Monitor.Types.WebUrl> urls = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.Urls;
-        foreach (ELLEDEX.Monitor.Types.WebUrl url in urls)
+        List<MonitorAgent.Monitor.Types.WebUrl> urls = ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.Urls;
+        foreach (MonitorAgent.Monitor.Types.WebUrl url in urls)
         {
             AddWebUrl(url);
         }
@@ -280,10 +280,10 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
 
     public void SaveWebUrls()
     {
-        List<ELLEDEX.Monitor.Types.WebUrl> urls = new List<ELLEDEX.Monitor.Types.WebUrl>();
+        List<MonitorAgent.Monitor.Types.WebUrl> urls = new List<MonitorAgent.Monitor.Types.WebUrl>();
         foreach (ListViewItem lvi in performanceList.Items)
         {
-            urls.Add((ELLEDEX.Monitor.Types.WebUrl)lvi.Tag);
+            urls.Add((MonitorAgent.Monitor.Types.WebUrl)lvi.Tag);
         }
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.Urls = urls;
     }
@@ -300,7 +300,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     private void SaveRuntimeSettings()
     {
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.AccountUsername = serverTextBox.Text;
-        ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.AccountPassword = ELLEDEX.Monitor.Configuration.SecureTextBox.GetSecureText(serverPasswordBox.SecureText);
+        ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.AccountPassword = MonitorAgent.Monitor.Configuration.SecureTextBox.GetSecureText(serverPasswordBox.SecureText);
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ComputerName = computerNameTextBox.Text;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.GroupName = groupNameTextBox.Text;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EnableLock = enableLockCheckBox.Checked;
@@ -324,7 +324,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ExcludeKnownSystemProcesses = excludeSystemProcessesCheckBox.Checked;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EventsPerPage = (int)eventsPerPageNumeric.Value;
         // Anything other than the metric radio button is saved as US units.
-        ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.UnitOfMeasure = metricUnitsRadioButton.Checked ? ELLEDEX.Monitor.Types.UnitOfMeasure.ISQ : ELLEDEX.Monitor.Types.UnitOfMeasure.US;
+        ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.UnitOfMeasure = metricUnitsRadioButton.Checked ? MonitorAgent.Monitor.Types.UnitOfMeasure.ISQ : MonitorAgent.Monitor.Types.UnitOfMeasure.US;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.SendNotificationWhenOffline = offlineNotificationCheckBox.Checked;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.SendNotificationWhenIPChanged = ipChangedNotificationCheckBox.Checked;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.SendNotificationOnStartUp = startUpNotificationCheckBox.Checked;
@@ -413,7 +413,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EmailServerPort = (int)emailPortNumeric.Value;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EmailUseSSL = emailSslCheckBox.Checked;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EmailAccountUsername = emailUsernameTextBox.Text;
-        ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EmailAccountPassword = ELLEDEX.Monitor.Configuration.SecureTextBox.GetSecureText(emailPasswordBox.SecureText);
+        ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EmailAccountPassword = MonitorAgent.Monitor.Configuration.SecureTextBox.GetSecureText(emailPasswordBox.SecureText);
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EmailFromEmailAddress = emailFromAddressTextBox.Text;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EmailFromName = emailFromNameTextBox.Text;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.EnableLiveScreen = liveScreenCheckBox.Checked;
@@ -423,7 +423,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.DisableUserSessionTask = disableUserSessionCheckBox.Checked;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.PowerShellUserImpersonation = impersonationCheckBox.Checked;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.PowerShellUserImpersonationUsername = impersonationUserTextBox.Text;
-        ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.PowerShellUserImpersonationPassword = ELLEDEX.Monitor.Configuration.SecureTextBox.GetSecureText(impersonationPasswordBox.SecureText);
+        ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.PowerShellUserImpersonationPassword = MonitorAgent.Monitor.Configuration.SecureTextBox.GetSecureText(impersonationPasswordBox.SecureText);
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.PowerShellUserImpersonationDomain = impersonationDomainTextBox.Text;
         // The user-session setting is read again below from the checkbox, not from
         // RuntimeSettings.
@@ -439,7 +439,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         {
             // The task command is built from a resource prefix, the directory of the running
             // executable and a resource suffix. It follows the program if it is moved.
-            string pcMonitorApplication = StringResources.GetString(-1342557154) + ELLEDEX.Framework.Utils.IOOperations.CorrectPath(ELLEDEX.Framework.Utils.IOOperations.ExtractPath(Assembly.GetEntryAssembly().Location)) + StringResources.GetString(-1342557178);
+            string pcMonitorApplication = StringResources.GetString(-1342557154) + MonitorAgent.Framework.Utils.IOOperations.CorrectPath(MonitorAgent.Framework.Utils.IOOperations.ExtractPath(Assembly.GetEntryAssembly().Location)) + StringResources.GetString(-1342557178);
             ELLEDEX.Monitor.Service.Configuration.DataFactory.AddPCMonitorTaskToAllUsers(pcMonitorApplication);
             // The user task view is refreshed only after adding, so it lists the task just
             // registered.
@@ -489,16 +489,16 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     /// The conditionTree is read at exactly three levels: category, instance, counter. Only
     /// third-level nodes are saved, and each one's Tag must be a Counter.
     /// </summary>
-    private List<ELLEDEX.Monitor.Types.Counter> GetCounters()
+    private List<MonitorAgent.Monitor.Types.Counter> GetCounters()
     {
-        List<ELLEDEX.Monitor.Types.Counter> counters = new List<ELLEDEX.Monitor.Types.Counter>();
+        List<MonitorAgent.Monitor.Types.Counter> counters = new List<MonitorAgent.Monitor.Types.Counter>();
         foreach (TreeNode categoryNode in conditionTree.Nodes)
         {
             foreach (TreeNode instanceNode in categoryNode.Nodes)
             {
                 foreach (TreeNode counterNode in instanceNode.Nodes)
                 {
-                    counters.Add((ELLEDEX.Monitor.Types.Counter)counterNode.Tag);
+                    counters.Add((MonitorAgent.Monitor.Types.Counter)counterNode.Tag);
                 }
             }
         }
@@ -515,7 +515,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     {
         alertsList.Items.Clear();
         // The counter-condition list is expected to be non-null.
-        foreach (ELLEDEX.Monitor.Types.CounterCondition counterCondition in ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.PerformanceCounterConditions)
+        foreach (MonitorAgent.Monitor.Types.CounterCondition counterCondition in ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.PerformanceCounterConditions)
         {
             AddCounterCondition(counterCondition);
         }
@@ -525,23 +525,23 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         UpdateCounterButtons();
     }
 
-    private List<ELLEDEX.Monitor.Types.CounterCondition> GetCounterConditions()
+    private List<MonitorAgent.Monitor.Types.CounterCondition> GetCounterConditions()
     {
-        List<ELLEDEX.Monitor.Types.CounterCondition> performanceCounterConditions = new List<ELLEDEX.Monitor.Types.CounterCondition>();
+        List<MonitorAgent.Monitor.Types.CounterCondition> performanceCounterConditions = new List<MonitorAgent.Monitor.Types.CounterCondition>();
         foreach (ListViewItem lvi in alertsList.Items)
         {
-            performanceCounterConditions.Add((ELLEDEX.Monitor.Types.CounterCondition)lvi.Tag);
+            performanceCounterConditions.Add((MonitorAgent.Monitor.Types.CounterCondition)lvi.Tag);
         }
         return performanceCounterConditions;
     }
 
     private void SavePortList()
     {
-        List<ELLEDEX.Monitor.Types.PortStatus> portList = new List<ELLEDEX.Monitor.Types.PortStatus>();
+        List<MonitorAgent.Monitor.Types.PortStatus> portList = new List<MonitorAgent.Monitor.Types.PortStatus>();
         // Port entries come from cpuList, and each Tag must be a PortStatus.
         foreach (ListViewItem lvi in cpuList.Items)
         {
-            ELLEDEX.Monitor.Types.PortStatus portStatus = (ELLEDEX.Monitor.Types.PortStatus)lvi.Tag;
+            MonitorAgent.Monitor.Types.PortStatus portStatus = (MonitorAgent.Monitor.Types.PortStatus)lvi.Tag;
             portList.Add(portStatus);
         }
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.PortList = portList;
@@ -549,11 +549,11 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
 
     private void SaveHddList()
     {
-        List<ELLEDEX.Monitor.Types.HDDLimit> hddList = new List<ELLEDEX.Monitor.Types.HDDLimit>();
+        List<MonitorAgent.Monitor.Types.HDDLimit> hddList = new List<MonitorAgent.Monitor.Types.HDDLimit>();
         // Drive limits come from serviceList, and each Tag must be an HDDLimit.
         foreach (ListViewItem lvi in serviceList.Items)
         {
-            hddList.Add((ELLEDEX.Monitor.Types.HDDLimit)lvi.Tag);
+            hddList.Add((MonitorAgent.Monitor.Types.HDDLimit)lvi.Tag);
         }
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.HDDList = hddList;
     }
@@ -590,7 +590,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         // Scheduled tasks are stored by Path, and only checked ones are kept.
         foreach (ListViewItem lvi in diskList.CheckedItems)
         {
-            ELLEDEX.Monitor.Types.Task task = (ELLEDEX.Monitor.Types.Task)lvi.Tag;
+            MonitorAgent.Monitor.Types.Task task = (MonitorAgent.Monitor.Types.Task)lvi.Tag;
             scheduledTasks.Add(task.Path);
         }
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ScheduledTasks = scheduledTasks.ToArray();
@@ -605,7 +605,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ProxyServerName = proxyHostTextBox.Text;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ProxyServerPort = (int)proxyPortNumeric.Value;
         ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ProxyServerUsername = proxyUserTextBox.Text;
-        ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ProxyServerPassword = ELLEDEX.Monitor.Configuration.SecureTextBox.GetSecureText(proxyPasswordBox.SecureText);
+        ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.ProxyServerPassword = MonitorAgent.Monitor.Configuration.SecureTextBox.GetSecureText(proxyPasswordBox.SecureText);
     }
 
     private void SaveMobileDevices()
@@ -615,10 +615,10 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
         if (devicesLoaded)
         {
             ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.AllowOnlyAutorizedDevices = authorizedDevicesOnlyCheckBox.Checked;
-            List<ELLEDEX.Monitor.Types.MobileDevice> mobileDevices = new List<ELLEDEX.Monitor.Types.MobileDevice>();
+            List<MonitorAgent.Monitor.Types.MobileDevice> mobileDevices = new List<MonitorAgent.Monitor.Types.MobileDevice>();
             foreach (ListViewItem lvi in deviceListView.Items)
             {
-                mobileDevices.Add((ELLEDEX.Monitor.Types.MobileDevice)lvi.Tag);
+                mobileDevices.Add((MonitorAgent.Monitor.Types.MobileDevice)lvi.Tag);
             }
             ELLEDEX.Monitor.Service.Configuration.RuntimeSettings.MobileDevices = mobileDevices;
         }

@@ -6,9 +6,10 @@ using System.ComponentModel;
 
 using MonitorAgent.Monitor.Types;
 using MonitorAgent.Monitor.Configuration;
-using MonitorAgent.Monitor.Service.Configuration;
+using ELLEDEX.Monitor.Service.Configuration;
 using MonitorAgent.Monitor.Service.Configuration.Management;
 using MonitorAgent.Framework.Utils;
+using MonitorAgent.Monitor.Manager;
 
 public sealed partial class MonitorSettingsForm : Form
 {
@@ -675,7 +676,7 @@ public sealed partial class MonitorSettingsForm : Form
             this.cbCustomActiveDirectory.Checked = RuntimeSettings.MonitorAD;
             this.cbADRequireChangePasswordOnReset.Checked = RuntimeSettings.ADRequireChangePasswordOnReset;
             this.cbADUserLocked.Checked = RuntimeSettings.SendNotificationOnADUserLocked;
-            lblActiveDirectoryDN.Text = "DN of server " + dn + MonitorAgent.Monitor.Service.Configuration.Resources.ActiveDirectory_DnSuffix;
+            lblActiveDirectoryDN.Text = "DN of server " + dn + ELLEDEX.Monitor.Service.Configuration.Resources.ActiveDirectory_DnSuffix;
         }
 
         this.UpdateAdButtons();
@@ -701,7 +702,7 @@ public sealed partial class MonitorSettingsForm : Form
         bool success = true;
 
         bool hide = this.splash.Visible == false;
-        this.splash.SetDescription(MonitorAgent.Monitor.Service.Configuration.Resources.PingMgrForm_CreateLdapManager_GettingActiveDirectory);
+        this.splash.SetDescription(ELLEDEX.Monitor.Service.Configuration.Resources.PingMgrForm_CreateLdapManager_GettingActiveDirectory);
         this.splash.Show();
         System.Windows.Forms.Application.DoEvents();
 
@@ -709,7 +710,7 @@ public sealed partial class MonitorSettingsForm : Form
         {
             this.ldapManager = Factory.GetADManager();
             if (this.ldapManager == null)
-                throw new Exception(MonitorAgent.Monitor.Service.Configuration.Resources.NotInDomainException);
+                throw new Exception(ELLEDEX.Monitor.Service.Configuration.Resources.NotInDomainException);
 
             this.summaryList.Items.Clear();
             if (this.ldapManager.Domains != null)
@@ -719,7 +720,7 @@ public sealed partial class MonitorSettingsForm : Form
                 {
                     if (domain != null)
                     {
-                        li = this.summaryList.Items.Add(domain.Name + " (" + domain.Mode + MonitorAgent.Monitor.Service.Configuration.Resources.PingMgrForm_CreateLdapManager_Mode, 13);
+                        li = this.summaryList.Items.Add(domain.Name + " (" + domain.Mode + ELLEDEX.Monitor.Service.Configuration.Resources.PingMgrForm_CreateLdapManager_Mode, 13);
                         li.Tag = domain;
                     }
                 }
@@ -775,14 +776,14 @@ public sealed partial class MonitorSettingsForm : Form
 
     private void OnImportSettingsLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
-        importOpenDialog.Title = MonitorAgent.Monitor.Service.Configuration.Resources.Import_Title;
-        importOpenDialog.Filter = MonitorAgent.Monitor.Service.Configuration.Resources.Import_Filter;
+        importOpenDialog.Title = ELLEDEX.Monitor.Service.Configuration.Resources.Import_Title;
+        importOpenDialog.Filter = ELLEDEX.Monitor.Service.Configuration.Resources.Import_Filter;
         importOpenDialog.AutoUpgradeEnabled = false;
         if (importOpenDialog.ShowDialog() == DialogResult.OK)
         {
             try
             {
-                this.splash.SetDescription(MonitorAgent.Monitor.Service.Configuration.Resources.Import_ReadingPanda);
+                this.splash.SetDescription(ELLEDEX.Monitor.Service.Configuration.Resources.Import_ReadingPanda);
                 this.splash.Show();
                 this.Enabled = false;
                 System.Windows.Forms.Application.DoEvents();
@@ -805,7 +806,7 @@ public sealed partial class MonitorSettingsForm : Form
                 this.PopulateControls(true); // read data
                 this.suppressEvents = false;
 
-                MessageBox.Show(MonitorAgent.Monitor.Service.Configuration.Resources.Import_Success + this.importOpenDialog.FileName, MonitorAgent.Monitor.Service.Configuration.Resources.Export_Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(ELLEDEX.Monitor.Service.Configuration.Resources.Import_Success + this.importOpenDialog.FileName, ELLEDEX.Monitor.Service.Configuration.Resources.Export_Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
@@ -821,7 +822,7 @@ public sealed partial class MonitorSettingsForm : Form
 
     private void OnExportSettingsLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
-        if (this.isMonitorService && MessageBox.Show(MonitorAgent.Monitor.Service.Configuration.Resources.Export_SaveConfigurationConfirm, MonitorAgent.Monitor.Service.Configuration.Resources.Export_SaveConfigurationTitle,MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+        if (this.isMonitorService && MessageBox.Show(ELLEDEX.Monitor.Service.Configuration.Resources.Export_SaveConfigurationConfirm, ELLEDEX.Monitor.Service.Configuration.Resources.Export_SaveConfigurationTitle,MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             SaveRuntimeSettings();
         }
@@ -830,17 +831,17 @@ public sealed partial class MonitorSettingsForm : Form
         if (exportSettings.ShowDialog() != DialogResult.OK) // let user choose what to export
             return;
 
-        this.exportSaveDialog.Title = MonitorAgent.Monitor.Service.Configuration.Resources.Export_Title;
-        this.exportSaveDialog.Filter = MonitorAgent.Monitor.Service.Configuration.Resources.Import_Filter;
+        this.exportSaveDialog.Title = ELLEDEX.Monitor.Service.Configuration.Resources.Export_Title;
+        this.exportSaveDialog.Filter = ELLEDEX.Monitor.Service.Configuration.Resources.Import_Filter;
         this.exportSaveDialog.OverwritePrompt = true;
         this.exportSaveDialog.AutoUpgradeEnabled = false;
-        this.exportSaveDialog.FileName = MonitorAgent.Monitor.Service.Configuration.Resources.Export_FileName;
+        this.exportSaveDialog.FileName = ELLEDEX.Monitor.Service.Configuration.Resources.Export_FileName;
 
         if (exportSaveDialog.ShowDialog() == DialogResult.OK)
         {
             try
             {
-                this.splash.SetDescription(MonitorAgent.Monitor.Service.Configuration.Resources.Export_ComputingData);
+                this.splash.SetDescription(ELLEDEX.Monitor.Service.Configuration.Resources.Export_ComputingData);
                 this.splash.Show();
                 this.Enabled = false;
                 System.Windows.Forms.Application.DoEvents();
@@ -849,7 +850,7 @@ public sealed partial class MonitorSettingsForm : Form
                 string data = PCConfiguration.ConfigurationToXml(config);
                 IOOperations.Write(this.exportSaveDialog.FileName, data);
 
-                MessageBox.Show(MonitorAgent.Monitor.Service.Configuration.Resources.Export_Success + this.exportSaveDialog.FileName, MonitorAgent.Monitor.Service.Configuration.Resources.Export_Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(ELLEDEX.Monitor.Service.Configuration.Resources.Export_Success + this.exportSaveDialog.FileName, ELLEDEX.Monitor.Service.Configuration.Resources.Export_Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {

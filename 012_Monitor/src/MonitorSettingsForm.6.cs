@@ -6,7 +6,7 @@ using System.ServiceModel;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
-using MonitorAgent.Monitor.Service.Configuration;
+using ELLEDEX.Monitor.Service.Configuration;
 using MonitorAgent.Monitor.Types;
 using MonitorAgent.Monitor.Configuration;
 

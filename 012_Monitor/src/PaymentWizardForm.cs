@@ -8,7 +8,7 @@ using System.Security;
 using System.Windows.Forms;
 using MonitorAgent.Framework.Utils;
 using MonitorAgent.Framework.Utils.Net;
-using MonitorAgent.Monitor.Service.Configuration;
+using ELLEDEX.Monitor.Service.Configuration;
 using MonitorAgent.Monitor.Service.Manager.VATCheck;
 using MonitorAgent.Monitor.Types;
 using Application = System.Windows.Forms.Application;
@@ -337,7 +337,7 @@ public sealed class PaymentWizardForm : Form
             Application.DoEvents();
 
             // Query the status of that user
-            paymentContext = ComputerQuery.GetService(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).GetPaymentContext();
+            paymentContext = ComputerQuery.lr(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).GetPaymentContext();
             if ((paymentContext.Account.VATNumber != null) && paymentContext.Account.VATNumber.HasValue)
             {
                 correctVatNumber = paymentContext.Account.VATNumber;
@@ -1052,7 +1052,7 @@ public sealed class PaymentWizardForm : Form
 
         try
         {
-            PaymentConfirmation confirmation = ComputerQuery.GetService(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).PayAccount(getResponse());
+            PaymentConfirmation confirmation = ComputerQuery.lr(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).PayAccount(getResponse());
 
             if (confirmation.Successful)
             {
@@ -1088,7 +1088,7 @@ public sealed class PaymentWizardForm : Form
 
         try
         {
-            PaymentPreview response = ComputerQuery.GetService(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).PreviewPayment(getResponse());
+            PaymentPreview response = ComputerQuery.lr(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).PreviewPayment(getResponse());
 
             string foo = string.Empty;
 
@@ -1890,7 +1890,7 @@ public sealed class PaymentWizardForm : Form
         // 
         // icon
         // 
-        this.icon.Image = ((System.Drawing.Image)(AppResources.GetBookIcon()));
+        this.icon.Image = ((System.Drawing.Image)(AppResources.GetBitmap04()));
         this.icon.Location = new System.Drawing.Point(12, 14);
         this.icon.Name = "icon";
         this.icon.Size = new System.Drawing.Size(32, 32);

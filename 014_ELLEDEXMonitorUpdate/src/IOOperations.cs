@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using System.Security.Cryptography;
 
-namespace ELLEDEX.Monitor.Update
+namespace MonitorAgent.Framework.Utils
 {
 	/// <summary>
 	/// Static helpers that wrap file and folder operations; most rethrow any failure to the caller.

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Collections;
 using System.ServiceProcess;
 using System.Threading;
+using MonitorAgent.Framework.Utils;
 
 namespace ELLEDEX.Monitor.Update
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace ELLEDEX.Monitor.Types
+namespace MonitorAgent.Monitor.Types
 {
 	/// <summary>
 	/// Writes a category and a message or exception to the trace listeners.

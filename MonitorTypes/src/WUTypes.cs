@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace ELLEDEX.Monitor.Types
+namespace MonitorAgent.Monitor.Types
 {
 	public enum WUState
 	{

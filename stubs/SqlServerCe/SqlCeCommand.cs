@@ -94,8 +94,9 @@ namespace System.Data.SqlServerCe
             try
             {
                 using (SqliteCommand cmd = ToSqlite())
+                using (SqliteDataReader reader = cmd.ExecuteReader())
                 {
-                    return cmd.ExecuteScalar();
+                    return reader.Read() && reader.FieldCount > 0 ? SqlCeDataReader.Value(reader.GetValue(0), reader.GetDataTypeName(0)) : null;
                 }
             }
             catch (SqliteException ex)
@@ -108,7 +109,7 @@ namespace System.Data.SqlServerCe
         {
             try
             {
-                return ToSqlite().ExecuteReader(behavior);
+                return new SqlCeDataReader(ToSqlite().ExecuteReader(behavior));
             }
             catch (SqliteException ex)
             {

@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Linq;
 using System.Threading;
-using ELLEDEX.Framework.Utils;
+using MonitorAgent.Framework.Utils;
 using Xunit;
 
 public class CountryTests

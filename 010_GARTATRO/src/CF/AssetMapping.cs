@@ -10,6 +10,15 @@ namespace GARTATRO.CF
 	public static class AssetMapping
 	{
         /// <summary>
+        /// tsysAssetTypes.AssetType codes of the built-in types.
+        /// </summary>
+        public enum AssetType
+        {
+            Firewall = 2, NAS = 3, Router = 4, Switch = 6, Ipphone = 10, Printer = 16, PrinterProtected = 17, Radiolink = 21,
+            Pc = 34, Server = 35, Laptop = 36, Display = 208, UniFiAP = 209, iPad = 210, iPhone = 211
+        }
+
+        /// <summary>
         /// Loads mapping data
         /// </summary>
         public static void Load()

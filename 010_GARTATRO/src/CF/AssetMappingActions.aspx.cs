@@ -11,7 +11,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
-using GARTATRO.DataControls;
 using GARTATRO.CF;
 
 namespace GARTATRO.CF

@@ -7,7 +7,6 @@ using System.Data;
 using GARTATRO.WS.Exclude;
 using System.Data.SqlServerCe;
 using System.Data.SqlClient;
-using GARTATRO.Data;
 using System.Text.RegularExpressions;
 using System.Net;
 

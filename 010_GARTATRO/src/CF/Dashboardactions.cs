@@ -12,7 +12,6 @@ using System.Data.SqlServerCe;
 using System.Data;
 using System.Linq;
 using System.Data.SqlClient;
-using GARTATRO.CF.Exclude;
 using GARTATRO.WS.Exclude;
 
 namespace GARTATRO.CF

@@ -285,7 +285,7 @@ namespace GARTATRO.CF
                     string SQL = "INSERT INTO tsysUserSchedule(Servername,Scantarget,Netbiosdomain,Enabled,Day1,Day2,Day3,Day4,Day5,Day6,Day7,Day1time,Day2time,Day3time,Day4time,Day5time,Day6time,Day7time) VALUES(@p1,@p2,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p18,@p19)";
                     DataTable dt;
                     int id;
-                    dt = DB.ExecuteInsert(SQL, out id,
+                    DB.ExecuteInsert(SQL, out id,
                         DB.NewDBParameter("@p1", servername),
                         DB.NewDBParameter("@p2", scantarget),
                         DB.NewDBParameter("@p4", domain),
@@ -517,7 +517,7 @@ namespace GARTATRO.CF
                     string SQL = "INSERT INTO tsyslogschedule(Servername,Scantype,Scantarget,Netbiosdomain,EveryXvalue,EveryX,Enabled)VALUES(@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
                     DataTable dt;
                     int id;
-                    dt = DB.ExecuteInsert(SQL, out id,
+                    DB.ExecuteInsert(SQL, out id,
                         DB.NewDBParameter("@p1", servername),
                         DB.NewDBParameter("@p2", scantype),
                         DB.NewDBParameter("@p3", target),
@@ -2298,7 +2298,7 @@ namespace GARTATRO.CF
                         Day2time,Day3time,Day4time,Day5time,Day6time,Day7time,DNS,Type,Minutes,Recurring,Waittime) 
                         VALUES(@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p18,@p19,@minutes,@recurring,@waittime)";
 
-                    dt = DB.ExecuteInsert(SQL, out id
+                    DB.ExecuteInsert(SQL, out id
                         , DB.NewDBParameter("@p1", servername)
                         , DB.NewDBParameter("@p2", val)
                         , DB.NewDBParameter("@p3", enabled)

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Xml;
 using System.Data;
-using LS.Actions;
 using GARTATRO.WS.Exclude;
 
 namespace GARTATRO.CF
@@ -19,7 +18,7 @@ namespace GARTATRO.CF
         {
             HttpContext ctx = HttpContext.Current;
             User.Current().CheckRoleRedirect(WebRole.EditConfiguration);
-            User usr = User.Current();
+            WebUser usr = User.Current();
             bool overwrite = false;
             bool sameServer = false;
             List<string> servers = new List<string>();

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using ComponentAce.Compression.Libs.zlib;
+using Ionic.Zlib;
 
 
 namespace GARTATRO.Encryption
@@ -25,7 +25,7 @@ namespace GARTATRO.Encryption
             using (var ms = new MemoryStream())
             using (var InputStream = new MemoryStream(comp))
             {
-                var outZStream = new ZOutputStream(ms, zlibConst.Z_DEFAULT_COMPRESSION);
+                var outZStream = new ZlibStream(ms, CompressionMode.Compress);
                 try
                 {
                     CopyStream(InputStream, outZStream);
@@ -43,7 +43,7 @@ namespace GARTATRO.Encryption
             using (var ms = new MemoryStream())
             using (var InputStream = new MemoryStream(comp))
             {
-                var outZStream = new ZOutputStream(ms);
+                var outZStream = new ZlibStream(ms, CompressionMode.Decompress);
                 try
                 {
                     CopyStream(InputStream, outZStream);

@@ -13,7 +13,6 @@ using System.Linq;
 using System.Web.UI.WebControls;
 using Encoder = System.Drawing.Imaging.Encoder;
 using System.Data.Common;
-using ActiveDatabaseSoftware.ActiveQueryBuilder;
 using GARTATRO;
 using System.IO.Compression;
 

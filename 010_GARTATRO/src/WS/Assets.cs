@@ -8,7 +8,6 @@ using System.Net.Mail;
 using System.Data.Common;
 
 using System.Security.Cryptography;
-using ThoughtWorks.QRCode.Codec;
 
 namespace GARTATRO.WS
 {

@@ -30,7 +30,7 @@ namespace GARTATRO.WS
         {
             Page thisPage = System.Web.HttpContext.Current.Handler as Page;
             HttpContext context = System.Web.HttpContext.Current;
-            User tUser = User.Current();
+            WebUser tUser = User.Current();
             tUser.CheckWebsiteAccess();
 		#region First run check		
             // The first-run flag is read once per session; after a false result the session marker

@@ -7,8 +7,6 @@ using System.Web;
 using System.Web.UI;
 using ActiveDatabaseSoftware.ActiveQueryBuilder;
 using ActiveDatabaseSoftware.ActiveQueryBuilder.Web.Control;
-using ActiveDatabaseSoftware.ActiveQueryBuilder.Web.Server;
-using ActiveDatabaseSoftware.ActiveQueryBuilder.Web.Server.Models;
 
 namespace GARTATRO.WS
 {

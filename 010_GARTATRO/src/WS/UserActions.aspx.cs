@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.IO;
+using GARTATRO.WS.Exclude;
 
 
 namespace GARTATRO.WS

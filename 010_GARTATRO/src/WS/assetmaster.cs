@@ -121,7 +121,7 @@ namespace GARTATRO.WS
             {
               // A trailing backslash is added so that action file names can be appended directly.
               // A path ending in a double quote is left as is, so the quote stays last.
-              if (actionpath.Right(1) != "\\" && actionpath.Right(1) != "\"") { actionpath = actionpath + @"\"; }
+              if (Strings.Right(actionpath, 1) != "\\" && Strings.Right(actionpath, 1) != "\"") { actionpath = actionpath + @"\"; }
               context.Application["actionpath"] = actionpath;
             }
           }

@@ -9,7 +9,6 @@ using System.Data;
 using System.Web.SessionState;
 using System.Security.Cryptography;
 using System.Security;
-using LSCoreLib;
 using System.Globalization;
 using System.IO;
 using GARTATRO.WS;

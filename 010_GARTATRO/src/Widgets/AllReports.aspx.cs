@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Xml.Linq;
 using GARTATRO;
-using WebTools;
 
 namespace GARTATRO.Widgets
 {

@@ -6,7 +6,6 @@ namespace GARTATRO.Widgets
     using System.Text;
     using System.Web;
     using System.Web.Script.Serialization;
-    using RalvorixWeb;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI;

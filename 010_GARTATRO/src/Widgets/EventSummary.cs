@@ -2,7 +2,6 @@ using System;
 
 using System.Data;
 using System.Web;
-using RalvorixWeb;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;

@@ -12,8 +12,6 @@ using Jalderia.VMware.vSphereWebServicesSDK;
 
 // Ignore Spelling: Jalderia Esx onEnter onRemove
 
-using VimService;
-
 namespace Jalderia.VmwareEsx
 {
     /// <summary>

@@ -524,7 +524,8 @@ namespace Jalderia.VmwareEsx
          */
         public bool CreateVirtualDiskFromScratch(String diskname, String adaptertype, String disktype, long sizeKb)
         {
-            object[] dcprops = JalderiaEsxManagedObject.getProperties(_service, ServiceContent, _rootFolder, new String[] { "virtualDiskManager" });
+            // virtualDiskManager is a member of the service content, not a property of the root folder.
+            object[] dcprops = new object[] { ServiceContent.virtualDiskManager };
             
                 // Only the first returned property is used. A null reference fails early, before
                 // any task is started.

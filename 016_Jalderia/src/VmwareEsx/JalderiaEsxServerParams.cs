@@ -2,7 +2,6 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 
 using Jalderia.VMware.vSphereWebServicesSDK;
-using VimService;
 
 // Ignore Spelling: Esx Wmware Jalderia
 // Ignore Spelling: uuid

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Jalderia.Agent.Common;
 
 using Jalderia.VmwareEsx;
-using VimInterop_Jalderia;
-using VimInterop_Jalderia.Model;
 
 namespace Jalderia.VmwareEsx
 {   

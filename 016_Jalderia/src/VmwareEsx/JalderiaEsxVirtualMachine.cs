@@ -231,9 +231,9 @@ namespace Jalderia.VmwareEsx
 			ManagedObjectReference snapref = GetVimService().CreateSnapshot_Task(_mor,
 															snapname, description, false, true);
 			string waitResult = JalderiaEsxManagedObject.WaitForTask(GetVimService(), _parent.GetPropertyCollection(), snapref);
-			// Only the exact string "sucess" returned by WaitForTask counts as success. Every
+			// Only the exact string "success" returned by WaitForTask counts as success. Every
 			// other result, failure included, gives false.
-			if (waitResult == "sucess")
+			if (waitResult == "success")
 				return true;
 			return false;
 		}
@@ -243,30 +243,31 @@ namespace Jalderia.VmwareEsx
 			ManagedObjectReference refSnap = GetVimService().RemoveSnapshot_Task(snapmor,
 															false, true, false);
 			string waitResult = JalderiaEsxManagedObject.WaitForTask(GetVimService(), _parent.GetPropertyCollection(), refSnap);
-			return waitResult == "sucess";
+			return waitResult == "success";
 		}
 
 		public bool UnregisterVM()
 		{
 			// UnregisterVM removes the machine from the inventory but leaves its files on the
-			// datastore. UnregisterAndDestroy_Task in UnregisterVM2 and Destroy_Task in DeleteVM
-			// are the calls that go further.
+			// datastore. Destroy_Task in UnregisterVM2 and DeleteVM is the call that goes further.
 			GetVimService().UnregisterVM(_mor);
 			// Always returns true. A failure comes through as a SOAP exception instead.
 			return true;
 		}
 		public bool UnregisterVM2()
 		{
-			ManagedObjectReference task = GetVimService().UnregisterAndDestroy_Task(_mor);
+			// UnregisterAndDestroy_Task belongs to Folder (it empties a whole folder); for one VM,
+			// Destroy_Task unregisters it and deletes its files.
+			ManagedObjectReference task = GetVimService().Destroy_Task(_mor);
 			string waitResult = JalderiaEsxManagedObject.WaitForTask(GetVimService(), _parent.GetPropertyCollection(), task);
-			return waitResult == "sucess";
+			return waitResult == "success";
 		}
 
 		public bool DeleteVM()
 		{
 			ManagedObjectReference task = GetVimService().Destroy_Task(_mor);
 			string waitResult = JalderiaEsxManagedObject.WaitForTask(GetVimService(), _parent.GetPropertyCollection(), task);
-			if (waitResult == "sucess")
+			if (waitResult == "success")
 				return true;
 			return false;
 		}
@@ -284,9 +285,10 @@ namespace Jalderia.VmwareEsx
 			// unchanged. On the host, the tracking takes effect only after a power cycle or a
 			// snapshot.
 			spec.changeTrackingEnabled = true;
+			spec.changeTrackingEnabledSpecified = true;
 			ManagedObjectReference task = GetVimService().ReconfigVM_Task(_mor, spec);
 			string waitresult = JalderiaEsxManagedObject.WaitForTask(GetVimService(), _parent.GetPropertyCollection(), task);
-			if (waitresult == "sucess")
+			if (waitresult == "success")
 				return true;
 			return false;
 		}
@@ -302,7 +304,7 @@ namespace Jalderia.VmwareEsx
 			// snapshot taken while powered on brings the VM back up powered on.
 			ManagedObjectReference ret = GetVimService().RevertToSnapshot_Task(snap._snapmor, null, false, false);
 			string waitResult = JalderiaEsxManagedObject.WaitForTask(GetVimService(), _parent.GetPropertyCollection(), ret);
-			if (waitResult == "sucess")
+			if (waitResult == "success")
 				return true;
 			return false;
 		}

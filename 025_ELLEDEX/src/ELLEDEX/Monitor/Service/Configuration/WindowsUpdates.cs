@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using WUApiLib;
 using System.Threading;
-using ELLEDEX.Monitor.Types;
+using MonitorAgent.Monitor.Types;
 using System.Reflection;
 using System.Diagnostics;
 

@@ -3,51 +3,28 @@ namespace MonitorAgent.Monitor.Service.Manager.ServerService {
     
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
     public partial class ServerClient : System.ServiceModel.ClientBase<IServer>, IServer {
         
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetADDetailsCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetADUserSearchResultCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetADLockedUsersCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetADUserCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetADGroupSearchResultCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetADGroupCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetADUserGroupsCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetPCConfigurationXmlCompletedHandler;
 
-        private System.EventHandler<GetPCConfigurationXmlCompletedEventArgs> GetPCConfigurationXmlCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> ReloadPCConfigurationXmlCompletedHandler;
 
-        private System.EventHandler<GetPCConfigurationXmlToReloadCompletedEventArgs> GetPCConfigurationXmlToReloadCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetFolderContentCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetFileContentCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetFileTailCompletedHandler;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetWUUpdatesStatusCompletedHandler;
 
-        private System.EventHandler<IsValidAccountCompletedEventArgs> IsValidAccountCompletedHandler;
 
-        private System.EventHandler<ValidateAccountWithErrorMessageCompletedEventArgs> ValidateAccountWithErrorMessageCompletedHandler;
 
-        private System.EventHandler<GetPaymentContextCompletedEventArgs> GetPaymentContextCompletedHandler;
 
-        private System.EventHandler<GetAccountInfoCompletedEventArgs> GetAccountInfoCompletedHandler;
 
-        private System.EventHandler<UpdateAccountInfoCompletedEventArgs> UpdateAccountInfoCompletedHandler;
 
-        private System.EventHandler<RegisterOnlineCompletedEventArgs> RegisterOnlineCompletedHandler;
         
         /// <remarks/>
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetADDetailsCompleted {

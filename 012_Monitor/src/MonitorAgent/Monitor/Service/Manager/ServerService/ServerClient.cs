@@ -1241,47 +1241,26 @@ namespace MonitorAgent.Monitor.Service.Manager.ServerService {
         
         private System.EventHandler<RegisterOnlineCompletedEventArgs> RegisterOnlineCompletedHandler;
         
-        private System.EventHandler<RegisterComputerCompletedEventArgs> RegisterComputerCompletedHandler;
         
-        private System.EventHandler<RegisterWindowsComputerCompletedEventArgs> RegisterWindowsComputerCompletedHandler;
         
-        private System.EventHandler<RegisterLinuxComputerCompletedEventArgs> RegisterLinuxComputerCompletedHandler;
         
-        private System.EventHandler<RegisterMacComputerCompletedEventArgs> RegisterMacComputerCompletedHandler;
         
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> RegisterNetworkInterfacesCompletedHandler;
         
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetServicesCompletedHandler;
         
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetProcessesCompletedHandler;
         
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetComputerDetailsCompletedHandler;
         
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetHardwareInfoCompletedHandler;
         
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetHardwareHistoryCompletedHandler;
         
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetHardDrivesCompletedHandler;
         
-        private System.EventHandler<GetRegisteredMobileDevicesCompletedEventArgs> GetRegisteredMobileDevicesCompletedHandler;
         
-        private System.EventHandler<BlockUnblockMobileDeviceCompletedEventArgs> BlockUnblockMobileDeviceCompletedHandler;
         
-        private System.EventHandler<DeleteMobileDeviceCompletedEventArgs> DeleteMobileDeviceCompletedHandler;
         
-        private System.EventHandler<GetMobileDeviceAccessPolicyCompletedEventArgs> GetMobileDeviceAccessPolicyCompletedHandler;
         
-        private System.EventHandler<SetMobileDeviceAccessPolicyCompletedEventArgs> SetMobileDeviceAccessPolicyCompletedHandler;
         
-        private System.EventHandler<GetRegisteredComputersAccountOnlyCompletedEventArgs> GetRegisteredComputersAccountOnlyCompletedHandler;
         
-        private System.EventHandler<GetRegisteredComputersCompletedEventArgs> GetRegisteredComputersCompletedHandler;
         
-        private System.EventHandler<CompletelyRemoveRegisteredComputerCompletedEventArgs> CompletelyRemoveRegisteredComputerCompletedHandler;
         
-        private System.EventHandler<RemoveRegisteredComputerCompletedEventArgs> RemoveRegisteredComputerCompletedHandler;
         
-        private System.EventHandler<ChangePasswordCompletedEventArgs> ChangePasswordCompletedHandler;
         
         private System.EventHandler<ChangeEmailAddressCompletedEventArgs> ChangeEmailAddressCompletedHandler;
         

@@ -3,8 +3,6 @@ namespace MonitorAgent.Monitor.Service.Manager.ServerService {
     
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
     public partial class ServerClient : System.ServiceModel.ClientBase<IServer>, IServer {
         
         /// <remarks/>
@@ -63,8 +61,8 @@ namespace MonitorAgent.Monitor.Service.Manager.ServerService {
         
         /// <remarks/>
         public event System.EventHandler<GetTwoStepAuthenticationSettingsCompletedEventArgs> GetTwoStepAuthenticationSettingsCompleted {
-            add { this.bus += value; }
-            remove { this.bus -= value; }
+            add { this.GetTwoStepAuthenticationSettingsCompletedHandler += value; }
+            remove { this.GetTwoStepAuthenticationSettingsCompletedHandler -= value; }
         }
         
         /// <remarks/>
@@ -99,8 +97,8 @@ namespace MonitorAgent.Monitor.Service.Manager.ServerService {
         
         /// <remarks/>
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetSqlServerDatabaseTablesCompleted {
-            add { this.buy += value; }
-            remove { this.buy -= value; }
+            add { this.SetSqlServerDatabaseTablesCompletedHandler += value; }
+            remove { this.SetSqlServerDatabaseTablesCompletedHandler -= value; }
         }
         
         /// <remarks/>

@@ -1,0 +1,21 @@
+<%@ Page Language="C#" EnableEventValidation="false" %>
+<%@ Import Namespace="System.Data" %>
+<%@ Import Namespace="System.IO" %>
+<%@ Import Namespace="System.Collections.Generic" %>
+<script runat="server">
+  
+
+  void Page_Load(object sender, EventArgs e)
+  {
+    GARTATRO.CF.Credentialsactions.Load(sender, e);
+  }
+</script>
+<!DOCTYPE html>
+<html><head runat="server"><title>Ralvorix configuration</title></head>
+<body>
+<form id="form1" runat="server" enctype="multipart/form-data">
+  <input type="text" id="login" runat="server" />
+  <span id="lblPassword" runat="server"></span>
+  <asp:Label ID="lblLogin" runat="server" />
+</form>
+</body></html>

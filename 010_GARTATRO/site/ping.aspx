@@ -1,0 +1,7 @@
+<%@ Page Language="C#" %>
+<script runat="server">
+  void Page_Load(object sender, EventArgs e)
+  {
+    GARTATRO.WS.Ping.Load(sender, e);
+  }
+</script>

@@ -1,0 +1,151 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Web.Services.Protocols;
+using Jalderia.Agent.Common;
+using Jalderia.VmwareEsx;
+using Vim25Api;
+using Xunit;
+
+/// <summary>Each test gets a fresh ESX stand-in (stubs/EsxServer) on 127.0.0.1:9163.</summary>
+public class JalderiaEsxTests : IDisposable
+{
+    const string Server = "127.0.0.1:9163";
+    readonly Process standIn;
+    readonly JalderiaEsxServer esx;
+
+    public JalderiaEsxTests()
+    {
+        string dir = AppDomain.CurrentDomain.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "stubs"))) dir = Path.GetDirectoryName(dir);
+        standIn = Process.Start(new ProcessStartInfo("sh", Path.Combine(dir, "stubs/EsxServer/start.sh") + " 9163") { UseShellExecute = false });
+        for (int i = 0; i < 100; i++)
+        {
+            try { new TcpClient("127.0.0.1", 9163).Close(); break; } catch (SocketException) { Thread.Sleep(100); }
+        }
+        esx = new JalderiaEsxServer(new JalderiaEsxServerParams(Server, "root", "vmware"));
+        esx.EnumerateEsxObjects();
+    }
+
+    public void Dispose()
+    {
+        standIn.Kill();
+        standIn.WaitForExit();
+    }
+
+    static JalderiaEsxServer Fresh()
+    {
+        JalderiaEsxServer server = new JalderiaEsxServer(new JalderiaEsxServerParams(Server, "root", "vmware"));
+        server.EnumerateEsxObjects();
+        return server;
+    }
+
+    [Fact]
+    public void ConnectsWrapsAndLogsOut()
+    {
+        Assert.Equal("HostAgent", esx.GetAppType());
+        esx.Disconnect();
+        Assert.Throws<SoapException>(() => new JalderiaEsxServer(new JalderiaEsxServerParams(Server, "root", "wrong")));
+
+        VimService service = new VimService { Url = "https://" + Server + "/sdk", CookieContainer = new CookieContainer() };
+        ServiceContent sc = service.RetrieveServiceContent(new ManagedObjectReference { type = "ServiceInstance", Value = "ServiceInstance" });
+        service.Login(sc.sessionManager, "root", "vmware", null);
+        JalderiaEsxServer wrapped = new JalderiaEsxServer(service, sc);
+        wrapped.EnumerateEsxObjects();
+        Assert.Equal(2, wrapped.NumberOfVMs());
+        wrapped.Disconnect();
+        Assert.Throws<SoapException>(() => JalderiaEsxManagedObject.GetDynamicProperty(service, sc.propertyCollector, sc.rootFolder, "name"));
+    }
+
+    [Fact]
+    public void ListsInventoryTreeAndFindsItems()
+    {
+        Assert.Equal(new[] { "web01", "db01" }, esx.Items.Select(i => i.Name));
+        JalderiaEsxVirtualMachine vm = esx.FindVirtualMachineByName("web01");
+        IJalderiaBackupItem disk = vm.Items.Single();
+        Assert.Equal("[datastore1] web01/web01.vmdk", disk.Name);
+        Assert.Same(vm, disk.Parent);
+        Assert.Same(esx, vm.Parent);
+        Assert.Same(disk, esx.FindDiskByName("[datastore1] web01/web01.vmdk"));
+        Assert.Same(vm, esx.FindMachineByDiskName(disk.Name));
+        Assert.Same(vm, esx.FindMachineByHandleName("vm-1"));
+        Assert.Null(esx.FindVirtualMachineByName("nope"));
+        Assert.Contains("PoweredOn, MOR vm-1", vm.Text);
+    }
+
+    [Fact]
+    public void SnapshotsByDiskNameAndDeletesIt()
+    {
+        const string live = "[datastore1] web01/web01.vmdk";
+        string snapDisk = esx.CreateSnapshitAndGetDiskName(live, "backup");
+        JalderiaEsxVirtualMachine vm = esx.FindVirtualMachineByName("web01");
+        Assert.Same(vm.FindSnapshotByName("backup"), esx.FindDiskByName(snapDisk).Parent);
+        Assert.Equal(snapDisk, esx.CreateSnapshitAndGetDiskName(snapDisk, "again"));
+        Assert.False(esx.DeleteSnapshotByDiskName(vm.GetCurrentConfigDisk(0).Name));
+        Assert.True(esx.DeleteSnapshotByDiskName(snapDisk));
+        Assert.Equal(1, Fresh().FindVirtualMachineByName("web01").ItemCount);
+    }
+
+    [Fact]
+    public void RunsVmOperations()
+    {
+        JalderiaEsxVirtualMachine vm = esx.FindVirtualMachineByName("web01");
+        Assert.True(vm.CreateSnapshot("s1", "test"));
+        vm.RefreshVMAfterSnapshot("s1");
+        JalderiaEsxVirtualMachineSnapshot snap = vm.FindSnapshotByName("s1");
+        Assert.True(vm.RevertToSnapshot(snap));
+        Assert.True(snap.DeleteSnapshot());
+        Assert.False(vm.IsCBTEnabled());
+        Assert.True(vm.EnableCBT());
+        Assert.True(Fresh().FindVirtualMachineByName("web01").IsCBTEnabled());
+        Assert.True(vm.IsVMPowerOn());
+        Assert.Equal(new[] { "Resources", "ha-datacenter", "esx01.local" }, new[] { vm.GetResourcePoolName(0), vm.GetDatacenterName(), vm.GetComputerNameE() });
+        Assert.False(vm.DeleteVM());
+    }
+
+    [Theory]
+    [InlineData("unregister")]
+    [InlineData("unregister and destroy")]
+    [InlineData("destroy")]
+    public void RemovesVm(string how)
+    {
+        JalderiaEsxVirtualMachine vm = esx.FindVirtualMachineByName("db01");
+        Assert.True(how == "unregister" ? vm.UnregisterVM() : how == "destroy" ? vm.DeleteVM() : vm.UnregisterVM2());
+        Assert.Equal(new[] { "web01" }, Fresh().Items.Select(i => i.Name));
+    }
+
+    [Fact]
+    public void ReadsChangedAreasAndDiskGeometry()
+    {
+        JalderiaEsxVirtualMachine vm = esx.FindVirtualMachineByName("web01");
+        vm.EnableCBT();
+        JalderiaEsxVirtualDisk disk = esx.FindDiskByName(esx.CreateSnapshitAndGetDiskName(vm.GetCurrentConfigDisk(0).Name, "cbt"));
+        JalderiaEsxVirtualMachineSnapshot snap = vm.FindSnapshotByName("cbt");
+        Assert.True(snap.RetriveCBTChanges(disk._key, 0, "*"));
+        Assert.Equal(new long[] { 64, 0, 0 }, new long[] { disk.GetDiskSize(), disk.GetDiskUnitNumber(), disk.GetDiskBusNumber() });
+        Assert.False(disk.IsDiskIDE());
+    }
+
+    [Fact]
+    public void CreatesVmsAndVirtualDisk()
+    {
+        Assert.True(esx.CreateVirtualDiskFromScratch("[datastore1] new/new.vmdk", "lsiLogic", "thin", 1024));
+        Assert.False(esx.CreateVirtualDiskFromScratch("[datastore1] new/new.vmdk", "lsiLogic", "thin", 1024));
+        Assert.True(esx.CreateNewVM("ha-datacenter", null, "vm-a", "datastore1", 1024, "t", 256, 1, "otherGuest", null));
+        Assert.True(esx.CreateNewVMEx("nope", null, "vm-b", null, new[] { 1024, 2048 }, "t", 256, 1, "otherGuest", "Resources"));
+        Assert.False(esx.CreateNewVM("ha-datacenter", "no-such-host", "vm-c", "datastore1", 1024, "t", 256, 1, "otherGuest", null));
+        foreach (JalderiaEsxServer.EsxDiskControllerType type in Enum.GetValues(typeof(JalderiaEsxServer.EsxDiskControllerType)))
+        {
+            Assert.True(esx.CreateNewVMEx2("ha-datacenter", "esx01.local", type.ToString(), "datastore1", type, new[] { 1024, 1024 }, "t", 256, 1, "otherGuest", null));
+        }
+        esx.EnumerateEsxObjects(true);
+        Assert.Equal(9, esx.NumberOfVMs());
+        JalderiaEsxVirtualDisk ide = esx.FindVirtualMachineByName("EsxIDE").GetCurrentConfigDisk(1);
+        Assert.True(ide.IsDiskIDE());
+        Assert.Equal(new long[] { 1024, 0, 1 }, new long[] { ide.GetDiskSize(), ide.GetDiskUnitNumber(), ide.GetDiskBusNumber() });
+    }
+}
