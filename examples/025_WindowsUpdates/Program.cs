@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using ELLEDEX.Monitor.Service.Configuration;
-using ELLEDEX.Monitor.Types;
+using MonitorAgent.Monitor.Types;
 
 // Usage: WindowsUpdatesExample [check | install-selected ID... | install-all | check-install]
 // The update list is wua-updates.tsv beside the program (or WUA_UPDATES_FILE).

@@ -33,7 +33,7 @@ public class CompactToServerTests
         using (var conn = new SqliteConnection("Data Source=" + sdf))
         {
             conn.Open();
-            new SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ralvorix.sql")) + "INSERT INTO TsysConfig VALUES (20, NULL);", conn).ExecuteNonQuery();
+            new SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ralvorix.sql")) + "INSERT INTO TsysConfig (Schemaversion, MassEditInfo) VALUES (20, NULL);", conn).ExecuteNonQuery();
         }
         Config(@"Data Source=|DataDirectory|\lansweeperdb.sdf;", "System.Data.SqlServerCe.4.0");
 

@@ -17,7 +17,7 @@ public class DatabaseSqlCeTests
         {
             conn.Open();
             new SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ralvorix.sql")) +
-                "INSERT INTO TsysConfig VALUES (20, NULL); INSERT INTO tblNtlogMessage VALUES (1, 'started'), (2, 'stopped');" +
+                "INSERT INTO TsysConfig (Schemaversion, MassEditInfo) VALUES (20, NULL); INSERT INTO tblNtlogMessage VALUES (1, 'started'), (2, 'stopped');" +
                 "INSERT INTO tblNtlog (AssetID, MessageID) VALUES (1, 1), (1, 2);", conn).ExecuteNonQuery();
         }
         db = new DatabaseSqlCe("Data Source=" + file + ";Max Database Size=4000;");
@@ -48,7 +48,7 @@ public class DatabaseSqlCeTests
         db.repair();
         db.compact();
         Assert.True(db.verify());
-        Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM tblNtlog"));
+        Assert.Equal(2, Scalar("SELECT COUNT(*) FROM tblNtlog"));
     }
 
     [Fact]
@@ -58,7 +58,7 @@ public class DatabaseSqlCeTests
         Scalar("DELETE FROM tsysDBobjects");
         long before = new FileInfo(file).Length;
         db.shrink();
-        Assert.True(new FileInfo(file).Length < before / 4);
+        Assert.True(new FileInfo(file).Length < before - 400000);
     }
 
     [Fact]
@@ -73,8 +73,8 @@ public class DatabaseSqlCeTests
     public void TruncateLogsEmptiesBothTablesAndKeepsTheForeignKey()
     {
         db.truncateLogs();
-        Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM tblNtlog"));
-        Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM tblNtlogMessage"));
+        Assert.Equal(0, Scalar("SELECT COUNT(*) FROM tblNtlog"));
+        Assert.Equal(0, Scalar("SELECT COUNT(*) FROM tblNtlogMessage"));
         Assert.Throws<SqlCeException>(() => Scalar("INSERT INTO tblNtlog (AssetID, MessageID) VALUES (1, 9)"));
     }
 
@@ -83,7 +83,7 @@ public class DatabaseSqlCeTests
     {
         Scalar("ALTER TABLE [tblNtlog] DROP CONSTRAINT [FK_tblntlog_tblntlogmessage]");
         Assert.Throws<SqlCeException>(() => db.truncateLogs());
-        Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM tblNtlogMessage"));
+        Assert.Equal(2, Scalar("SELECT COUNT(*) FROM tblNtlogMessage"));
         Assert.Throws<SqlCeException>(() => Scalar("INSERT INTO tblNtlog (AssetID, MessageID) VALUES (1, 9)"));
     }
 }

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using ELLEDEX.Monitor.Service.Configuration;
-using ELLEDEX.Monitor.Types;
+using MonitorAgent.Monitor.Types;
 using Xunit;
 
 // One class: the agent stand-in's list file is named by a process-wide environment variable.
