@@ -9,7 +9,7 @@ using ZENRATEC.SnapAgent.Util;
 using System.Management.Automation;
 using ZENRATEC.Util;
 using ZENRATEC.SnapAgent;
-using ZENRATEC.RemoteAPI.Nas.NAS;
+using static ZENRATEC.RemoteAPI.Nas.NAS;
 using log4net;
 
 namespace ZENRATEC.SnapAgent
@@ -260,9 +260,6 @@ namespace ZENRATEC.SnapAgent
         {
             AgentDatabase db = AgentDatabase.GetInstance();
             NasData nas = db.FindNasDataBySecurityKey(securityKey);
-            // This overwrites clientIp before nas is checked for null, so whatever the caller
-            // passed is never used. The value later becomes nas.RegisterNasIp.
-            clientIp = SnapAgent.GetInstance().getNasIPAddress(nas);
             if (nas == null)
             {
                 _resultCode = -4;
@@ -271,6 +268,9 @@ namespace ZENRATEC.SnapAgent
             }
             else 
             {
+                // This overwrites clientIp, so whatever the caller passed is never used. The value
+                // later becomes nas.RegisterNasIp.
+                clientIp = SnapAgent.GetInstance().getNasIPAddress(nas);
                 ZENRATEC.Agent.Database.SnapAgent snapAgent = AgentDatabase.GetInstance().FindSnapAgentByNasIdentityAndSaKey(nas.SerialNumber, securityKey);
                 if (snapAgent == null)
                 {
@@ -567,7 +567,7 @@ namespace ZENRATEC.SnapAgent
             Thread vmwareRevert = new Thread(delegate()
             {
                 List<string> naaList = taskLunNaa.Split(new Char[] { ',' }).ToList();
-                List<ZENRATEC.Util.VSphere.VsDatastore> vsDatastores = new List<VSphere.VsDatastore>();
+                List<ZENRATEC.Util.VSphere.VsDatastore> vsDatastores = new List<ZENRATEC.Util.VSphere.VsDatastore>();
                 TaskManager.GetInstance().AddTaskStatus(taskId, taskLunNaa, TaskManager.TaskState.Running, 0, TaskManager.SnapAction.revertSnapshot, 0, "n/a");
                 // If any NAA has no datastore, the task is marked Error and the revert stops
                 // before any pre-revert step runs.

@@ -284,7 +284,7 @@ namespace ZENRATEC.Util.VSphere
 
 		public void RescanVmfs()
 		{
-			_vsUtil.VimSvc.RescanVmfs(DsSystemMor);
+			_vsUtil.VimSvc.RescanVmfs(StorageSystemMor);
 		}
 
 		public void MountVmfsVolume(VsDatastore ds)

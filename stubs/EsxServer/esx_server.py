@@ -154,10 +154,22 @@ class Esx:
         self.objs = inv["objects"]
         self.about = inv["about_vcenter"] if role == "vcenter" else inv["about"]
         self.sc = dict(inv["serviceContent"], _type="ServiceContent", about=self.about)
+        for o in self.objs.values():
+            if o["_kind"] == "HostSystem":
+                o["config"]["product"] = o["summary"]["config"]["product"] = inv["about"]
         self.sessions = {}
         self.filters = {}
         self.lock = threading.RLock()
         self.seq = 0
+        self.gone = {}
+        # Files live on the NFS export: a datastore made again for an export gets them back.
+        self.exports = {(o["info"]["nas"]["remoteHost"], o["info"]["nas"]["remotePath"]): o["_files"]
+                        for o in self.objs.values() if o["_kind"] == "Datastore" and o["info"]["_type"] == "NasDatastoreInfo"}
+        # Every LUN the host could see; a rescan shows those whose iSCSI target is configured.
+        for o in self.objs.values():
+            if o["_kind"] == "HostSystem":
+                sd = o["config"]["storageDevice"]
+                o["_luns"] = [(d, l) for d in sd["scsiLun"] for l in sd["multipathInfo"]["lun"] if l["id"] == d["uuid"]]
 
     def new_id(self, prefix):
         self.seq += 1
@@ -202,7 +214,16 @@ class Esx:
                  else "extendedConfig")
             out.append({"_type": "VirtualMachineFileLayoutExFileInfo", "key": key, "name": "[%s] %s" % (ds["name"], p),
                         "type": t, "size": self.file_size(f)})
-        return {"_type": "VirtualMachineFileLayoutEx", "file": out}
+        keys = {f["name"]: f["key"] for f in out}
+        disks = []
+        for d in self.disks(o["config"]):
+            chain, b = [], d["backing"]
+            while b:
+                names = (b["fileName"], b["fileName"][:-5] + "-flat.vmdk", b["fileName"][:-5] + "-delta.vmdk")
+                chain.insert(0, {"_type": "VirtualMachineFileLayoutExDiskUnit", "fileKey": [keys[n] for n in names if n in keys]})
+                b = b.get("parent")
+            disks.append({"_type": "VirtualMachineFileLayoutExDiskLayout", "key": d["key"], "chain": chain})
+        return {"_type": "VirtualMachineFileLayoutEx", "file": out, "disk": disks}
 
     def layout(self, o):
         """VirtualMachineFileLayout: the files of layoutEx grouped the older way."""
@@ -729,6 +750,8 @@ class Handler(http.server.BaseHTTPRequestHandler):
                    "changeTrackingEnabled": truth(spec.get("changeTrackingEnabled")),
                    "hardware": {"_type": "VirtualHardware", "numCPU": int(spec.get("numCPUs", 1)),
                                 "memoryMB": int(spec.get("memoryMB", 256)), "device": []}}
+            added = {str(ch["device"].get("key")) for ch in aslist(spec.get("deviceChange")) if isinstance(ch, dict) and ch.get("device")}
+            cfg["hardware"]["device"] = [d for d in self.default_devices() if str(d["key"]) not in added]
             m = self.add_vm(esx, this, a.get("pool"), a.get("host"), cfg)
             self.apply_devices(esx, esx.objs[mor_id(m)], spec.get("deviceChange"))
             return m
@@ -850,10 +873,12 @@ class Handler(http.server.BaseHTTPRequestHandler):
             files[p.replace(".vmdk", "-flat.vmdk")] = {"size": int(a["spec"].get("capacityKb", 0)) * 1024, "mtime": now()}
         return ser("returnval", esx.task(this, "CreateVirtualDisk_Task", run))
 
+    def default_devices(self):
+        return [{"_type": "VirtualIDEController", "key": 200 + i, "deviceInfo": {"_type": "Description", "label": "IDE %d" % i,
+                 "summary": "IDE %d" % i}, "busNumber": i} for i in (0, 1)]
+
     def m_QueryConfigOption(self, esx, this, a, s):
-        return ser("returnval", {"_type": "VirtualMachineConfigOption", "defaultDevice": [
-            {"_type": "VirtualIDEController", "key": 200, "deviceInfo": {"_type": "Description", "label": "IDE 0", "summary": "IDE 0"}, "busNumber": 0},
-            {"_type": "VirtualIDEController", "key": 201, "deviceInfo": {"_type": "Description", "label": "IDE 1", "summary": "IDE 1"}, "busNumber": 1}]})
+        return ser("returnval", {"_type": "VirtualMachineConfigOption", "defaultDevice": self.default_devices()})
 
     def m_QueryConfigTarget(self, esx, this, a, s):
         dss = [o for o in esx.objs.values() if o["_kind"] == "Datastore"]
@@ -931,11 +956,10 @@ class Handler(http.server.BaseHTTPRequestHandler):
     def storage(self, esx, this):
         return self.host_of(esx, this)["config"]["storageDevice"]
 
-    def new_datastore(self, esx, this, name, kind, info, url):
+    def new_datastore(self, esx, this, name, kind, info, url, dsid, files):
         host = self.host_of(esx, this)
         if any(o["_kind"] == "Datastore" and o["name"] == name for o in esx.objs.values()):
             raise Fault("DuplicateName", "The name '%s' already exists." % name)
-        dsid = esx.new_id("datastore")
         m = mor("Datastore", dsid)
         cap = 10737418240
         info.update(name=name, url=url, freeSpace=cap)
@@ -943,7 +967,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
                           "browser": "@HostDatastoreBrowser:ha-host-datastorebrowser",
                           "summary": {"_type": "DatastoreSummary", "datastore": m, "name": name, "url": "ds://" + url + "/",
                                       "capacity": cap, "freeSpace": cap, "accessible": True, "type": kind},
-                          "info": info, "vm": [], "_files": {},
+                          "info": info, "vm": [], "_files": files,
                           "host": [{"_type": "DatastoreHostMount", "key": "@HostSystem:ha-host", "mountInfo": {"_type": "HostMountInfo",
                                     "path": url, "accessMode": "readWrite", "mounted": True, "accessible": True}}]}
         for o in (host, esx.objs["ha-datacenter"]):
@@ -955,7 +979,8 @@ class Handler(http.server.BaseHTTPRequestHandler):
         vol = uuid.uuid4().hex[:8] + "-" + uuid.uuid4().hex[:8]
         return ser("returnval", self.new_datastore(esx, this, sp["localPath"], "NFS", {"_type": "NasDatastoreInfo", "nas": {
             "_type": "HostNasVolume", "type": "NFS", "name": sp["localPath"], "capacity": 10737418240,
-            "remoteHost": sp["remoteHost"], "remotePath": sp["remotePath"]}}, "/vmfs/volumes/" + vol))
+            "remoteHost": sp["remoteHost"], "remotePath": sp["remotePath"]}}, "/vmfs/volumes/" + vol, vol,
+            esx.exports.setdefault((sp["remoteHost"], sp["remotePath"]), {})))
 
     def disk_by(self, esx, this, key, value):
         for d in self.storage(esx, this)["scsiLun"]:
@@ -977,7 +1002,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
         return ser("returnval", self.new_datastore(esx, this, vmfs["volumeName"], "VMFS", {"_type": "VmfsDatastoreInfo", "vmfs": {
             "_type": "HostVmfsVolume", "type": "VMFS", "name": vmfs["volumeName"], "capacity": 10737418240,
             "majorVersion": int(vmfs.get("majorVersion") or 6), "version": "%s.82" % (vmfs.get("majorVersion") or 6), "uuid": u,
-            "extent": [{"_type": "HostScsiDiskPartition", "diskName": disk["canonicalName"], "partition": 1}]}}, "/vmfs/volumes/" + u))
+            "extent": [{"_type": "HostScsiDiskPartition", "diskName": disk["canonicalName"], "partition": 1}]}}, "/vmfs/volumes/" + u, u, {}))
 
     def m_QueryVmfsDatastoreCreateOptions(self, esx, this, a, s):
         disk = self.disk_by(esx, this, "devicePath", a["devicePath"])
@@ -1001,8 +1026,32 @@ class Handler(http.server.BaseHTTPRequestHandler):
             if isinstance(o.get("datastore"), list) and a["datastore"] in o["datastore"]:
                 o["datastore"].remove(a["datastore"])
 
+    def rescan(self, esx, this):
+        """LUNs show as their iSCSI targets are configured; VMFS datastores go and come back with
+        their disks (and keep their files)."""
+        host = self.host_of(esx, this)
+        sd = host["config"]["storageDevice"]
+        targets = {t["iScsiName"] for h in sd["hostBusAdapter"] for t in h.get("configuredStaticTarget", [])}
+        seen = [(d, l) for d, l in host["_luns"] if not isinstance(l["path"][0]["transport"].get("iScsiName"), str)
+                or l["path"][0]["transport"]["iScsiName"] in targets]
+        sd["scsiLun"] = [d for d, l in seen] + [d for d in sd["scsiLun"] if all(d is not x for x, _ in host["_luns"])]
+        sd["multipathInfo"]["lun"] = [l for d, l in seen]
+        names = {d["canonicalName"] for d in sd["scsiLun"]}
+        lists = (host["datastore"], esx.objs["ha-datacenter"]["datastore"])
+        for dsid, o in list(esx.objs.items()):
+            if o["_kind"] == "Datastore" and o["info"]["_type"] == "VmfsDatastoreInfo" and \
+                    any(e["diskName"] not in names for e in aslist(o["info"]["vmfs"].get("extent"))):
+                esx.gone[dsid] = esx.objs.pop(dsid)
+                for l in lists:
+                    l.remove(mor("Datastore", dsid))
+        for dsid, o in list(esx.gone.items()):
+            if all(e["diskName"] in names for e in aslist(o["info"]["vmfs"].get("extent"))):
+                esx.objs[dsid] = esx.gone.pop(dsid)
+                for l in lists:
+                    l.append(mor("Datastore", dsid))
+
     def m_RescanVmfs(self, esx, this, a, s):
-        self.storage(esx, this)
+        self.rescan(esx, this)
 
     def hba(self, esx, this, device):
         for h in self.storage(esx, this)["hostBusAdapter"]:
@@ -1012,6 +1061,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
 
     def m_RescanHba(self, esx, this, a, s):
         self.hba(esx, this, a["hbaDevice"])
+        self.rescan(esx, this)
 
     def mount(self, esx, this, a, mounted):
         for o in esx.objs.values():

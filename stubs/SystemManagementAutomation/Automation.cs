@@ -11,6 +11,8 @@ namespace System.Management.Automation
 
 		public object BaseObject { get; private set; }
 
+		public PSMemberInfoCollection Properties { get; } = new PSMemberInfoCollection();
+
 		public override string ToString() { return BaseObject.ToString(); }
 	}
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using AppUtil;
 using log4net;
-using Vim25Api = Vmware.Vim;
+using Vim25Api;
 
 namespace ZENRATEC.Util.VSphere.V51v {
     /// <summary>

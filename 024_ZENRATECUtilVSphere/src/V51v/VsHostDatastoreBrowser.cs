@@ -2,7 +2,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using AppUtil;
 using log4net;
-using Vim25Api = Vmware.Vim;
+using Vim25Api;
 
 namespace ZENRATEC.Util.VSphere.V51v {
     /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using AppUtil;
 using log4net;
-using Vim25Api = Vmware.Vim;
+using Vim25Api;
 
 namespace ZENRATEC.Util.VSphere.V51v {
     // VirtualCenter 5.1 SDK
@@ -146,7 +146,7 @@ namespace ZENRATEC.Util.VSphere.V51v {
         public override List<ZENRATEC.Util.VSphere.VsHostSystem> GetDCHostSystemList(Vim25Api.ManagedObjectReference vimMor) {
             List<ZENRATEC.Util.VSphere.VsHostSystem> l = new List<ZENRATEC.Util.VSphere.VsHostSystem>();
             Vim25Api.ManagedObjectReference hostFolder = GetMorProperty(vimMor, "hostFolder");
-            Vim25Api.ObjectContent[] hcs = GetDynamicPropertyArray(hostFolder, "childEntity");
+            Vim25Api.DynamicProperty[] hcs = GetDynamicPropertyArray(hostFolder, "childEntity");
             // Only the first returned object is read, so this assumes the query returns the host
             // folder as a single result.
             Vim25Api.ManagedObjectReference[] ns = hcs[0].val as Vim25Api.ManagedObjectReference[];
@@ -154,7 +154,7 @@ namespace ZENRATEC.Util.VSphere.V51v {
                 // Nested folders and other child types are skipped, so hosts inside sub-folders
                 // are not listed.
                 if(h.type == "ClusterComputeResource" || h.type == "ComputeResource") {
-                    Vim25Api.ObjectContent[] hs = GetDynamicPropertyArray(h, "host");
+                    Vim25Api.DynamicProperty[] hs = GetDynamicPropertyArray(h, "host");
                     Vim25Api.ManagedObjectReference[] hosts = (Vim25Api.ManagedObjectReference[])hs[0].val;
                     foreach(Vim25Api.ManagedObjectReference host in hosts) {
                         VsHostSystem hostSystem = (VsHostSystem)CreateHostSystem(host);

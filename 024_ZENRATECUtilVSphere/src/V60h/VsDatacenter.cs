@@ -1,7 +1,7 @@
 using System.Collections.Concurrent;
 using AppUtil;
 using log4net;
-using Vim25Api = Vmware.Vim;
+using Vim25Api;
 namespace ZENRATEC.Util.VSphere.V60h {
     /// <summary>
     /// Reuses the V51h datacenter behaviour unchanged.

@@ -6,7 +6,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using AppUtil;
 using log4net;
-using Vim25Api = Vmware.Vim;
+using Vim25Api;
 
 namespace ZENRATEC.Util.VSphere.V60h {
     // http://pubs.vmware.com/Release_Notes/en/vsphere/60/vmw-vsphere-60-release-notes.html
