@@ -326,7 +326,7 @@ public sealed class VirtualMachine
                 string localPath = AppDomain.CurrentDomain.BaseDirectory + "/" + fileName;
                 using (WebClient webClient = new WebClient())
                 {
-                    webClient.Credentials = new NetworkCredential(Program.Session.Service.Username, Program.Session.Service.Password);
+                    webClient.Credentials = new NetworkCredential(Program.Session.Service.UserName, Program.Session.Service.Password);
                     webClient.DownloadFile(downloadUrl, localPath);
                 }
                 DiskDescriptor descriptor = new DiskDescriptor(localPath);

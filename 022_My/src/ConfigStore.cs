@@ -11,15 +11,15 @@ public sealed class ConfigStore {
     /// </summary>
     public ConfigStore(string tableName) {
         data = new System.Data.DataSet();
-        data.DataSetName = StringTable.acq(-514701328);
-        data.Tables.Add(tableName + StringTable.acq(-514701540));
-        data.Tables[tableName + StringTable.acq(-514701540)].Columns.Add(StringTable.acq(-514701552));
-        data.Tables[tableName + StringTable.acq(-514701540)].Columns.Add(StringTable.acq(-514701531));
-        data.Tables[tableName + StringTable.acq(-514701540)].Columns.Add(StringTable.acq(-514701490));
+        data.DataSetName = StringTable.Get(-514701328);
+        data.Tables.Add(tableName + StringTable.Get(-514701540));
+        data.Tables[tableName + StringTable.Get(-514701540)].Columns.Add(StringTable.Get(-514701552));
+        data.Tables[tableName + StringTable.Get(-514701540)].Columns.Add(StringTable.Get(-514701531));
+        data.Tables[tableName + StringTable.Get(-514701540)].Columns.Add(StringTable.Get(-514701490));
         data.Tables.Add(tableName);
-        data.Tables[tableName].Columns.Add(StringTable.acq(-514701473));
-        data.Tables[tableName].Columns.Add(StringTable.acq(-514701458));
-        data.Tables[tableName].Columns.Add(StringTable.acq(-514701442));
+        data.Tables[tableName].Columns.Add(StringTable.Get(-514701473));
+        data.Tables[tableName].Columns.Add(StringTable.Get(-514701458));
+        data.Tables[tableName].Columns.Add(StringTable.Get(-514701442));
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ public sealed class ConfigStore {
             return false;
         }
         // Only the first row of table 0 is checked. It throws if the table has no rows.
-        if (StringTable.acq(-514703217).Equals(data.Tables[0].Rows[0][StringTable.acq(-514701490)])) {
+        if (StringTable.Get(-514703217).Equals(data.Tables[0].Rows[0][StringTable.Get(-514701490)])) {
             return true;
         }
         return false;
@@ -50,26 +50,26 @@ public sealed class ConfigStore {
     }
 
     public string GetPrimaryValue() {
-        return (string)data.Tables[0].Rows[0][StringTable.acq(-514701552)];
+        return (string)data.Tables[0].Rows[0][StringTable.Get(-514701552)];
     }
 
     public string GetSecondaryValue() {
-        return (string)data.Tables[0].Rows[0][StringTable.acq(-514701531)];
+        return (string)data.Tables[0].Rows[0][StringTable.Get(-514701531)];
     }
 
     public string[] GetNamesWithPrefix(string prefix) {
         System.Collections.ArrayList names = new System.Collections.ArrayList();
         foreach (System.Data.DataRow row in data.Tables[1].Rows) {
             // A null or empty prefix gives bare names with no leading separator.
-            names.Add((string.IsNullOrEmpty(prefix) ? string.Empty : prefix + StringTable.acq(-514701849)) + row[StringTable.acq(-514701473)]);
+            names.Add((string.IsNullOrEmpty(prefix) ? string.Empty : prefix + StringTable.Get(-514701849)) + row[StringTable.Get(-514701473)]);
         }
         return (string[])names.ToArray(typeof(string));
     }
 
     public string FindEndingName() {
         foreach (System.Data.DataRow row in data.Tables[1].Rows) {
-            if (row[StringTable.acq(-514701473)].ToString().EndsWith(StringTable.acq(-514703230))) {
-                return row[StringTable.acq(-514701473)].ToString();
+            if (row[StringTable.Get(-514701473)].ToString().EndsWith(StringTable.Get(-514703230))) {
+                return row[StringTable.Get(-514701473)].ToString();
             }
         }
         // An empty string means no entry matched.
@@ -84,8 +84,8 @@ public sealed class ConfigStore {
     public void AddEntryFromPath(string datastorePath, string value) {
         // The second Substring argument is a length taken from an index, not an end position. The
         // result is only right when the opening marker is at index 0.
-        string datastore = datastorePath.Substring(datastorePath.IndexOf(StringTable.acq(-514703208)) + 1, datastorePath.LastIndexOf(StringTable.acq(-514703216)) - 1);
-        string fileName = datastorePath.Substring(datastorePath.LastIndexOf(StringTable.acq(-514701849)) + 1);
+        string datastore = datastorePath.Substring(datastorePath.IndexOf(StringTable.Get(-514703208)) + 1, datastorePath.LastIndexOf(StringTable.Get(-514703216)) - 1);
+        string fileName = datastorePath.Substring(datastorePath.LastIndexOf(StringTable.Get(-514701849)) + 1);
         data.Tables[1].Rows.Add(new object[] { fileName, datastore, value });
     }
 

@@ -11,18 +11,18 @@ public sealed class FileTransfer {
         string fileList = string.Empty;
         foreach (string remoteFile in remoteFiles) {
             if (!string.IsNullOrEmpty(fileList)) {
-                fileList += StringTable.acq(-514702014);
+                fileList += StringTable.Get(-514702014);
             }
             fileList += remoteFile;
         }
-        ReportLog.LogMessage((secondaryMode ? StringTable.acq(-514701990) : StringTable.acq(-514702000)) + StringTable.acq(-514702184) + remoteFiles.Length + StringTable.acq(-514702184) + fileList);
+        ReportLog.LogMessage((secondaryMode ? StringTable.Get(-514701990) : StringTable.Get(-514702000)) + StringTable.Get(-514702184) + remoteFiles.Length + StringTable.Get(-514702184) + fileList);
         try {
             foreach (string remoteFile in remoteFiles) {
                 url = DatastoreUrlBuilder.BuildDatastoreUrl(remoteFile, datastoreName);
-                string fileName = remoteFile.Substring(remoteFile.LastIndexOf(StringTable.acq(-514701849)) + 1);
+                string fileName = remoteFile.Substring(remoteFile.LastIndexOf(StringTable.Get(-514701849)) + 1);
                 HttpTransfer transfer = new HttpTransfer();
                 if (compress) {
-                    transfer.DownloadToZip(url, localFolder + StringTable.acq(-514702192) + fileName + StringTable.acq(-514701978));
+                    transfer.DownloadToZip(url, localFolder + StringTable.Get(-514702192) + fileName + StringTable.Get(-514701978));
                 } else {
                     // Uncompressed downloads are retried in place; each attempt resumes from what
                     // is already on disk, so a retry does not start the file over.
@@ -30,7 +30,7 @@ public sealed class FileTransfer {
                     int attempts = 0;
                     do {
                         try {
-                            done = transfer.ResumeDownload(url, localFolder + StringTable.acq(-514702192) + fileName);
+                            done = transfer.ResumeDownload(url, localFolder + StringTable.Get(-514702192) + fileName);
                         } catch (ApiException) {
                             throw;
                         } catch (System.Exception ex) {
@@ -52,9 +52,9 @@ public sealed class FileTransfer {
             // The error code tells the caller which mode failed: 7 in secondary mode, 6 otherwise.
             // The url is of the file that was in progress.
             int errorCode = secondaryMode ? 7 : 6;
-            throw new OperationException(errorCode, StringTable.acq(-514701955) + url + StringTable.acq(-514701681) + ex.Message + StringTable.acq(-514701691));
+            throw new OperationException(errorCode, StringTable.Get(-514701955) + url + StringTable.Get(-514701681) + ex.Message + StringTable.Get(-514701691));
         }
-        ReportLog.LogMessage(secondaryMode ? StringTable.acq(-514701667) : StringTable.acq(-514701677));
+        ReportLog.LogMessage(secondaryMode ? StringTable.Get(-514701667) : StringTable.Get(-514701677));
     }
 
     public static void UploadFiles(string[] localFiles, string datastoreName, string remoteFolder, string datacenterPath, bool zipped) {
@@ -63,21 +63,21 @@ public sealed class FileTransfer {
             // escaping turned into its encoded form, so nested folders keep their path structure.
             string escapedDatastore = DatastoreUrlBuilder.EscapeComponent(datastoreName);
             string escapedFolder = DatastoreUrlBuilder.EscapeComponent(remoteFolder);
-            escapedFolder = escapedFolder.Replace(StringTable.acq(-514701655), StringTable.acq(-514701849));
+            escapedFolder = escapedFolder.Replace(StringTable.Get(-514701655), StringTable.Get(-514701849));
             string escapedDatacenter = DatastoreUrlBuilder.EscapeComponent(datacenterPath);
-            escapedDatacenter = escapedDatacenter.Replace(StringTable.acq(-514701655), StringTable.acq(-514701849));
+            escapedDatacenter = escapedDatacenter.Replace(StringTable.Get(-514701655), StringTable.Get(-514701849));
             string escapedFileName = DatastoreUrlBuilder.EscapeComponent(System.IO.Path.GetFileName(localFile));
-            string url = Program.Session.acf.aie.Replace(StringTable.acq(-514701633), StringTable.acq(-514701643))
-                + StringTable.acq(-514701849) + escapedFolder
-                + StringTable.acq(-514701849) + escapedFileName
-                + StringTable.acq(-514701626) + escapedDatacenter
-                + StringTable.acq(-514701607) + escapedDatastore;
+            string url = Program.Session.Service.ServiceUrl.Replace(StringTable.Get(-514701633), StringTable.Get(-514701643))
+                + StringTable.Get(-514701849) + escapedFolder
+                + StringTable.Get(-514701849) + escapedFileName
+                + StringTable.Get(-514701626) + escapedDatacenter
+                + StringTable.Get(-514701607) + escapedDatastore;
             try {
                 HttpTransfer transfer = new HttpTransfer();
                 if (zipped) {
                     // A zipped upload reads the archive that sits beside the local path, not the
                     // path itself.
-                    transfer.UploadZipEntries(localFile + StringTable.acq(-514701978), url);
+                    transfer.UploadZipEntries(localFile + StringTable.Get(-514701978), url);
                 } else {
                     transfer.UploadFile(localFile, url);
                 }

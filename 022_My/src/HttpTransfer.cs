@@ -8,7 +8,7 @@ public sealed class HttpTransfer {
     /// Looked up through reflection so that a restricted header can be added, which the public
     /// Headers API does not allow.
     /// </summary>
-    private static System.Reflection.MethodInfo addHeaderMethod = typeof(System.Net.WebHeaderCollection).GetMethod(StringTable.acq(-514701592), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+    private static System.Reflection.MethodInfo addHeaderMethod = typeof(System.Net.WebHeaderCollection).GetMethod(StringTable.Get(-514701592), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
     public HttpTransfer() {
         progressDue = false;
@@ -16,14 +16,14 @@ public sealed class HttpTransfer {
 
     public static void SetRangeHeader(System.Net.HttpWebRequest request, long start) {
         if (request == null) {
-            throw new System.ArgumentNullException(StringTable.acq(-514701583));
+            throw new System.ArgumentNullException(StringTable.Get(-514701583));
         }
         if (start < 0L) {
-            throw new System.ArgumentOutOfRangeException(StringTable.acq(-514701820), StringTable.acq(-514701797));
+            throw new System.ArgumentOutOfRangeException(StringTable.Get(-514701820), StringTable.Get(-514701797));
         }
-        string headerName = StringTable.acq(-514701746);
+        string headerName = StringTable.Get(-514701746);
         // Builds an open-ended byte range that starts at the given offset.
-        string headerValue = StringTable.acq(-514701758) + start.ToString() + StringTable.acq(-514701841);
+        string headerValue = StringTable.Get(-514701758) + start.ToString() + StringTable.Get(-514701841);
         addHeaderMethod.Invoke(request.Headers, new object[] { headerName, headerValue });
     }
 
@@ -45,10 +45,10 @@ public sealed class HttpTransfer {
             received = keptLength;
         }
         System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
-        request.Credentials = new System.Net.NetworkCredential(Program.Session.acf.aif, Program.Session.acf.aig);
+        request.Credentials = new System.Net.NetworkCredential(Program.Session.Service.UserName, Program.Session.Service.Password);
         request.Proxy = null;
         request.KeepAlive = false;
-        request.Method = StringTable.acq(-514701737);
+        request.Method = StringTable.Get(-514701737);
         if (received > 0L) {
             SetRangeHeader(request, received);
         }
@@ -56,7 +56,7 @@ public sealed class HttpTransfer {
             // A server that ignores the range would send the whole file, and appending it would
             // corrupt the file, so anything other than 206 fails.
             if (received > 0L && response.StatusCode != System.Net.HttpStatusCode.PartialContent) {
-                throw new System.Exception(StringTable.acq(-514701715));
+                throw new System.Exception(StringTable.Get(-514701715));
             }
             // ContentLength counts only the remaining bytes, so the bytes already on disk are
             // added to it.
@@ -90,7 +90,7 @@ public sealed class HttpTransfer {
         }
         // A short stream throws here; the caller's retry loop then resumes from the new length.
         if (received != total) {
-            throw new System.Exception(StringTable.acq(-514701430) + received.ToString() + StringTable.acq(-514701423) + total.ToString() + StringTable.acq(-514701378));
+            throw new System.Exception(StringTable.Get(-514701430) + received.ToString() + StringTable.Get(-514701423) + total.ToString() + StringTable.Get(-514701378));
         }
         return true;
     }
@@ -104,10 +104,10 @@ public sealed class HttpTransfer {
         int crc = 0;
         using (System.IO.FileStream file = System.IO.File.Create(zipPath, 65536)) {
             System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
-            request.Credentials = new System.Net.NetworkCredential(Program.Session.acf.aif, Program.Session.acf.aig);
+            request.Credentials = new System.Net.NetworkCredential(Program.Session.Service.UserName, Program.Session.Service.Password);
             request.Proxy = new System.Net.WebProxy();
             request.KeepAlive = false;
-            request.Method = StringTable.acq(-514701737);
+            request.Method = StringTable.Get(-514701737);
             using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse()) {
                 long total = response.ContentLength;
                 using (System.IO.Stream input = response.GetResponseStream()) {
@@ -142,7 +142,7 @@ public sealed class HttpTransfer {
                     }
                     ReportLog.ReportProgress(zipPath, received, total);
                     if (received != total) {
-                        throw new System.Exception(StringTable.acq(-514701430) + received.ToString() + StringTable.acq(-514701423) + total.ToString() + StringTable.acq(-514701378));
+                        throw new System.Exception(StringTable.Get(-514701430) + received.ToString() + StringTable.Get(-514701423) + total.ToString() + StringTable.Get(-514701378));
                     }
                 }
             }
@@ -152,7 +152,7 @@ public sealed class HttpTransfer {
         // streaming.
         foreach (Ionic.Zip.ZipEntry entry in Ionic.Zip.ZipFile.Read(zipPath)) {
             if (entry.Crc != crc) {
-                throw new System.Exception(StringTable.acq(-514701363));
+                throw new System.Exception(StringTable.Get(-514701363));
             }
         }
     }
@@ -164,10 +164,10 @@ public sealed class HttpTransfer {
         long sent = 0L;
         using (System.IO.FileStream input = System.IO.File.OpenRead(localPath)) {
             System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
-            request.Credentials = new System.Net.NetworkCredential(Program.Session.acf.aif, Program.Session.acf.aig);
+            request.Credentials = new System.Net.NetworkCredential(Program.Session.Service.UserName, Program.Session.Service.Password);
             request.Proxy = new System.Net.WebProxy();
             request.KeepAlive = false;
-            request.Method = StringTable.acq(-514701351);
+            request.Method = StringTable.Get(-514701351);
             request.Timeout = -1;
             // No buffering is needed because ContentLength is set beforehand, so large files
             // stream without being held in memory.
@@ -192,7 +192,7 @@ public sealed class HttpTransfer {
                 } while (read > 0);
                 ReportLog.ReportProgress(localPath, sent, total);
                 if (sent != total) {
-                    throw new System.Exception(StringTable.acq(-514701430) + sent.ToString() + StringTable.acq(-514701423) + total.ToString() + StringTable.acq(-514701378));
+                    throw new System.Exception(StringTable.Get(-514701430) + sent.ToString() + StringTable.Get(-514701423) + total.ToString() + StringTable.Get(-514701378));
                 }
             }
             // The upload is not committed until the response is read.
@@ -206,12 +206,12 @@ public sealed class HttpTransfer {
         long total = 0L;
         long sent = 0L;
         System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
-        request.Credentials = new System.Net.NetworkCredential(Program.Session.acf.aif, Program.Session.acf.aig);
+        request.Credentials = new System.Net.NetworkCredential(Program.Session.Service.UserName, Program.Session.Service.Password);
         // One request is reused for every entry, so only an archive with one entry can work. A
         // second GetRequestStream on the same request would not start a new body.
         request.Proxy = new System.Net.WebProxy();
         request.KeepAlive = false;
-        request.Method = StringTable.acq(-514701351);
+        request.Method = StringTable.Get(-514701351);
         request.Timeout = -1;
         request.AllowWriteStreamBuffering = false;
         request.PreAuthenticate = true;
@@ -247,10 +247,10 @@ public sealed class HttpTransfer {
                     // The CRC check runs before the size check, so corruption is reported even
                     // when the length matches.
                     if (entry.Crc != input.Crc) {
-                        throw new System.Exception(StringTable.acq(-514701363));
+                        throw new System.Exception(StringTable.Get(-514701363));
                     }
                     if (total != sent) {
-                        throw new System.Exception(StringTable.acq(-514701430) + sent.ToString() + StringTable.acq(-514701423) + total.ToString() + StringTable.acq(-514701378));
+                        throw new System.Exception(StringTable.Get(-514701430) + sent.ToString() + StringTable.Get(-514701423) + total.ToString() + StringTable.Get(-514701378));
                     }
                 }
             }
@@ -262,10 +262,10 @@ public sealed class HttpTransfer {
     public static void TouchUrl(string url) {
         System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
         request.Proxy = new System.Net.WebProxy();
-        request.Credentials = new System.Net.NetworkCredential(Program.Session.acf.aif, Program.Session.acf.aig);
+        request.Credentials = new System.Net.NetworkCredential(Program.Session.Service.UserName, Program.Session.Service.Password);
         request.PreAuthenticate = true;
-        request.UserAgent = StringTable.acq(-514701329);
-        request.Method = StringTable.acq(-514701315);
+        request.UserAgent = StringTable.Get(-514701329);
+        request.Method = StringTable.Get(-514701315);
         request.KeepAlive = false;
         request.GetResponse();
     }

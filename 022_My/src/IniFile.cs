@@ -11,7 +11,7 @@ public sealed class IniFile {
     /// <summary>
     /// The INI file sits in the application's base directory, not in the working directory.
     /// </summary>
-    public static string iniFilePath = string.Concat(System.AppDomain.CurrentDomain.BaseDirectory, StringTable.acq(-514703192));
+    public static string iniFilePath = string.Concat(System.AppDomain.CurrentDomain.BaseDirectory, StringTable.Get(-514703192));
 
     public IniFile() {
     }

@@ -3,13 +3,13 @@ public sealed class InventoryLocator {
     }
 
     public static Vim25Api.ManagedObjectReference FindManagedObject(string name) {
-        ReportLog.LogMessage(StringTable.acq(-514703176) + name);
+        ReportLog.LogMessage(StringTable.Get(-514703176) + name);
         // Searches from the root by name. Failing to find the object is an error with code 3, not
         // a null return.
-        Vim25Api.ManagedObjectReference found = Program.Session.acg.abv((Vim25Api.ManagedObjectReference)null, StringTable.acq(-514701531), name);
+        Vim25Api.ManagedObjectReference found = Program.Session.Accessor.abv((Vim25Api.ManagedObjectReference)null, StringTable.Get(-514701531), name);
         if (found != null) {
-            string value = Program.Session.acg.anl(found, StringTable.acq(-514703153)).ToString();
-            ReportLog.LogMessage(StringTable.acq(-514703144) + name + StringTable.acq(-514702184) + value);
+            string value = Program.Session.Accessor.GetProperty(found, StringTable.Get(-514703153)).ToString();
+            ReportLog.LogMessage(StringTable.Get(-514703144) + name + StringTable.Get(-514702184) + value);
         } else {
             throw new OperationException(3, name);
         }
@@ -19,14 +19,14 @@ public sealed class InventoryLocator {
     public static string GetInventoryPath(Vim25Api.ManagedObjectReference reference) {
         // Climbs parents until it reaches the given type. A reference with no such ancestor would
         // eventually end in a null dereference.
-        while (!reference.type.Equals(StringTable.acq(-514701442))) {
-            reference = (Vim25Api.ManagedObjectReference)Program.Session.acg.anl(reference, StringTable.acq(-514703121));
+        while (!reference.type.Equals(StringTable.Get(-514701442))) {
+            reference = (Vim25Api.ManagedObjectReference)Program.Session.Accessor.GetProperty(reference, StringTable.Get(-514703121));
         }
         string path = string.Empty;
         // The topmost object, the one with no parent, is not added to the path.
-        while (Program.Session.acg.anl(reference, StringTable.acq(-514703121)) != null) {
-            path = StringTable.acq(-514701849) + Program.Session.acg.anl(reference, StringTable.acq(-514703136)) + path;
-            reference = (Vim25Api.ManagedObjectReference)Program.Session.acg.anl(reference, StringTable.acq(-514703121));
+        while (Program.Session.Accessor.GetProperty(reference, StringTable.Get(-514703121)) != null) {
+            path = StringTable.Get(-514701849) + Program.Session.Accessor.GetProperty(reference, StringTable.Get(-514703136)) + path;
+            reference = (Vim25Api.ManagedObjectReference)Program.Session.Accessor.GetProperty(reference, StringTable.Get(-514703121));
         }
         // Trims separators at the ends, so a root-level object gives its bare name.
         return path.Trim('/');

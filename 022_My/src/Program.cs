@@ -109,6 +109,12 @@ public static class Program
         return (bool)ReflectionInvoker.GetInstance().Invoke(ReflectionInvoker.GetTarget(), ">`b8<QC!o(", parameters);
     }
 
+    public static void Main(string[] args)
+    {
+        commandLineArgs = args;
+        Execute(args);
+    }
+
     [STAThread]
     public static void Execute(string[] args)
     {

@@ -26,9 +26,9 @@ public static void ReportProgress(string Val, long done, long total)
 	if (total > 0L) {
 		// Percent is floored, e.g. 2 of 3 gives 66; checked throws if done far exceeds total.
 		int percent = checked((int)Math.Round(Conversion.Int((double)done / (double)total * 100d)));
-		System.Console.WriteLine(StringTable.acq(-514702620) + Val + "|" + percent.ToString() + "|" + done.ToString() + "|" + total.ToString());
+		System.Console.WriteLine(StringTable.Get(-514702620) + Val + "|" + percent.ToString() + "|" + done.ToString() + "|" + total.ToString());
 	} else {
-		System.Console.WriteLine(StringTable.acq(-514702620) + Val + StringTable.acq(-514702595));
+		System.Console.WriteLine(StringTable.Get(-514702620) + Val + StringTable.Get(-514702595));
 	}
 }
 }

@@ -18,8 +18,8 @@ private string getChkBxdata(string Var)
 {
 	string Tempvar = Var;
 	Tempvar = Tempvar.Replace("True", "Yes").Replace("False", "No");
-	Tempvar = Tempvar.Replace(StringTable.acq(-514703216), StringTable.acq(-514703338));
-	Tempvar = Tempvar.Replace("|", StringTable.acq(-514703318));
+	Tempvar = Tempvar.Replace(StringTable.Get(-514703216), StringTable.Get(-514703338));
+	Tempvar = Tempvar.Replace("|", StringTable.Get(-514703318));
 	return Tempvar;
 }
 /// <summary>
@@ -29,10 +29,10 @@ private string getChkBxdata(string Var)
 public ManagedObjectReference FindAncestorDatacenter(ManagedObjectReference objMOR)
 {
 	ManagedObjectReference mors;
-	mors = (ManagedObjectReference)Program.Session.acg.anl(objMOR, "parent");
+	mors = (ManagedObjectReference)Program.Session.Accessor.GetProperty(objMOR, "parent");
 	do
 	{
-		mors = (ManagedObjectReference)Program.Session.acg.anl(mors, "parent");
+		mors = (ManagedObjectReference)Program.Session.Accessor.GetProperty(mors, "parent");
 	}
 	while (!mors.type.Equals("Datacenter"));
 	return mors;
@@ -43,7 +43,7 @@ public ManagedObjectReference FindAncestorDatacenter(ManagedObjectReference objM
 /// </summary>
 private InventoryReporter.ItemKind getPowerState(ManagedObjectReference vmmor)
 {
-	string Tempvar = Program.Session.acg.anl(vmmor, "summary.runtime.powerState").ToString();
+	string Tempvar = Program.Session.Accessor.GetProperty(vmmor, "summary.runtime.powerState").ToString();
 	if (Operators.CompareString(Tempvar, "poweredOn", false) == 0) {
 		return InventoryReporter.ItemKind.Powered_ON;
 	}
@@ -61,7 +61,7 @@ private InventoryReporter.ItemKind getPowerState(ManagedObjectReference vmmor)
 /// </summary>
 private InventoryReporter.HealthStatus getPowerload(ManagedObjectReference vmmor)
 {
-	string Tempvar = Program.Session.acg.anl(vmmor, "guest.gueststate").ToString();
+	string Tempvar = Program.Session.Accessor.GetProperty(vmmor, "guest.gueststate").ToString();
 	if (Operators.CompareString(Tempvar, "running", false) == 0) {
 		return InventoryReporter.HealthStatus.Running;
 	}
@@ -81,7 +81,7 @@ private int getThinProvDisk(Vim25Api.VirtualDisk vd)
 {
 	object TmpBacking = ((Vim25Api.VirtualDevice)vd).backing;
 	object ThinValue = NewLateBinding.LateGet(TmpBacking, null, "thinProvisioned", new object[0], null, null, null);
-	if (Conversions.ToBoolean(NewLateBinding.LateGet(ThinValue, null, StringTable.acq(-514702869), new object[] { StringTable.acq(-514702854) }, null, null, null))) {
+	if (Conversions.ToBoolean(NewLateBinding.LateGet(ThinValue, null, StringTable.Get(-514702869), new object[] { StringTable.Get(-514702854) }, null, null, null))) {
 		return 0;
 	} else
 		return 1;
@@ -93,18 +93,18 @@ public void WriteVmDiskReport()
 	ReportLog.LogMessage("Start of getChkPntdetails() in Vm_list.cs");
 	// Each entry is indexed below as a pair: element 0 is the VM reference, element 1 is its
 	// display value.
-	VMarr = Program.Session.acg.anm((ManagedObjectReference)null, StringTable.acq(-514703074));
+	VMarr = Program.Session.Accessor.anm((ManagedObjectReference)null, StringTable.Get(-514703074));
 	foreach (object TmpVM in VMarr) {
 		// ChkPtLists is filled in the same order as VMarr, so index i in the second loop pairs
 		// each VM with its own list.
-		ChkPtLists.Add(RuntimeHelpers.GetObjectValue(Program.Session.acg.anl((ManagedObjectReference)NewLateBinding.LateIndexGet(TmpVM, new object[] { 0 }, null), "vmChkPtSummary.vmChkpts")));
+		ChkPtLists.Add(RuntimeHelpers.GetObjectValue(Program.Session.Accessor.GetProperty((ManagedObjectReference)NewLateBinding.LateIndexGet(TmpVM, new object[] { 0 }, null), "vmChkPtSummary.vmChkpts")));
 	}
 	int loopTo = VMarr.Count - 1;
 	for (int i = 0; i <= loopTo; i++) {
 		ManagedObjectReference DcMor = FindAncestorDatacenter((ManagedObjectReference)NewLateBinding.LateIndexGet(VMarr[i], new object[] { 0 }, null));
 		string OutVal = string.Empty;
 		foreach (ManagedObjectReference row in (IEnumerable)ChkPtLists[i]) {
-			string tmpString = Conversions.ToString(Program.Session.acg.anl(row, "vm"));
+			string tmpString = Conversions.ToString(Program.Session.Accessor.GetProperty(row, "vm"));
 			// Rows whose "vm" value converts to nothing are skipped so they add no empty field to
 			// OutVal.
 			if (Information.IsNothing(tmpString)) {
@@ -114,7 +114,7 @@ public void WriteVmDiskReport()
 			OutVal = OutVal + getChkBxdata(Conversions.ToString((int)getPowerload(row))) + "|";
 
 			string snapinfo = string.Empty;
-			foreach (Vim25Api.VirtualDevice vm in (IEnumerable)Program.Session.acg.anl(row, "config.hardware.device")) {
+			foreach (Vim25Api.VirtualDevice vm in (IEnumerable)Program.Session.Accessor.GetProperty(row, "config.hardware.device")) {
 
 				if (vm is Vim25Api.VirtualDisk) {
 					object TmpBacking = vm.backing;
@@ -139,14 +139,14 @@ public void WriteVmDiskReport()
 
 			// The section key is "datacenter name|datacenter id", so all VMs under one datacenter
 			// share a section.
-			string MyVMKey = getChkBxdata(Program.Session.acg.anl(DcMor, "name").ToString()) + "|" + getChkBxdata(DcMor.Value);
+			string MyVMKey = getChkBxdata(Program.Session.Accessor.GetProperty(DcMor, "name").ToString()) + "|" + getChkBxdata(DcMor.Value);
 			IniFile.WriteValue(
 				MyVMKey,
 				"|" + getChkBxdata(tmpString),
 				snapinfo.Trim('|')
 			);
 		}
-		string DcKey = getChkBxdata(Program.Session.acg.anl(DcMor, "name").ToString()) + "|" + getChkBxdata(DcMor.Value);
+		string DcKey = getChkBxdata(Program.Session.Accessor.GetProperty(DcMor, "name").ToString()) + "|" + getChkBxdata(DcMor.Value);
 		string[] temp2 = new string[5];
 		temp2[0] = getChkBxdata(Conversions.ToString(NewLateBinding.LateIndexGet(VMarr[i], new object[] { 1 }, null)));
 		temp2[1] = "|";
@@ -168,11 +168,11 @@ public void WriteSnapshotReport()
 	ArrayList ChkVmMor = new ArrayList();
 
 	ReportLog.LogMessage("Start of getVMdetails() in Vm_list.cs");
-	vms = (ArrayList)Program.Session.acg.anm((ManagedObjectReference)null, StringTable.acq(-514703074));
+	vms = (ArrayList)Program.Session.Accessor.anm((ManagedObjectReference)null, StringTable.Get(-514703074));
 	foreach (object TmpVM in vms) {
-		TmpMOR = (ManagedObjectReference[])Program.Session.acg.anl((ManagedObjectReference)NewLateBinding.LateIndexGet(TmpVM, new object[] { 0 }, null), "collector");
+		TmpMOR = (ManagedObjectReference[])Program.Session.Accessor.GetProperty((ManagedObjectReference)NewLateBinding.LateIndexGet(TmpVM, new object[] { 0 }, null), "collector");
 		foreach (ManagedObjectReference row in TmpMOR) {
-			TmpMOr.Add(getChkBxdata(Conversions.ToString(Program.Session.acg.anl(row, "host"))) + "|" + getChkBxdata(row.Value));
+			TmpMOr.Add(getChkBxdata(Conversions.ToString(Program.Session.Accessor.GetProperty(row, "host"))) + "|" + getChkBxdata(row.Value));
 		}
 		// A copy of the collected entries is stored before TmpMOr is cleared for the next VM;
 		// storing TmpMOr itself would leave every entry empty.
@@ -183,17 +183,17 @@ public void WriteSnapshotReport()
 	for (int i = 0; i <= loopTo; i++) {
 		// Climbs exactly three parent levels, so this assumes a fixed folder depth between the VM
 		// and the object used as the section key.
-		ManagedObjectReference vmmor = (ManagedObjectReference)Program.Session.acg.anl((ManagedObjectReference)NewLateBinding.LateIndexGet(vms[i], new object[] { 0 }, null), "parent");
-		vmmor = (ManagedObjectReference)Program.Session.acg.anl(vmmor, "parent");
-		vmmor = (ManagedObjectReference)Program.Session.acg.anl(vmmor, "parent");
+		ManagedObjectReference vmmor = (ManagedObjectReference)Program.Session.Accessor.GetProperty((ManagedObjectReference)NewLateBinding.LateIndexGet(vms[i], new object[] { 0 }, null), "parent");
+		vmmor = (ManagedObjectReference)Program.Session.Accessor.GetProperty(vmmor, "parent");
+		vmmor = (ManagedObjectReference)Program.Session.Accessor.GetProperty(vmmor, "parent");
 		string VirtualDisks = string.Empty;
-		int lastEntry = Conversions.ToInteger(Operators.SubtractObject(NewLateBinding.LateGet(ChkVmMor[i], null, StringTable.acq(-514702687), new object[0], null, null, null), 1));
+		int lastEntry = Conversions.ToInteger(Operators.SubtractObject(NewLateBinding.LateGet(ChkVmMor[i], null, StringTable.Get(-514702687), new object[0], null, null, null), 1));
 		for (int j = 0; j <= lastEntry; j++) {
 			// Entries are joined with a trailing pipe that Trim removes before writing; an empty
 			// list writes an empty value.
 			VirtualDisks = VirtualDisks + Conversions.ToString(NewLateBinding.LateIndexGet(ChkVmMor[i], new object[] { j }, null)) + "|";
 		}
-		string MyVMKey = getChkBxdata(Conversions.ToString(Program.Session.acg.anl(vmmor, "name"))) + "|" + getChkBxdata(vmmor.Value);
+		string MyVMKey = getChkBxdata(Conversions.ToString(Program.Session.Accessor.GetProperty(vmmor, "name"))) + "|" + getChkBxdata(vmmor.Value);
 		string[] temp2 = new string[5];
 		temp2[0] = getChkBxdata(Conversions.ToString(NewLateBinding.LateIndexGet(vms[i], new object[] { 1 }, null)));
 		temp2[1] = "|";

@@ -1,0 +1,154 @@
+using App.Logging;
+using CommonLogic.Objects;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+/// <summary>azurite's blob service (npm azurite) on 127.0.0.1:9171 with a fresh store, for the test class.</summary>
+public class Azurite : IDisposable
+{
+  readonly Process server;
+
+  public Azurite()
+  {
+    string dir = Path.Combine(Path.GetTempPath(), "azurite-" + Guid.NewGuid().ToString("N"));
+    Directory.CreateDirectory(dir);
+    server = Process.Start(new ProcessStartInfo("azurite-blob", "--blobHost 127.0.0.1 --blobPort 9171 --loose --skipApiVersionCheck --location " + dir) { UseShellExecute = false, RedirectStandardOutput = true });
+    for (int i = 0; i < 100; i++)
+    {
+      try { new TcpClient("127.0.0.1", 9171).Close(); return; }
+      catch (SocketException) { Thread.Sleep(200); }
+    }
+    throw new Exception("azurite did not start");
+  }
+
+  public void Dispose()
+  {
+    server.Kill();
+  }
+}
+
+public class AzureBlobCloudTests : IClassFixture<Azurite>
+{
+  // azurite's well-known development account.
+  const string Account = "devstoreaccount1";
+  const string Key = "Eby8vdM02xNOcqFlqUwJPLlmEtlCDXJ1OUzFT50uSRZ6IFsuFq2UVErCz4I6tq/K1SZFPTOtr/KBHBeksoGMGw==";
+  const string Endpoint = "http://127.0.0.1:9171/" + Account;
+
+  // What connect() does on its emulator path, with the connection string given in clear.
+  static AzureBlobCloud Connected(string container, bool window = false)
+  {
+    var cloud = window ? new AzureBlobCloud(new dje_q9LYX3299PTFZWKWKTVWQQK9RNKND9KJRBZLSW2Q74BFVGBKCBK3H9T8SP6SH9VUZPSBJY9KH2U4VW_ejd()) : new AzureBlobCloud();
+    cloud.storageAccount = StorageAccount.ivw("DefaultEndpointsProtocol=http;AccountName=" + Account + ";AccountKey=" + Key + ";BlobEndpoint=" + Endpoint);
+    cloud.blobClient = BlobServiceFactory.wsc(cloud.storageAccount);
+    cloud.blobClient.agrl(container).rdr();
+    cloud.blobClient.agrl(container).rdc("docs/a.txt").__n1a503ff1ab7606132d98ffdf("hello");
+    cloud.getFileList(container + "/", false, true).ToList(); // sets the current container
+    return cloud;
+  }
+
+  [Fact]
+  public void Connect_StopsAtHiddenStrings()
+  {
+    var cloud = new AzureBlobCloud();
+    // the emulator process name is hidden, so no process matches (a process exiting during the
+    // look-up throws from ProcessName instead)
+    Assert.ThrowsAny<Exception>(() => cloud.connect());
+    cloud.setLoginParameters(Account, Key);
+    Assert.ThrowsAny<Exception>(() => cloud.connect());
+  }
+
+  [Fact]
+  public void ListsContainersAndFiles()
+  {
+    var cloud = Connected("list1");
+    Assert.Equal(Account, cloud.getAccount());
+    Assert.Contains("list1", cloud.getContainers());
+    Assert.Equal("docs/", cloud.getFileList("list1/").Single().fullPath.Substring(6));
+    var file = cloud.getFileList("list1/docs/").Single();
+    Assert.Equal(new[] { "a.txt", "list1-681983609docs/a.txt" }, new[] { file.fileName, file.fullPath });
+    Assert.Equal(5, cloud.EnumerateFiles("list1/docs/", true, true).Single().fileSize);
+    Assert.Equal("a.txt", cloud.EnumerateFiles("list1/", true, false).Single().fileName);
+  }
+
+  [Fact]
+  public void ContainersAndFolders()
+  {
+    var cloud = Connected("cont1");
+    Assert.Equal("-681880682", Assert.Throws<Exception>(() => cloud.addContainer("New One")).Message);
+    Assert.Equal("-681880590", Assert.Throws<Exception>(() => cloud.addContainer("ab")).Message);
+    Assert.Equal("-681874224", Assert.Throws<Exception>(() => cloud.addFolder("docs/sub")).Message);
+    Assert.True(cloud.containerExists("cont1"));
+    Assert.True(cloud.deleteContainer("cont1"));
+    Assert.False(cloud.containerExists("cont1"));
+    Assert.False(cloud.deleteContainer("cont1"));
+  }
+
+  [Fact]
+  public void DeletesByNameAndPrefix()
+  {
+    var cloud = Connected("del1");
+    Assert.False(cloud.delete("docs/", true));
+    Assert.True(cloud.fileExists("del1/docs/a.txt"));
+    Assert.True(cloud.delete("docs/a.txt", false));
+    Assert.False(cloud.fileExists("del1/docs/a.txt"));
+    Assert.False(cloud.delete("docs/a.txt", false));
+  }
+
+  [Fact]
+  public void UploadsWithProgressAndDownloads()
+  {
+    var cloud = Connected("up1", true);
+    string dir = Path.Combine(Path.GetTempPath(), "h021-681990158");
+    Directory.CreateDirectory(dir);
+    string local = Path.Combine(dir, "f.bin");
+    File.WriteAllBytes(local, new byte[5000]);
+    var up = new transferDetails { localPath = local, remotePath = "up1/x/f.bin", fileLenght = 5000, tranType = transferDetails.transferType.upload };
+    cloud.UploadWithProgress(up);
+    Assert.Equal(new object[] { transferDetails.currentStatus.reussi, 100, "4.88 KB" }, new object[] { up.status, up.progress, up.byteDone });
+    Assert.Equal(5000, cloud.getFileInfo("up1/x/f.bin").fileSize);
+    // The folder separator is a hidden string, so the local path must hold its id text.
+    var down = new transferDetails { localPath = dir + "/copy.bin", remotePath = "up1/x/f.bin", fileLenght = 5000, tranType = transferDetails.transferType.download };
+    cloud.Download(down);
+    Assert.Equal(transferDetails.currentStatus.reussi, down.status);
+    Assert.Equal(5000, new FileInfo(dir + "/copy.bin").Length);
+    down.localPath = "/tmp/nosep/copy.bin";
+    cloud.Download(down);
+    Assert.Equal(transferDetails.currentStatus.erreur, down.status);
+  }
+
+  [Fact]
+  public void UploadsBlocksWithAccountKey()
+  {
+    var cloud = Connected("up2");
+    StorageRequestFactory.BlobEndpoint = Endpoint;
+    cloud.setLoginParameters(Account, Key);
+    string local = Path.GetTempFileName();
+    File.WriteAllBytes(local, new byte[4194304 + 10]);
+    var up = new transferDetails { localPath = local, remotePath = "up2/big.bin", fileLenght = 4194314 };
+    cloud.Upload(up);
+    Assert.Equal("", cloud.consoleError);
+    Assert.Equal(4194314, cloud.getFileInfo("up2/big.bin").fileSize);
+    up.fileLenght = 1;
+    cloud.Upload(up);
+    Assert.Equal("-6818741391-6818741474194314", cloud.consoleError);
+  }
+
+  [Fact]
+  public void BuildsPathsAndChecksLogin()
+  {
+    var cloud = new AzureBlobCloud();
+    Assert.Equal("r-681983609f.txt", cloud.generateRemotePath("r", @"C:\d\f.txt", ""));
+    Assert.Equal("r-681983609d-681983609s\\f.txt", cloud.generateRemotePath("r", @"C:\d\s\f.txt", @"C:\d"));
+    Assert.Equal("C:-681990158a-681990158b-681990158f", cloud.generateLocalPath("c/b/f", @"C:\a\f", "f"));
+    Assert.Equal("-681880950", cloud.getRemotePath(""));
+    Assert.Equal("-681879147", cloud.getCloudServiceName());
+    cloud.setLoginParameters("u", "p");
+    Assert.True(cloud.checkLoginData("-681879147", "u", "p"));
+    Assert.False(cloud.checkLoginData("-681879147", "u", "x"));
+  }
+}
