@@ -10,7 +10,9 @@ SITE=$PART/site
 HTTP=${1:-9200}
 FCGI=${2:-9201}
 RUN=/tmp/010_GARTATRO.$HTTP
-mkdir -p $RUN $PART/SQLDATA $SITE/App_Data $SITE/assetpictures $SITE/userpictures
+mkdir -p $RUN $PART/SQLDATA $SITE/App_Data $SITE/assetpictures $SITE/userpictures $SITE/js
+# The jquery the pages link is Debian's (libjs-jquery), served under the name the code uses.
+cp /usr/share/javascript/jquery/jquery.min.js $SITE/js/jquery-1.9.1.min.js
 if [ ! -f $PART/SQLDATA/ralvorix.sdf ]; then
   sqlite3 $PART/SQLDATA/ralvorix.sdf < $PART/../sql/ralvorix.sql
   sqlite3 $PART/SQLDATA/ralvorix.sdf < $PART/../sql/ralvorix-start.sql

@@ -4,7 +4,7 @@
 --   sqlite3 ralvorix.sdf < sql/ralvorix.sql && sqlite3 ralvorix.sdf < sql/ralvorix-start.sql
 
 INSERT INTO TsysConfig (Schemaversion, Config, Firstrun, ForceHttps, UpdateCheck, LastUpdateCheck, Reportrefresh, Licensekey, Trialmode, Trialdateto, assetstate, Actionpath, MassEditInfo)
-VALUES (20, 'LSW', 1, 0, 0, datetime('now', 'localtime'), 60, '', 1, date('now', '+30 days'), '', '', 0);
+VALUES (20, 'LSW', 1, 0, 0, datetime('now', 'localtime'), 60, '', 1, date('now', '+30 days'), '', 'actions\', 0);
 
 INSERT INTO tsysWebControls (ControlID, ControlName, Icon, Path, CanEdit, Preload, IsDefault) VALUES
   (1, 'Dashboard', 'images/dashboard.png', 'Widgets/DashBoard.aspx', 1, 1, 1),
@@ -110,3 +110,6 @@ INSERT INTO tsysCustomNames (Customname, DisplayName, Type) VALUES
 
 -- The scanning server's settings as its service starts them: options off, 90 days kept, 10 threads.
 UPDATE tsysASServers SET activescanning = 0, ConcurrentThreads = 10, Day1rep = 0, Day2rep = 0, Day3rep = 0, Day4rep = 0, Day5rep = 0, Day6rep = 0, Day7rep = 0, DELCOMP = 0, DELCOMPDAYS = 90, DELEVENTDAYS = 90, DELHIST = 0, DELHISTDAYS = 90, DELLOGONINFO = 0, DELSYSLOGDAYS = 90, enableProxy = 0, enableProxyAuth = 0, enableWarrantyScanning = 0, EVfailure = 0, EVinfo = 0, EVsuccess = 0, EVwarning = 0, IPscanThreads = 10, Listenport = 0, MAKEACTIVE = 0, NAADCOMP = 0, NACOMP = 0, NACOMPDAYS = 90, NADICOMP = 0, proxyPort = 0, REFRADCOMP = 0, REFRADUSERS = 0, RMADCOMP = 0, RMADUSER = 0, RMDICOMP = 0, RMDIUSER = 0, SendAlertreports = 0, SendEventalerts = 0, SMTPAuthenticate = 0, SMTPUseSSL = 0, workgroupscanning = 0, DELDEPLOYMENTLOGDAYS = 90, DELUptimeDays = 90, MaxDeploymentThreads = 10, ScanHistoryDays = 90, renamedComputerDetection = 0;
+
+-- The built-in asset groups.
+INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Builtin, Dynamic) VALUES (1, 'Workstations', 1, 0), (2, 'Servers', 1, 0);

@@ -234,7 +234,7 @@ CREATE TABLE tblAssets (
   Scanserver nvarchar(4000) NULL,
   SiteID int NULL,
   SP nvarchar(4000) NULL,
-  Uptime datetime NULL,
+  Uptime bigint NULL,
   Userdomain nvarchar(4000) NULL,
   Username nvarchar(4000) NULL
 );
@@ -772,7 +772,7 @@ CREATE TABLE tsysAssetGroupScan (
   ScanNow bit NULL,
   Servername nvarchar(4000) NULL,
   Type int NULL,
-  Waittime datetime NULL
+  Waittime int NULL
 );
 
 CREATE TABLE tsysassetlinks (
@@ -946,7 +946,7 @@ CREATE TABLE tsysIPScanRanges (
   Servername nvarchar(4000) NULL,
   SIPport nvarchar(4000) NULL,
   SSHport nvarchar(4000) NULL,
-  Waittime datetime NULL
+  Waittime int NULL
 );
 
 CREATE TABLE TsysLastscan (
@@ -1000,11 +1000,11 @@ CREATE TABLE tsysPackages (
   Enabled bit NULL,
   Lastchanged datetime NULL,
   PackageName nvarchar(4000) NULL,
-  Rescan nvarchar(4000) NULL,
-  RunMode nvarchar(4000) NULL,
-  ShutdownOption nvarchar(4000) NULL,
-  ShutdownTime datetime NULL,
-  Timeout nvarchar(4000) NULL
+  Rescan bit NULL,
+  RunMode int NULL,
+  ShutdownOption int NULL,
+  ShutdownTime int NULL,
+  Timeout int NULL
 );
 
 CREATE TABLE tsysPackageSchedule (
@@ -1024,13 +1024,13 @@ CREATE TABLE tsysPackageSchedule (
   ReportParams nvarchar(4000) NULL,
   Reportquery nvarchar(4000) NULL,
   RetryDate datetime NULL,
-  RetryTime datetime NULL,
+  RetryTime int NULL,
   RunMode nvarchar(4000) NULL,
   RunNow nvarchar(4000) NULL,
   ScheduleID int NULL,
   Visible nvarchar(4000) NULL,
   WOL nvarchar(4000) NULL,
-  WOLTime datetime NULL
+  WOLTime int NULL
 );
 
 CREATE TABLE tsysPackageScheduleAsset (

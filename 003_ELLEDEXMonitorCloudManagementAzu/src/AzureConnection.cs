@@ -22,7 +22,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure
     public class AzureConnection
     {
         #region Attributes
-        private static readonly string SERVICE_URL = System.Configuration.ConfigurationManager.AppSettings["AzureServiceManagementUrl"] ?? "https://management.core.windows.net";
+        private static readonly string SERVICE_URL = Environment.GetEnvironmentVariable("AZURE_MANAGEMENT_URL") ?? "https://management.core.windows.net";
 
         private readonly CacheStore cacheStore = new CacheStore();
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Vim25Api;
-using VimApiHelpers;
 using System.Management;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -128,7 +127,7 @@ namespace Disk_Monitor
         
         private void navigationPanel_Paint(object sender, PaintEventArgs e)
         {
-            using (var g = e.Graphics)
+            var g = e.Graphics;
             {
                 g.DrawLine((new Pen(new SolidBrush(Color.FromArgb(220,220,220)))), new Point(getRelativeWidth(0), getRelativeHeight(57)), new Point(getRelativeWidth(544), getRelativeHeight(57)));
             }
@@ -368,7 +367,7 @@ namespace Disk_Monitor
         {
             try
             {
-                using (var g = e.Graphics)
+                var g = e.Graphics;
                 {
                     e.DrawDefault = false;
                     TreeNode treeNode = e.Node;

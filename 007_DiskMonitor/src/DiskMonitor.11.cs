@@ -307,7 +307,7 @@ namespace Disk_Monitor {
 		}
 		//Used to paint the main footer panel bottom
 		private void footerPanel_Paint(object sender, PaintEventArgs e) {
-			using (Graphics g = e.Graphics) {
+			Graphics g = e.Graphics; {
 				g.FillRectangle(new SolidBrush(Color.FromArgb(100, 100, 100)), getRelativeWidth(400), getRelativeHeight(52), getRelativeWidth(330), getRelativeHeight(3));
 			}
 		}
@@ -423,7 +423,7 @@ namespace Disk_Monitor {
 		}
 
 		private void themePanel_Paint(object sender, PaintEventArgs e) {
-			using (Graphics g = e.Graphics) {
+			Graphics g = e.Graphics; {
 				g.DrawRectangle(new Pen(Color.Black), 0, getRelativeHeight(7), getRelativeWidth(75), getRelativeHeight(75));
 				g.DrawLine(new Pen(Color.White), new Point(42, 7), new Point(51, 7));
 			}
@@ -612,13 +612,13 @@ namespace Disk_Monitor {
 		}
 
 		private void addServerPanel_Paint(object sender, PaintEventArgs e) {
-			using (Graphics g = e.Graphics) {
+			Graphics g = e.Graphics; {
 				ControlPaint.DrawBorder(g, addServerPanel.ClientRectangle, Color.FromArgb(200, 200, 200), ButtonBorderStyle.Solid);
 			}
 		}
 
 		private void settingsPanel_Paint(object sender, PaintEventArgs e) {
-			using (Graphics g = e.Graphics) {
+			Graphics g = e.Graphics; {
 				ControlPaint.DrawBorder(g, settingsPanel.ClientRectangle, Color.FromArgb(200, 200, 200), ButtonBorderStyle.Solid);
 			}
 		}
@@ -768,7 +768,7 @@ namespace Disk_Monitor {
 
         private void currentPathPanel_Paint(object sender, PaintEventArgs e)
         {
-            using (Graphics g = e.Graphics)
+            Graphics g = e.Graphics;
             {
                 g.DrawRectangle(new Pen(Color.FromArgb(240, 240, 240)), 0, 0, currentPathPanel.Width - 2, currentPathPanel.Height - 2);
             }
@@ -800,9 +800,9 @@ namespace Disk_Monitor {
 			System.Diagnostics.Process.Start(AdUrl);
 		}
 
-		private void IxnoNiaAdTimer_Tick(object sender, EventArgs e) {
+		private void OpManagerAdTimer_Tick(object sender, EventArgs e) {
 			try {
-				Thread newThread = new Thread(new ThreadStart(IxnoNiaAd));
+				Thread newThread = new Thread(new ThreadStart(OpManagerAd));
 				newThread.Start();
 			}
 			catch {

@@ -13,11 +13,11 @@ using System.Threading;
 using System.Security.Principal;
 using System.ServiceProcess;
 using System.Collections;
+using System.Configuration;
 using Microsoft.Win32;
 using ChartDirector;
 using System.Web.Services;
 using System.Drawing.Printing;
-using VMware.Vim;
 using System.Web;
 using System.IO.Compression;
 using System.Net.Http;
@@ -31,6 +31,7 @@ namespace Disk_Monitor
         public DiskMonitor()
         {
             InitializeComponent();
+            af = new threadFail(FailEvent);
             // Turning this off lets the worker threads here, the banner rotator among them, touch
             // controls directly without Invoke.
             Control.CheckForIllegalCrossThreadCalls = false;
@@ -57,7 +58,7 @@ namespace Disk_Monitor
 
         Hashtable diskInfoObjHash = new Hashtable();
 
-        private delegate void threadFail();
+        private delegate void threadFail(string serverNameWithDomain, string sender);
 
         private event threadFail threadFailEvent;
 
@@ -94,7 +95,7 @@ namespace Disk_Monitor
                 Os_TimeZone = TimeZone.CurrentTimeZone.StandardName.ToLower();
                 os_Country = System.Globalization.RegionInfo.CurrentRegion.EnglishName.ToLower();
 
-                creatorAPIURL = "https://creator.zoho.com/publishapi/v2/" + CName + "/itom/report/Free_Tools_Banners_Report?privatelink=" + PId + "&criteria=" + criteria;
+                creatorAPIURL = ConfigurationManager.AppSettings["CreatorServer"] + "/publishapi/v2/" + CName + "/itom/report/Free_Tools_Banners_Report?privatelink=" + PId + "&criteria=" + criteria;
 
             }
             catch (Exception)
@@ -158,7 +159,7 @@ namespace Disk_Monitor
                     // The image path from the service drops its first character before being
                     // appended to the publish URL.
                     hyperlink = (creatorImage).Substring(1);
-                    imageurl = "https://creator.zoho.com/publish" + hyperlink + "&privatelink=" + PId;
+                    imageurl = ConfigurationManager.AppSettings["CreatorServer"] + "/publish" + hyperlink + "&privatelink=" + PId;
                     if (jo["Show_all_regions"].ToString().Contains("Yes"))
                     {
                         Exclude_RG_List = jo["Exclude_countries"].ToString().ToLower();
@@ -407,15 +408,15 @@ namespace Disk_Monitor
         {
             try
             {
-                this.SetDoubleBuffered(mainPanel);
-                this.SetDoubleBuffered(rightPanel);
-                this.SetDoubleBuffered(serverNamesTree);
-                this.SetDoubleBuffered(folderSizePanel);
-                this.SetDoubleBuffered(folderChartPanel);
-                this.SetDoubleBuffered(remoteDiskDetailsPanel);
-                this.SetDoubleBuffered(hyperVPanel);
-                this.SetDoubleBuffered(VMWarePanel);
-                this.SetDoubleBuffered(serverListPanel);
+                SetDoubleBuffered(mainPanel);
+                SetDoubleBuffered(rightPanel);
+                SetDoubleBuffered(serverNamesTree);
+                SetDoubleBuffered(folderSizePanel);
+                SetDoubleBuffered(folderChartPanel);
+                SetDoubleBuffered(remoteDiskDetailsPanel);
+                SetDoubleBuffered(hyperVPanel);
+                SetDoubleBuffered(VMWarePanel);
+                SetDoubleBuffered(serverListPanel);
             }
             catch (Exception ex)
             {

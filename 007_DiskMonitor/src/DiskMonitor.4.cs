@@ -158,7 +158,7 @@ namespace Disk_Monitor
             //select the drive - color it 
             Color customColor = Color.FromArgb(126, 192, 208);
 
-            for(int i=0;i< diskInfoDataClass.DISK_CIRCLELABELS.Length;i++)    
+            for(int i=0;i< diskInfoDataClass.DISK_CIRCLELABELS.Count;i++)    
             {
                 circleLabel label =  diskInfoDataClass.DISK_CIRCLELABELS[i];
                 // Exactly one label, the one whose text equals SELECTEDDRIVE, is filled. All other

@@ -11,7 +11,6 @@ using System.Drawing;
 using Vim25Api;
 using System.Management.Instrumentation;
 using System.IO;
-using MyDLLs;
 
 namespace Disk_Monitor
 {

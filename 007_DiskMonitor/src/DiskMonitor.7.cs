@@ -308,9 +308,8 @@ namespace Disk_Monitor
         {
             if (base.InvokeRequired)
             {
-                // The server key arrives as the sender argument "o". The EventArgs argument is not
-                // supplied and is null.
-                base.BeginInvoke(new EventHandler(this.DriveDetailsGUI), new object[] { serverName });
+                // The server key arrives as the sender argument "o", with EventArgs.Empty.
+                base.BeginInvoke(new EventHandler(this.DriveDetailsGUI), new object[] { serverName, EventArgs.Empty });
             }
         }
 

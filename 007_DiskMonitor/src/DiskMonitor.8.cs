@@ -451,7 +451,7 @@ namespace Disk_Monitor
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new EventHandler(folderFilesGUI), new object[] { serverName });
+                this.BeginInvoke(new EventHandler(folderFilesGUI), new object[] { serverName, EventArgs.Empty });
             }
         }
 
@@ -594,7 +594,7 @@ namespace Disk_Monitor
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new EventHandler(PathGUI), new object[] { tempPanel });
+                this.BeginInvoke(new EventHandler(PathGUI), new object[] { tempPanel, EventArgs.Empty });
             }
         }
 

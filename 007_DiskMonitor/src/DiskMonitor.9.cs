@@ -8,7 +8,6 @@ using System.IO.Compression;
 using System.Management;
 using System.Threading;
 using System.Security.Cryptography;
-using netchartdir;
 using Vim25Api;
 using System.Web.Services.Protocols;
 using Newtonsoft.Json.Linq;
@@ -200,7 +199,7 @@ namespace Disk_Monitor
 		{
 			if(this.InvokeRequired)
 			{
-				BeginInvoke( new EventHandler( hyperVGUI), new object[] { serverName} );
+				BeginInvoke( new EventHandler( hyperVGUI), new object[] { serverName, EventArgs.Empty } );
 			}
 		}
 		
@@ -459,7 +458,7 @@ namespace Disk_Monitor
 		{
 			if(this.InvokeRequired)
 			{
-				BeginInvoke( new EventHandler( VMWareGUI), new object[] { serverName} );
+				BeginInvoke( new EventHandler( VMWareGUI), new object[] { serverName, EventArgs.Empty } );
 			}	
 		}
 		

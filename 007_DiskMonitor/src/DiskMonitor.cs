@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Text;
 using System.Drawing.Drawing2D;
 using System.Management;
 using System.Threading;
@@ -166,6 +167,17 @@ namespace Disk_Monitor
         /// Static, so every DiskMonitor instance shares one width and height; a second form would
         /// overwrite the values of the first.
         /// </summary>
+        /// <summary>
+        /// The colour theme (1 to 9, see commonMethods.selectBaseColor); 5 is the designer's
+        /// colour. Static, so the dialogs of diskInfoClass and pingEmail use it too.
+        /// </summary>
+        public static int colorCode = 5;
+        /// <summary>
+        /// DES key and IV of Encrypt and Decrypt, which protect the passwords saved in sd.sdf and
+        /// mail.sdf.
+        /// </summary>
+        private static byte[] bytes = Encoding.ASCII.GetBytes("DskMon07");
+
         public static int formWidth;
         public static int formHeight;
 
@@ -187,7 +199,7 @@ namespace Disk_Monitor
         /// <summary>
         /// Created with the form, so af is never null once the constructor has run.
         /// </summary>
-        private DiskMonitor.threadFail af = new threadFail();
+        private DiskMonitor.threadFail af;
         #endregion
         #region Folder Pie chart
         //pie chart
@@ -198,6 +210,13 @@ namespace Disk_Monitor
         /// </summary>
         private static string CName;
         private static string PId;
+        /// <summary>
+        /// The banner service's account name and link key, DES-encrypted with bytes; they are
+        /// decrypted into CName and PId when the form loads. The shipped values are not in the
+        /// source: both hold the encryption of an empty text, so no account is named.
+        /// </summary>
+        private static string Id2 = "A8H88I2UJx0=";
+        private static string Id3 = "A8H88I2UJx0=";
         ChartDirector.CDMLTable fileTable;
         #endregion
         #endregion

@@ -306,7 +306,7 @@ namespace Disk_Monitor
                                 }
                                 // Only the last segment of the path is kept, for use as a chart
                                 // label.
-                                fcObj.FOLDERINFO_FOLDERNAMES.Add(kvp.Key.Substring(kvp.Key.LastIndexOf('\\') + 1));
+                                fcObj.FOLDERINFO_FOLDERNAMES.Add(kvp.Key.Substring(kvp.Key.LastIndexOf(Path.DirectorySeparatorChar) + 1));
                                 intCounter++;
                             }
                         }

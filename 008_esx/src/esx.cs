@@ -652,7 +652,7 @@ namespace esx
             if (info.powerState == VirtualMachinePowerState.poweredOn && !canSnapshotAndRead())
             {
                 task = _service.SuspendVM_Task(vmmor);
-                if (ecb.getServiceUtilV25().WaitForTask(task).Equals("SUCCESS"))
+                if (!ecb.getServiceUtilV25().WaitForTask(task).Equals("SUCCESS"))
                 {
                     throw new Win32Exception(1, "createSnapshot & suspend " + vmName);
                 };
@@ -736,7 +736,7 @@ namespace esx
             if (info.powerState == VirtualMachinePowerState.suspended && powerBeforeRemove == VirtualMachinePowerState.poweredOn)
             {
                 ManagedObjectReference task =  _service.PowerOnVM_Task(vmmor, null);
-                if (ecb.getServiceUtilV25().WaitForTask(task).Equals("SUCCESS"))
+                if (!ecb.getServiceUtilV25().WaitForTask(task).Equals("SUCCESS"))
                 {
                     throw new Win32Exception(1, "removeSnapshot & powerOn " + vmName);
                 };

@@ -289,6 +289,8 @@ public sealed partial class EventLogFilterForm : Form
     {
         //This boolean is used to validate the user's input
         _closing = this.ValidateInput();
+        // Mono closes (and vetoes) as the button sets DialogResult, before this handler runs.
+        if (_closing) this.DialogResult = DialogResult.OK;
     }
 
     /// <summary>

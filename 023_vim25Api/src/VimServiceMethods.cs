@@ -19,6 +19,7 @@ namespace Vim25Api {
     [XmlInclude(typeof(DatastoreHostMount[]))]
     [XmlInclude(typeof(VirtualMachineFileLayoutDiskLayout[]))]
     [XmlInclude(typeof(VirtualMachineFileLayoutSnapshotLayout[]))]
+    [XmlInclude(typeof(VirtualMachineFileLayoutExFileInfo[]))]
     [System.CodeDom.Compiler.GeneratedCode("wsdl", "4.0.30319.1")]
     [DebuggerStepThrough()]
     [DesignerCategory("code")]

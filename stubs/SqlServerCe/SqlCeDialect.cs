@@ -26,11 +26,24 @@ namespace System.Data.SqlServerCe
 
         private static readonly Regex GetDateMinus = new Regex(@"\bGETDATE\s*\(\s*\)\s*([-+])\s*(\d+)", RegexOptions.IgnoreCase);
 
+        /// <summary>
+        /// SQL Server Compact's INFORMATION_SCHEMA.TABLES and .INDEXES views. SQLite keeps no row
+        /// count with an index, so CARDINALITY is empty.
+        /// </summary>
+        private const string Tables =
+            "(SELECT name COLLATE NOCASE AS TABLE_NAME, 'TABLE' AS TABLE_TYPE FROM sqlite_master WHERE type = 'table')";
+
+        private const string Indexes =
+            "(SELECT tbl_name COLLATE NOCASE AS TABLE_NAME, name AS INDEX_NAME, 0 AS PRIMARY_KEY, NULL AS CARDINALITY FROM sqlite_master WHERE type = 'index')";
+
         internal static string Translate(string sql)
         {
             sql = Regex.Replace(sql, @"\bINFORMATION_SCHEMA\.COLUMNS\b", Columns, RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bINFORMATION_SCHEMA\.TABLES\b", Tables, RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bINFORMATION_SCHEMA\.INDEXES\b", Indexes, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"@@IDENTITY\b", "last_insert_rowid()", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"^\s*INSERT\s+(?!INTO\b)", "INSERT INTO ", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"^\s*DELETE\s+(?!FROM\b)", "DELETE FROM ", RegexOptions.IgnoreCase);
             sql = GetDateMinus.Replace(sql, m => "datetime('now','localtime','" + m.Groups[1].Value + m.Groups[2].Value + " days')");
             sql = Regex.Replace(sql, @"\bGETDATE\s*\(\s*\)", "datetime('now','localtime')", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);

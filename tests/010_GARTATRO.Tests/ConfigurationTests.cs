@@ -100,5 +100,27 @@ namespace GARTATRO.Tests
             Assert.StartsWith("<span>- Command completed successfully</span><span class='rred'>- SQLite error", output);
             Assert.Equal("scripted", SiteFixture.Sql("SELECT Description FROM tblAssets WHERE AssetID = 3"));
         }
+
+        [Fact]
+        public void AssetGroup_IsAdded_ButNotWithoutAName()
+        {
+            var session = Session();
+            const string url = "Configuration/AssetGroups/AssetgroupsActions.aspx?action=frmaddgroup";
+            Assert.DoesNotContain("AddedRows", SiteFixture.Send(url, "__VIEWSTATE=&groupname=&chksm=0", session).Body);
+            Assert.Contains("\"AddedRows\":[[\"Lab\",\"0\",\"3\"]]", SiteFixture.Send(url, "__VIEWSTATE=&groupname=Lab&chksm=" + Sum("Lab"), session).Body);
+            Assert.Equal(3L, SiteFixture.Sql("SELECT COUNT(*) FROM tblAssetGroups"));
+        }
+    
+
+        [Fact]
+        public void DeploymentPackage_IsAdded_ButNotWithoutAName()
+        {
+            var session = Session();
+            const string url = "Configuration/Deployment/DeploymentActions.aspx?action=addpackage";
+            const string form = "__VIEWSTATE=&description=installs&timeOutMins=5&timeOutHours=0&runMode=0&packageName=";
+            Assert.Contains("\"Emsg\":\"Name must be filled in!\"", SiteFixture.Send(url, form, session).Body);
+            Assert.Contains("\"Error\":false", SiteFixture.Send(url, form + "7zip", session).Body);
+            Assert.Equal("installs", SiteFixture.Sql("SELECT Description FROM tsysPackages WHERE PackageName = '7zip'"));
+        }
     }
 }

@@ -43,7 +43,7 @@ namespace GARTATRO.Tests
         }
 
         [Fact]
-        public void AssetActions_CommentAndDelete()
+        public void AssetActions_CommentStateAndDelete()
         {
             var session = Session();
             SiteFixture.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype) VALUES (50, 'GONE', 'LAB\\GONE\\1', -1)");
@@ -52,6 +52,9 @@ namespace GARTATRO.Tests
             object id = SiteFixture.Sql("SELECT CommentID FROM tblAssetComments WHERE AssetID = 50");
             SiteFixture.Send("AssetActions.aspx?action=delcomment&commentId=" + id, null, session);
             Assert.Null(SiteFixture.Sql("SELECT CommentID FROM tblAssetComments WHERE AssetID = 50"));
+            SiteFixture.Sql("INSERT INTO tblAssetCustom (AssetID, State) VALUES (50, 1)");
+            Assert.Equal("[\"2\",\"2\"]", SiteFixture.Send("AssetActions.aspx?action=editcustomfield", "data=" + WebUtility.UrlEncode("{\"assetid\":\"50\",\"data\":\"2\",\"field\":\"State\",\"type\":\"1\"}"), session).Body.Substring(0, 9));
+            Assert.Equal(2, SiteFixture.Sql("SELECT State FROM tblAssetCustom WHERE AssetID = 50"));
             SiteFixture.Send("AssetActions.aspx?action=delete&assetid=50", null, session);
             Assert.Null(SiteFixture.Sql("SELECT AssetID FROM tblAssets WHERE AssetID = 50"));
         }
@@ -102,9 +105,13 @@ namespace GARTATRO.Tests
         }
 
         [Fact]
-        public void UserSettings_AreSavedAndReadBack_AndThumbnailsServed()
+        public void UserPage_UserActions_Settings_AndThumbnails()
         {
             var session = Session();
+            SiteFixture.Sql("INSERT INTO tblADusers (Username, Userdomain, Name) VALUES ('jdoe', 'LAB', 'John Doe'); INSERT INTO tblCPlogoninfo (AssetID, Domain, Username) VALUES (2, 'LAB', 'jdoe')");
+            Assert.Contains("<ul id=\"logons\"><li>WS02</li></ul>", SiteFixture.Send("user.aspx?username=jdoe&userdomain=LAB", null, session).Body);
+            SiteFixture.Send("UserActions.aspx?action=deleteuser", "__VIEWSTATE=&username=jdoe&userdomain=LAB", session);
+            Assert.Null(SiteFixture.Sql("SELECT Name FROM tblADusers WHERE Username = 'jdoe'"));
             SiteFixture.PostBack("usersettings.aspx", "dateformat=3", session);
             Assert.Contains("<span id=\"dateformat\">yyyy-MM-dd</span>", SiteFixture.Send("usersettings.aspx", null, new CookieContainer()).Body);
             var thumb = (HttpWebRequest)WebRequest.Create(SiteFixture.Url + "ThumbnailGenerator.aspx?assetid=1&size=48");
