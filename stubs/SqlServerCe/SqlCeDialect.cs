@@ -346,7 +346,7 @@ namespace System.Data.SqlServerCe
             Scalar(conn, "PRAGMA writable_schema = ON", null);
             try
             {
-                Scalar(conn, "UPDATE sqlite_master SET sql = @t WHERE type = 'table' AND name = '" + table + "' COLLATE NOCASE", create);
+                Scalar(conn, "UPDATE sqlite_master SET sql = @t WHERE type = 'table' AND name = @n COLLATE NOCASE", create, table);
             }
             finally
             {
@@ -356,13 +356,17 @@ namespace System.Data.SqlServerCe
             Scalar(conn, "PRAGMA schema_version = " + (version + 1), null);
         }
 
-        private static object Scalar(SqliteConnection conn, string sql, string value)
+        private static object Scalar(SqliteConnection conn, string sql, string value, string name = null)
         {
             using (SqliteCommand cmd = new SqliteCommand(sql, conn))
             {
                 if (value != null)
                 {
                     cmd.Parameters.Add(new SqliteParameter("@t", value));
+                }
+                if (name != null)
+                {
+                    cmd.Parameters.Add(new SqliteParameter("@n", name));
                 }
                 return cmd.ExecuteScalar();
             }

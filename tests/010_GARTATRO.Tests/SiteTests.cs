@@ -65,6 +65,9 @@ namespace GARTATRO.Tests
         {
             SiteFixture.Sql("UPDATE TsysConfig SET Firstrun = 0, Trialmode = 1, Trialdateto = date('now', '+30 days')");
             Assert.Contains("Trial edition, trial until", SiteFixture.Send("default.aspx", null, null).Body);
+            SiteFixture.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (60, 'p60', 16), (61, 'p61', 16), (62, 'p62', 16), (63, 'p63', 16)");
+            Assert.Contains("The trial maximum of assets is reached.", SiteFixture.Send("default.aspx", null, null).Body);
+            SiteFixture.Sql("DELETE FROM tblAssets WHERE AssetID >= 60");
             SiteFixture.Sql("UPDATE TsysConfig SET Trialdateto = date('now', '-1 days')");
             Assert.Contains("Freeware edition", SiteFixture.Send("default.aspx", null, null).Body);
             SiteFixture.Sql("UPDATE TsysConfig SET Trialdateto = date('now', '+30 days')");

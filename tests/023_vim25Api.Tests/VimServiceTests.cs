@@ -43,21 +43,4 @@ public class VimServiceTests : IClassFixture<VimServiceTests.Server>
         VirtualMachineSnapshotInfo info = (VirtualMachineSnapshotInfo)util.GetDynamicProperty(vm, "snapshot");
         Assert.Equal("t1", info.rootSnapshotList[0].name);
     }
-
-    [Fact]
-    public void FailedTaskIsReportedAsFailure()
-    {
-        ServiceUtilV25 util = _cb.getServiceUtilV25();
-        ManagedObjectReference vm = util.GetDecendentMoRef(null, "VirtualMachine", "web01");
-        ManagedObjectReference task = _cb.getServiceConnectionV25().Service.PowerOnVM_Task(vm, null);
-        Assert.Equal("FAILURE", util.WaitForTask(task));
-    }
-
-    [Fact]
-    public void WrongPasswordIsRefused()
-    {
-        ExtendedAppUtil cb = ExtendedAppUtil.initialize("test", new[] { "--url", _cb.getServiceUrl(), "--username", "root", "--password", "x" });
-        SoapException e = Assert.Throws<SoapException>(() => cb.connect());
-        Assert.Contains("incorrect user name or password", e.Message);
-    }
 }

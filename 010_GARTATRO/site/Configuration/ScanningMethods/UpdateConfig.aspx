@@ -26,5 +26,6 @@
   <input type="checkbox" id="chkCustomReports" runat="server" />
   <input type="checkbox" id="chkServers" runat="server" />
   <input type="hidden" id="servernrs" runat="server" />
+  <input type="checkbox" id="Checkbox1" runat="server" /> <input type="checkbox" id="Checkbox2" runat="server" /> <input type="checkbox" id="Checkbox3" runat="server" /> <input type="checkbox" id="Checkbox4" runat="server" /> <input type="checkbox" id="Checkbox5" runat="server" /> <input type="checkbox" id="Checkbox6" runat="server" /> <input type="checkbox" id="Checkbox7" runat="server" /> <input type="checkbox" id="Checkbox8" runat="server" /> <input type="checkbox" id="Checkbox9" runat="server" /> <input type="checkbox" id="Checkbox10" runat="server" /> <input type="checkbox" id="Checkbox11" runat="server" /> <input type="checkbox" id="Checkbox12" runat="server" /> <input type="checkbox" id="Checkbox13" runat="server" /> <input type="checkbox" id="Checkbox14" runat="server" /> <input type="checkbox" id="Checkbox15" runat="server" /> <input type="checkbox" id="Checkbox16" runat="server" /> <input type="checkbox" id="Checkbox17" runat="server" /> <input type="checkbox" id="Checkbox18" runat="server" /> <input type="checkbox" id="Checkbox19" runat="server" />
 </form>
 </body></html>

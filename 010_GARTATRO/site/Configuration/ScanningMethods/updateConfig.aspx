@@ -1,0 +1,1 @@
+UpdateConfig.aspx
