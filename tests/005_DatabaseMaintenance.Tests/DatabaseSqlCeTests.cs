@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlServerCe;
 using System.IO;
+using System.Windows.Forms;
 using DatabaseMaintenance;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -85,5 +86,21 @@ public class DatabaseSqlCeTests
         Assert.Throws<SqlCeException>(() => db.truncateLogs());
         Assert.Equal(2, Scalar("SELECT COUNT(*) FROM tblNtlogMessage"));
         Assert.Throws<SqlCeException>(() => Scalar("INSERT INTO tblNtlog (AssetID, MessageID) VALUES (1, 9)"));
+    }
+
+    // A missing .sdf: the window opens and logs each failed operation (needs an X display).
+    [Fact]
+    public void MissingSdfIsLoggedByTheWindow()
+    {
+        string missing = file + ".missing";
+        using (var form = new MainForm(new DatabaseSqlCe("Data Source=" + missing + ";")))
+        {
+            form.Show();
+            ((Button)form.Controls.Find("btnVerify", true)[0]).PerformClick();
+            string log = form.Controls.Find("txtLog", true)[0].Text;
+            Assert.Contains("Info failed: Could not find file", log);
+            Assert.Contains("Verify failed: Unable to open the database file", log);
+            Assert.False(File.Exists(missing));
+        }
     }
 }

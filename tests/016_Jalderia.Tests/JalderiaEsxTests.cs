@@ -1,10 +1,6 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Web.Services.Protocols;
 using Jalderia.Agent.Common;
 using Jalderia.VmwareEsx;
@@ -15,26 +11,18 @@ using Xunit;
 public class JalderiaEsxTests : IDisposable
 {
     const string Server = "127.0.0.1:9163";
-    readonly Process standIn;
+    readonly EsxStandIn standIn = new EsxStandIn(9163);
     readonly JalderiaEsxServer esx;
 
     public JalderiaEsxTests()
     {
-        string dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs"))) dir = Path.GetDirectoryName(dir);
-        standIn = Process.Start(new ProcessStartInfo("sh", Path.Combine(dir, "stubs/EsxServer/start.sh") + " 9163") { UseShellExecute = false });
-        for (int i = 0; i < 100; i++)
-        {
-            try { new TcpClient("127.0.0.1", 9163).Close(); break; } catch (SocketException) { Thread.Sleep(100); }
-        }
         esx = new JalderiaEsxServer(new JalderiaEsxServerParams(Server, "root", "vmware"));
         esx.EnumerateEsxObjects();
     }
 
     public void Dispose()
     {
-        standIn.Kill();
-        standIn.WaitForExit();
+        standIn.Dispose();
     }
 
     static JalderiaEsxServer Fresh()

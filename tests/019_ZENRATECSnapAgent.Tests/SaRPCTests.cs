@@ -146,6 +146,43 @@ public class SaRPCTests : IClassFixture<AgentFixture>
         Assert.True(Agent.GetInstance().ConnectToVsUtil().IsLivingSession);
     }
 
+    // A login is cached by NAS address: a failed one is not kept, a kept one ignores new credentials.
+    [Fact]
+    public void CachedNasLogins()
+    {
+        AgentDatabase db = AgentDatabase.GetInstance();
+        var nas2 = new NasData() { NasId = "nas2", SerialNumber = "Q2", Username = "admin", Password = "wrong" };
+        nas2.AvailablePortList.Add(new NasPort() { IPv4 = "localhost", Port = 9198, IsMaster = true });
+        db.NasDataList.Add(nas2);
+        Assert.Null(rpc.GetAvailableNas("localhost"));
+        nas2.Password = "admin";
+        Assert.NotNull(rpc.GetAvailableNas("localhost"));
+        db.FindNasDataByIp(Ip).Password = "wrong";
+        Assert.NotNull(rpc.GetAvailableNas(Ip));
+        Assert.Equal("admin", db.FindNasDataByIp(Ip).Password);
+    }
+
+    // Needs the QDll stand-in installed (stubs/QDll).
+    [Fact]
+    public void LunStatusAndAgentRemovedInNas()
+    {
+        string volumes = Path.GetTempFileName();
+        File.WriteAllText(volumes, "1\tZENRATEC\tiSCSI\tQ1\t" + VmfsLun + "\tF:\\\t127.0.0.1\t\\\\?\\Volume{f1}\\\n");
+        Environment.SetEnvironmentVariable("QDLL_VOLUMES", volumes);
+        Agent.GetInstance().RegisterNas(f.Nas, Agent.SnapAgentType.Windows);
+        string key = AgentDatabase.GetInstance().AgentList.Single(a => a.AgentType == SnapAgentType.Windows).SimpleNasList.Single().SecurityKey;
+        rpc.GetLunStatus(Ip, key, VmfsLun);
+        Assert.Equal(-2, rpc.GetResultCode());
+        rpc.GetLunStatus(Ip, key, "6001405a0000000000000000000000a2");
+        Assert.Equal(0, rpc.GetResultCode());
+        rpc.RemoveAgentInNas(Ip, key);
+        Assert.Equal(0, rpc.GetResultCode());
+        Assert.Null(AgentDatabase.GetInstance().FindSnapAgentByTpyeAndSerialNumber(SnapAgentType.Windows, "Q1"));
+        rpc.GetLunStatus(Ip, key, VmfsLun);
+        Assert.Equal(-4, rpc.GetResultCode());
+        Assert.NotNull(AgentDatabase.GetInstance().FindNasDataBySecurityKey(f.Key));
+    }
+
     // Needs the QDll and cmd.exe stand-ins installed (stubs/QDll, stubs/WindowsCmd).
     [Fact]
     public void WindowsVssSnapshotRunsUserScripts()
@@ -163,7 +200,12 @@ public class SaRPCTests : IClassFixture<AgentFixture>
         string key = db.AgentList.Single(a => a.AgentType == SnapAgentType.Windows).SimpleNasList.Single().SecurityKey;
 
         Assert.Equal("E:\\", rpc.GetSystemInfo(Ip, key).shareList.Single().volumePath);
-        Assert.Equal((int)TaskManager.TaskState.Done, Run(true, VmfsLun, key).State);
+        TaskManager.TaskStatus status = Run(true, VmfsLun, key);
+        Assert.Equal((int)TaskManager.TaskState.Done, status.State);
+        SaData.StructSnapshotTaskInfo task = rpc.GetSnapshotTaskInfo(VmfsLun);
+        Assert.Equal(new[] { status.TaskId, VmfsLun }, new[] { task.taskId, task.masterLunNaa });
+        rpc.GetSnapshotTaskInfo("unknown-set");
+        Assert.Equal(1, rpc.GetResultCode());
         Func<bool> ran = () => File.Exists(Path.Combine(dir, "pre.txt")) && File.Exists(Path.Combine(dir, "post.txt"));
         for (int i = 0; i < 80 && !ran(); i++) Thread.Sleep(250);
         Assert.True(ran());

@@ -32,5 +32,6 @@ public class EsxStandIn : IDisposable
     public void Dispose()
     {
         _server.Kill();
+        _server.WaitForExit();
     }
 }
