@@ -109,7 +109,16 @@ INSERT INTO tsysCustomNames (Customname, DisplayName, Type) VALUES
   ('Custom20', 'Custom20', 1);
 
 -- The scanning server's settings as its service starts them: options off, 90 days kept, 10 threads.
-UPDATE tsysASServers SET activescanning = 0, ConcurrentThreads = 10, Day1rep = 0, Day2rep = 0, Day3rep = 0, Day4rep = 0, Day5rep = 0, Day6rep = 0, Day7rep = 0, DELCOMP = 0, DELCOMPDAYS = 90, DELEVENTDAYS = 90, DELHIST = 0, DELHISTDAYS = 90, DELLOGONINFO = 0, DELSYSLOGDAYS = 90, enableProxy = 0, enableProxyAuth = 0, enableWarrantyScanning = 0, EVfailure = 0, EVinfo = 0, EVsuccess = 0, EVwarning = 0, IPscanThreads = 10, Listenport = 0, MAKEACTIVE = 0, NAADCOMP = 0, NACOMP = 0, NACOMPDAYS = 90, NADICOMP = 0, proxyPort = 0, REFRADCOMP = 0, REFRADUSERS = 0, RMADCOMP = 0, RMADUSER = 0, RMDICOMP = 0, RMDIUSER = 0, SendAlertreports = 0, SendEventalerts = 0, SMTPAuthenticate = 0, SMTPUseSSL = 0, workgroupscanning = 0, DELDEPLOYMENTLOGDAYS = 90, DELUptimeDays = 90, MaxDeploymentThreads = 10, ScanHistoryDays = 90, renamedComputerDetection = 0;
+UPDATE tsysASServers SET activescanning = 0, ConcurrentThreads = 10, Day1rep = 0, Day2rep = 0, Day3rep = 0, Day4rep = 0, Day5rep = 0, Day6rep = 0, Day7rep = 0, DELCOMP = 0, DELCOMPDAYS = 90, DELEVENTDAYS = 90, DELHIST = 0, DELHISTDAYS = 90, DELLOGONINFO = 0, DELSYSLOGDAYS = 90, enableProxy = 0, enableProxyAuth = 0, enableWarrantyScanning = 0, EVfailure = 0, EVinfo = 0, EVsuccess = 0, EVwarning = 0, IPscanThreads = 10, Listenport = 0, MAKEACTIVE = 0, NAADCOMP = 0, NACOMP = 0, NACOMPDAYS = 90, NADICOMP = 0, proxyPort = 0, REFRADCOMP = 0, REFRADUSERS = 0, RMADCOMP = 0, RMADUSER = 0, RMDICOMP = 0, RMDIUSER = 0, SendAlertreports = 0, SendEventalerts = 0, SMTPAuthenticate = 0, SMTPUseSSL = 0, workgroupscanning = 0, DELDEPLOYMENTLOGDAYS = 90, DELUptimeDays = 90, MaxDeploymentThreads = 10, ScanHistoryDays = 90, renamedComputerDetection = 0, Day1timerep = '1900-01-01 00:00:00', Day2timerep = '1900-01-01 00:00:00', Day3timerep = '1900-01-01 00:00:00', Day4timerep = '1900-01-01 00:00:00', Day5timerep = '1900-01-01 00:00:00', Day6timerep = '1900-01-01 00:00:00', Day7timerep = '1900-01-01 00:00:00';
 
 -- The built-in asset groups.
 INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Builtin, Dynamic) VALUES (1, 'Workstations', 1, 0), (2, 'Servers', 1, 0);
+
+-- The deployment step types (DeploymentActions.AddPackageStep's cases).
+INSERT INTO tsysPackageStepTypes (StepType, StepTypeName) VALUES (1, 'File'), (2, 'Delay'), (3, 'Kill process'), (4, 'Command'), (5, 'Condition'), (6, 'MSI');
+
+-- The standard (locked) relation types between assets and between assets and users.
+INSERT INTO tsysAssetRelationTypes (RelationTypeID, Name, ReverseName, Standard, RelationTypeIcon10, RelationTypeIcon16) VALUES (1, 'Connected to', 'Connected to', 1, '', ''), (2, 'Uses', 'Used by', 1, '', ''), (3, 'Owned by', 'Owns', 1, '', '');
+
+-- The web roles (WebRole), each open to everyone (no members).
+INSERT INTO tsysWebRoles (AuthID, AuthDescription, AuthMembers) VALUES (1, 'Website access', ''), (2, 'Basic actions', ''), (3, 'Advanced actions', ''), (4, 'Rescan', ''), (5, 'Edit data', ''), (6, 'Edit reports', ''), (7, 'Add comments', ''), (8, 'Add documents', ''), (9, 'Edit configuration', ''), (10, 'Edit licenses', ''), (11, 'Wake on LAN', ''), (12, 'Execute database scripts', ''), (16, 'Deployment', ''), (17, 'Global tabs', '');

@@ -149,13 +149,13 @@ CREATE TABLE tblAssetCustom (
   ManufacturerLock nvarchar(4000) NULL,
   Model nvarchar(4000) NULL,
   ModelLock nvarchar(4000) NULL,
-  OrderNumber int NULL,
+  OrderNumber nvarchar(4000) NULL,
   PreventCleanup nvarchar(4000) NULL,
   Printedpages nvarchar(4000) NULL,
   Printerstatus nvarchar(4000) NULL,
   PurchaseDate datetime NULL,
   PurchaseDateLock nvarchar(4000) NULL,
-  Serialnumber int NULL,
+  Serialnumber nvarchar(4000) NULL,
   SerialnumberLock nvarchar(4000) NULL,
   SMTPheader nvarchar(4000) NULL,
   SnmpOID int NULL,
@@ -169,7 +169,7 @@ CREATE TABLE tblAssetCustom (
 CREATE TABLE tblAssetDocs (
   AddedBy nvarchar(4000) NULL,
   assetid int NULL,
-  Docguid int NULL,
+  Docguid nvarchar(4000) NULL,
   Docname nvarchar(4000) NULL
 );
 
@@ -276,7 +276,7 @@ CREATE TABLE tblLicenses (
   LicenseContact nvarchar(4000) NULL,
   LicenseContract nvarchar(4000) NULL,
   LicenseExpiration nvarchar(4000) NULL,
-  LicenseidID int NULL,
+  LicenseidID INTEGER PRIMARY KEY,
   LicenseOwner nvarchar(4000) NULL,
   LicenseType nvarchar(4000) NULL,
   LicenseTypeComments nvarchar(4000) NULL,
@@ -347,7 +347,7 @@ CREATE TABLE tblOsLicenses (
   LicenseContact nvarchar(4000) NULL,
   LicenseOwner nvarchar(4000) NULL,
   OS nvarchar(4000) NULL,
-  OSLicenseidID int NULL,
+  OSLicenseidID INTEGER PRIMARY KEY,
   Priceperlicense nvarchar(4000) NULL
 );
 
@@ -361,7 +361,7 @@ CREATE TABLE tblOSSublicenseDocs (
 CREATE TABLE tblOssubLicenses (
   OS nvarchar(4000) NULL,
   OSLicenseidID int NULL,
-  OSLicensesubid int NULL
+  OSLicensesubid INTEGER PRIMARY KEY
 );
 
 CREATE TABLE tblOSSublicensesOrders (
@@ -369,14 +369,14 @@ CREATE TABLE tblOSSublicensesOrders (
   Licensekey nvarchar(4000) NULL,
   Nrlicenses int NULL,
   Orderdate datetime NULL,
-  Ordernumber int NULL,
+  Ordernumber nvarchar(4000) NULL,
   OSLicenseidID int NULL,
-  OsLicensesuborderid int NULL,
+  OsLicensesuborderid INTEGER PRIMARY KEY,
   Priceperlicense nvarchar(4000) NULL
 );
 
 CREATE TABLE tblSafeguids (
-  guid int NULL,
+  guid nvarchar(4000) NULL,
   Remark nvarchar(4000) NULL
 );
 
@@ -459,12 +459,12 @@ CREATE TABLE tblSqlLicenses (
 
 CREATE TABLE tblSqlLicensesOrders (
   LicenseID int NULL,
-  Licenseorderid int NULL
+  Licenseorderid INTEGER PRIMARY KEY
 );
 
 CREATE TABLE tblSqlLicensesServerOrders (
   LicenseID int NULL,
-  Licenseorderid int NULL
+  Licenseorderid INTEGER PRIMARY KEY
 );
 
 CREATE TABLE tblSqlServers (
@@ -503,7 +503,7 @@ CREATE TABLE tblSublicenseDocs (
 
 CREATE TABLE tblSublicenses (
   LicenseidID int NULL,
-  LicensesubID int NULL,
+  LicensesubID INTEGER PRIMARY KEY,
   softwareName nvarchar(4000) NULL,
   softwareVersion nvarchar(4000) NULL
 );
@@ -512,10 +512,10 @@ CREATE TABLE tblSublicensesOrders (
   Comments nvarchar(4000) NULL,
   LicenseidID int NULL,
   Licensekey nvarchar(4000) NULL,
-  LicensesuborderID int NULL,
+  LicensesuborderID INTEGER PRIMARY KEY,
   Nrlicenses int NULL,
   Orderdate datetime NULL,
-  Ordernumber int NULL,
+  Ordernumber nvarchar(4000) NULL,
   Priceperlicense nvarchar(4000) NULL
 );
 
@@ -610,7 +610,7 @@ CREATE TABLE tsysactions (
 CREATE TABLE tsysadmins (
   AdminName nvarchar(4000) NULL,
   Domain nvarchar(4000) NULL,
-  ID int NULL
+  ID INTEGER PRIMARY KEY
 );
 
 CREATE TABLE tsysAdsischedule (
@@ -766,7 +766,7 @@ CREATE TABLE tsysAssetGroupScan (
   DNS nvarchar(4000) NULL,
   Enabled bit NULL,
   LastAssetTypescan datetime NULL,
-  Minutes int NULL,
+  Minutes bit NULL,
   Recurring bit NULL,
   report nvarchar(4000) NULL,
   ScanNow bit NULL,
@@ -826,7 +826,7 @@ CREATE TABLE tsysCredentials (
   Credname nvarchar(4000) NULL,
   CredType int NULL,
   Flags int NULL,
-  GlobalKey bit NULL,
+  GlobalKey bit NOT NULL DEFAULT 0,
   Password nvarchar(4000) NULL,
   Password2 nvarchar(4000) NULL,
   Username nvarchar(4000) NULL
@@ -890,7 +890,7 @@ CREATE TABLE tsyseventignore (
 CREATE TABLE TsysFiles (
   Enabled bit NULL,
   Searchfile nvarchar(4000) NULL,
-  VersionID int NULL
+  VersionID INTEGER PRIMARY KEY
 );
 
 CREATE TABLE tsysIPExclude (
@@ -936,9 +936,9 @@ CREATE TABLE tsysIPScanRanges (
   Ipend nvarchar(4000) NULL,
   IPIgnoreKnownWindows nvarchar(4000) NULL,
   IPIgnoreWindows nvarchar(4000) NULL,
-  IPrangeID int NULL,
+  IPrangeID INTEGER PRIMARY KEY,
   Ipstart nvarchar(4000) NULL,
-  Minutes int NULL,
+  Minutes bit NULL,
   NoSSH nvarchar(4000) NULL,
   PingTimeout nvarchar(4000) NULL,
   Recurring bit NULL,
@@ -978,7 +978,7 @@ CREATE TABLE tsysMailgroups (
 CREATE TABLE tsysOIDlookup (
   Itemtype nvarchar(4000) NULL,
   Model nvarchar(4000) NULL,
-  OID int NULL
+  OID nvarchar(4000) PRIMARY KEY
 );
 
 CREATE TABLE tsysOS (
@@ -1051,23 +1051,23 @@ CREATE TABLE tsysPackageStepConditions (
 CREATE TABLE tsysPackageSteps (
   PackageStepID INTEGER PRIMARY KEY,
   Commandline nvarchar(4000) NULL,
-  EditMode nvarchar(4000) NULL,
+  EditMode bit NULL,
   Exitcodes nvarchar(4000) NULL,
   MSIName nvarchar(4000) NULL,
   MSIParameters nvarchar(4000) NULL,
   MSIVersion nvarchar(4000) NULL,
-  OnFailure nvarchar(4000) NULL,
-  OnSuccess nvarchar(4000) NULL,
+  OnFailure int NULL,
+  OnSuccess int NULL,
   PackageID int NULL,
   Parameters nvarchar(4000) NULL,
   Path nvarchar(4000) NULL,
   StepName nvarchar(4000) NULL,
-  stepNr nvarchar(4000) NULL,
-  StepType nvarchar(4000) NULL
+  stepNr int NULL,
+  StepType int NULL
 );
 
 CREATE TABLE tsysPackageStepTypes (
-  StepType nvarchar(4000) NULL,
+  StepType int NULL,
   StepTypeName nvarchar(4000) NULL
 );
 
@@ -1079,7 +1079,7 @@ CREATE TABLE tsyspages (
 
 CREATE TABLE TsysRegistry (
   enabled bit NULL,
-  RegID int NULL,
+  RegID INTEGER PRIMARY KEY,
   regpath nvarchar(4000) NULL,
   Regvalue nvarchar(4000) NULL,
   Rootkey nvarchar(4000) NULL
@@ -1239,6 +1239,7 @@ CREATE TABLE tsysWebControls (
 );
 
 CREATE TABLE tsysWebRoles (
+  AuthID INTEGER PRIMARY KEY,
   AuthDescription nvarchar(4000) NULL,
   AuthMembers nvarchar(4000) NULL
 );

@@ -224,7 +224,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure
             // Now, call Azure to retrieve instance details
             using (var client = GetConnection())
             {
-                var hostedService = client.GetHostedServiceProperties(Settings.SubscriptionID, cachedVM.Name, true);
+                var hostedService = client.GetHostedServiceProperties(Settings.SubscriptionID, cachedVM.HostedServiceName, true);
 				if (hostedService == null)
 					throw new Exception($"GetVirtualMachineDetails - Azure did not find virtual machine {virtualMachineName}.");
 
@@ -255,7 +255,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure
                 var persistentVmRole = (PersistentVMRole)role;
 
                 var details = new VirtualMachineInstanceDetails();
-                details.Name = hostedService.Name;
+                details.Name = cachedVM.Name;
                 details.Status = EnumConverter<VirtualMachineInstanceStatus>.Convert(instanceDetails.Status);
                 details.Size = EnumConverter<VirtualMachineInstanceSize>.Convert(instanceDetails.Size);
                 details.IPAddress = instanceDetails.IPAddress;

@@ -10,7 +10,7 @@ namespace GARTATRO.Tests
     [Collection("Site")]
     public class ConfigurationTests
     {
-        private static CookieContainer Session()
+        internal static CookieContainer Session()
         {
             SiteFixture.Sql("UPDATE TsysConfig SET Firstrun = 0, Trialmode = 1, Trialdateto = date('now', '+30 days')");
             var session = new CookieContainer();
@@ -18,7 +18,7 @@ namespace GARTATRO.Tests
             return session;
         }
 
-        private static string Sum(string text)
+        internal static string Sum(string text)
         {
             return text.Sum(c => (int)c).ToString();
         }

@@ -55,7 +55,7 @@ namespace GARTATRO.Tests
         /// GET when form is null, else POST of the form, in the session of cookies; redirects are
         /// not followed. Status 0 when nothing answers.
         /// </summary>
-        public static (int Status, string Body, string Location) Send(string path, string form, CookieContainer cookies)
+        public static (int Status, string Body, string Location) Send(string path, string form, CookieContainer cookies, string contentType = "application/x-www-form-urlencoded")
         {
             var request = (HttpWebRequest)WebRequest.Create(Url + path);
             request.AllowAutoRedirect = false;
@@ -64,7 +64,7 @@ namespace GARTATRO.Tests
             if (form != null)
             {
                 request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentType = contentType;
                 byte[] body = Encoding.UTF8.GetBytes(form);
                 using (var stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
             }
@@ -75,6 +75,16 @@ namespace GARTATRO.Tests
             using (response)
             using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 return ((int)response.StatusCode, reader.ReadToEnd(), response.Headers["Location"]);
+        }
+
+        /// <summary>
+        /// Posts a file (as text/xml) as the page's file field, with an empty view state (a postback) unless told not.
+        /// </summary>
+        public static (int Status, string Body, string Location) Upload(string path, string field, string fileName, string content, CookieContainer cookies, bool postBack = true)
+        {
+            const string part = "--k2part\r\nContent-Disposition: form-data; name=\"";
+            return Send(path, (postBack ? part + "__VIEWSTATE\"\r\n\r\n\r\n" : "") + part + field + "\"; filename=\"" + fileName + "\"\r\nContent-Type: text/xml\r\n\r\n" + content + "\r\n--k2part--\r\n",
+                cookies, "multipart/form-data; boundary=k2part");
         }
 
         /// <summary>

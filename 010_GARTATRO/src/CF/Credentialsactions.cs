@@ -770,7 +770,7 @@ namespace GARTATRO.CF
                 {
                     #region Adding credential on previously saved ip, workgroup, windowscomputer
                     JavaScriptSerializer ser = new JavaScriptSerializer();
-                    Array ar = (Array)ser.Deserialize(context.Request["selected"], System.Type.GetType("Array"));
+                    Array ar = (Array)ser.Deserialize(context.Request["selected"], typeof(object[]));
 
                     string assetorid = context.Request.QueryString["id"];
 

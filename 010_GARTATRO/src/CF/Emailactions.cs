@@ -680,7 +680,7 @@ namespace GARTATRO.CF
             JsReturnObject returnResult = new JsReturnObject();
             try
             {
-                foreach (string parms in (Array) new JavaScriptSerializer().Deserialize(current.Request["selected"], Type.GetType("Array")))
+                foreach (string parms in (Array) new JavaScriptSerializer().Deserialize(current.Request["selected"], typeof(object[])))
                 {
                     DB.ExecuteNonQuery("UPDATE tsysreports SET Sendmail=1 WHERE Reportquery=@p1", new object[] { DB.NewDBParameter("@p1", parms) });
                     string str = DB.ExecuteDataset("SELECT Reporttitle FROM tsysreports WHERE ReportQuery=@p1", new object[] { DB.NewDBParameter("@p1", parms) }).Rows[0]["Reporttitle"].ToString();

@@ -301,7 +301,7 @@ namespace GARTATRO.CF
                 string id = con.Request["id"];
 
                 var dt = DB.ExecuteDataset("SELECT * FROM tblSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", id));
-                string directory = con.Server.MapPath("~") + @"\DOCS\LICENSES\";
+                string directory = con.Server.MapPath("~") + @"\DOCS\Licenses\";
                 string filename = dt.Rows[0]["Doclink"] + "_" + dt.Rows[0]["Docname"];
 
                 con.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + dt.Rows[0]["Docname"] + "\"");
@@ -325,7 +325,7 @@ namespace GARTATRO.CF
                 string id = con.Request["id"];
 
                 var dt = DB.ExecuteDataset("SELECT * FROM tblOSSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", id));
-                string directory = con.Server.MapPath("~") + @"\DOCS\LICENSES\";
+                string directory = con.Server.MapPath("~") + @"\DOCS\Licenses\";
                 string filename = dt.Rows[0]["Doclink"] + "_" + dt.Rows[0]["Docname"];
 
                 con.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + dt.Rows[0]["Docname"] + "\"");
@@ -346,7 +346,7 @@ namespace GARTATRO.CF
 
             string id = con.Request["LicensesubdocID"];
             var dt = DB.ExecuteDataset("SELECT * FROM tblSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", id));
-            string directory = con.Server.MapPath("~") + @"\DOCS\LICENSES\";
+            string directory = con.Server.MapPath("~") + @"\DOCS\Licenses\";
             string filename = dt.Rows[0]["Doclink"] + "_" + dt.Rows[0]["Docname"];
             DB.ExecuteNonQuery("DELETE FROM tblSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", id));
             System.IO.File.Delete(directory + filename);
@@ -360,7 +360,7 @@ namespace GARTATRO.CF
 
             string id = con.Request["LicensesubdocID"];
             var dt = DB.ExecuteDataset("SELECT * FROM tblOSSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", id));
-            string directory = con.Server.MapPath("~") + @"\DOCS\LICENSES\";
+            string directory = con.Server.MapPath("~") + @"\DOCS\Licenses\";
             string filename = dt.Rows[0]["Doclink"] + "_" + dt.Rows[0]["Docname"];
             DB.ExecuteNonQuery("DELETE FROM tblOSSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", id));
             System.IO.File.Delete(directory + filename);
@@ -764,7 +764,7 @@ namespace GARTATRO.CF
                 var id = int.Parse(con.Request["id"]);
 
                 JavaScriptSerializer deserializer = new JavaScriptSerializer();
-                var del = (Array)deserializer.Deserialize(con.Request["selected"], Type.GetType("Array"));
+                var del = (Array)deserializer.Deserialize(con.Request["selected"], typeof(object[]));
                 foreach (string see in del)
                 {
                     obj = see.TrimEnd();
@@ -983,7 +983,7 @@ namespace GARTATRO.CF
                 var id = int.Parse(con.Request["id"]);
 
                 JavaScriptSerializer deserializer = new JavaScriptSerializer();
-                var del = (Array)deserializer.Deserialize(con.Request["selected"], Type.GetType("Array"));
+                var del = (Array)deserializer.Deserialize(con.Request["selected"], typeof(object[][]));
                 var addedlicenses = new List<string>();
                 foreach (var see in del)
                 {
@@ -1527,7 +1527,7 @@ namespace GARTATRO.CF
             {
                 string id = con.Request["LicensedocID"];
                 var dt = DB.ExecuteDataset("SELECT * FROM tblSqlLicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", id));
-                string directory = con.Server.MapPath("~") + @"\DOCS\LICENSES\";
+                string directory = con.Server.MapPath("~") + @"\DOCS\Licenses\";
                 string filename = dt.Rows[0]["Doclink"] + "_" + dt.Rows[0]["Docname"];
                 DB.ExecuteNonQuery("DELETE FROM tblSqlLicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", id));
                 System.IO.File.Delete(directory + filename);
@@ -1548,7 +1548,7 @@ namespace GARTATRO.CF
                 string id = con.Request["id"];
 
                 var dt = DB.ExecuteDataset("SELECT * FROM tblSqlLicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", id));
-                string directory = con.Server.MapPath("~") + @"\DOCS\LICENSES\";
+                string directory = con.Server.MapPath("~") + @"\DOCS\Licenses\";
                 string filename = dt.Rows[0]["Doclink"] + "_" + dt.Rows[0]["Docname"];
 
                 con.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + dt.Rows[0]["Docname"] + "\"");
@@ -1766,7 +1766,7 @@ namespace GARTATRO.CF
                 var id = int.Parse(con.Request["id"]);
 
                 JavaScriptSerializer deserializer = new JavaScriptSerializer();
-                Array del = (Array)deserializer.Deserialize(con.Request["selected"], Type.GetType("Array"));
+                Array del = (Array)deserializer.Deserialize(con.Request["selected"], typeof(object[][]));
                 foreach (var see in del)
                 {
                     string display = ((Array)see).GetValue(0).ToString();
