@@ -886,6 +886,8 @@ public sealed class AccessPolicyForm : Form
     private void btnOK_Click(Object sender, EventArgs e)
     {
         _ok = AccessListForm_SetPolicy();
+        // Mono closes (and vetoes) as the button sets DialogResult, before this handler runs.
+        if (_ok) this.DialogResult = DialogResult.OK;
     }
 
     private void btnCancel_Click(Object sender, EventArgs e)

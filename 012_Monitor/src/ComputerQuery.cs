@@ -84,11 +84,11 @@ public class ComputerQuery
     }
 
     /// <summary>
-    /// Enables or disables a mobile device.
+    /// Blocks (true) or unblocks (false) a mobile device.
     /// </summary>
-    public bool lr(string mobileDeviceIdentifier, bool enable)
+    public bool lr(string mobileDeviceIdentifier, bool block)
     {
-        return client.BlockUnblockMobileDevice(username, password, mobileDeviceIdentifier, !enable);
+        return client.BlockUnblockMobileDevice(username, password, mobileDeviceIdentifier, block);
     }
 
     /// <summary>

@@ -187,6 +187,8 @@ public sealed class ConfigurationForm : Form
         // Cancel stays false if validation or the remote save fails, so the form remains open with
         // the edits intact.
         m_closeOK = SaveAndValidate();
+        // Mono closes (and vetoes) as the button sets DialogResult, before this handler runs.
+        if (m_closeOK) this.DialogResult = DialogResult.OK;
     }
 
     private void m_buttonCancel_Click(object sender, EventArgs e)

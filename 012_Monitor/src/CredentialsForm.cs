@@ -163,6 +163,8 @@ public sealed class CredentialsForm : Form
     private void ClickOnButtonOk(object sender, EventArgs e)
     {
         this.canClose = this.PerformValidations();
+        // Mono closes (and vetoes) as the button sets DialogResult, before this handler runs.
+        if (this.canClose) this.DialogResult = DialogResult.OK;
     }
 
     /// <summary>

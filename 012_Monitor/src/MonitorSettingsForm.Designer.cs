@@ -459,17 +459,17 @@ public sealed partial class MonitorSettingsForm : Form
         FlowLayoutPanel generalPage = this.AddSettingsPage("General");
         this.accountButton1 = new Button();
         this.accountButton1.Name = "accountButton1";
-        this.accountButton1.Text = "Account Button1";
+        this.accountButton1.Text = "Mobile devices";
         this.accountButton1.AutoSize = true;
         accountPage.Controls.Add(this.accountButton1);
         this.accountButton2 = new Button();
         this.accountButton2.Name = "accountButton2";
-        this.accountButton2.Text = "Account Button2";
+        this.accountButton2.Text = "Remote configuration";
         this.accountButton2.AutoSize = true;
         accountPage.Controls.Add(this.accountButton2);
         this.accountButton3 = new Button();
         this.accountButton3.Name = "accountButton3";
-        this.accountButton3.Text = "Account Button3";
+        this.accountButton3.Text = "Group policy";
         this.accountButton3.AutoSize = true;
         accountPage.Controls.Add(this.accountButton3);
         this.accountButton4 = new Button();
@@ -2270,6 +2270,9 @@ public sealed partial class MonitorSettingsForm : Form
         this.addCounterButton.AutoSize = true;
         this.addCounterButton.Click += new EventHandler(this.OnAddCounterClick);
         rulesPage.Controls.Add(this.addCounterButton);
+        this.accountButton1.Click += new EventHandler(this.OnMobileDevicesClick);
+        this.accountButton2.Click += new EventHandler(this.OnRemoteConfigurationClick);
+        this.accountButton3.Click += new EventHandler(this.OnGroupPolicyClick);
         this.counterAddButton.Click += new EventHandler(this.OnAddCounterClick2);
         this.counterEditButton.Click += new EventHandler(this.OnCounterEditClick);
         this.counterRemoveButton.Click += new EventHandler(this.OnRemoveCounterClick);
@@ -2305,6 +2308,7 @@ public sealed partial class MonitorSettingsForm : Form
         this.disableUserSessionCheckBox.CheckedChanged += new EventHandler(this.OnNotificationChanged);
         this.newAccountRadio.CheckedChanged += new EventHandler(this.OnNotificationChanged);
         this.useProxyRadioButton.CheckedChanged += new EventHandler(this.OnNotificationChanged);
+        this.secureConnectionCheckBox.CheckedChanged += new EventHandler(this.OnNotificationChanged);
         this.cpuList.ItemActivate += new EventHandler(this.OnPortItemActivated);
         this.cpuList.SelectedIndexChanged += new EventHandler(this.OnPortSelectionChanged);
         this.cbMonitorEntriesNum.CheckedChanged += new EventHandler(this.OnAdsCheckedChanged);

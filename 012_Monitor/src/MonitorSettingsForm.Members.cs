@@ -194,7 +194,7 @@ public sealed partial class MonitorSettingsForm : Form
     }
 
     /// <summary>
-    /// Marks each tab whose page holds unsaved changes; with changes pending the title says so.
+    /// With changes pending the window title is marked with a star.
     /// </summary>
     private void UpdateTabFlags()
     {
@@ -275,36 +275,37 @@ public sealed partial class MonitorSettingsForm : Form
     }
 
     /// <summary>
-    /// The general options that PopulateControls loads and SaveRuntimeSettings does not write.
+    /// The IIS notification options, which UpdateIisOptions shows and nothing else writes.
     /// </summary>
     private void SaveGeneralOptions()
     {
-        RuntimeSettings.UseCustomServer = secureConnectionCheckBox.Checked;
-        RuntimeSettings.CustomServerAddress = agentTextBox.Text;
-        RuntimeSettings.SendNotificationOnSuspend = chkSendNotificationOnSuspend.Checked;
+        RuntimeSettings.SendNotificationOnIISWebSiteStop = cbIisWebSiteStop.Checked;
+        RuntimeSettings.SendNotificationOnIISAppPoolStop = cbIisAppPoolStop.Checked;
     }
 
+    /// <summary>
+    /// The folder, task and filter options are all written by SaveRuntimeSettings itself; these
+    /// steps have nothing of their own left to write.
+    /// </summary>
     private void SaveFolderSettings()
     {
-        RuntimeSettings.FileBrowsingEnabled = chkFileBrowsingEnabled.Checked;
     }
 
     private void SaveTaskSettings()
     {
-        RuntimeSettings.DisableUserSessionTask = chkDisableUserSessionTask.Checked;
     }
 
     private void SaveFilterSettings()
     {
-        RuntimeSettings.SendNotificationOnEventLogFilters = chkSendNotificationOnEventLogFilters.Checked;
     }
 
     /// <summary>
-    /// Shows whether the per-user session program is registered.
+    /// Reads the scheduled tasks again, so the list shows the session task just registered.
     /// </summary>
     private void RefreshUserTasks()
     {
-        UpdateServiceStatusView();
+        LoadScheduledTasks();
+        CheckScheduledTasks();
     }
 
     private void OpenHelpPage()
@@ -351,6 +352,37 @@ public sealed partial class MonitorSettingsForm : Form
             MessageBox.Show("IIS is not installed on this computer.", "IIS", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
         return installed;
+    }
+
+    /// <summary>
+    /// Opens the account's mobile devices, reached with the account and connection set here.
+    /// </summary>
+    private void OnMobileDevicesClick(object sender, EventArgs e)
+    {
+        new DeviceListForm(this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
+            this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null,
+            this.secureConnectionCheckBox.Checked, this.agentTextBox.Text).ShowDialog();
+    }
+
+    /// <summary>
+    /// Opens this computer's configuration as the monitoring server keeps it.
+    /// </summary>
+    private void OnRemoteConfigurationClick(object sender, EventArgs e)
+    {
+        ComputerInformation computer = new ComputerInformation { Identifier = RuntimeSettings.ComputerIdentifier, Name = this.txtComputerName.Text };
+        new ConfigurationForm(computer, this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
+            this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null,
+            this.secureConnectionCheckBox.Checked, this.agentTextBox.Text).ShowDialog();
+    }
+
+    /// <summary>
+    /// Opens the group policy of this computer's group.
+    /// </summary>
+    private void OnGroupPolicyClick(object sender, EventArgs e)
+    {
+        new MonitorAgent.Monitor.Manager.GroupPolicyForm(this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
+            this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null,
+            this.secureConnectionCheckBox.Checked, this.agentTextBox.Text, new GroupPolicyInfo { Name = this.txtGroup.Text, HasPolicyDefined = true }).ShowDialog();
     }
 
     /// <summary>

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Reflection;
+using System.ServiceModel;
 using System.Windows.Forms;
 using ELLEDEX.Monitor.Service.Configuration;
 using MonitorAgent.Monitor.Configuration;
@@ -17,6 +19,9 @@ public class SettingsWindowTests
 {
     public SettingsWindowTests()
     {
+        // Mono's file-based event log store: its logs are the event-log sources the window lists.
+        Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "evlogs", "Application"));
+        Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(Path.GetTempPath(), "evlogs"));
         RuntimeSettings.SettingsFile = Path.GetTempFileName();
         File.Delete(RuntimeSettings.SettingsFile);
     }
@@ -35,8 +40,10 @@ public class SettingsWindowTests
     /// Runs the action while answering each message box it opens with the given result; returns
     /// the message boxes' texts.
     /// </summary>
-    static List<string> AnswerMessageBoxes(DialogResult answer, Action action)
+    static List<string> AnswerMessageBoxes(DialogResult answer, Action action, params Action<Form>[] fillDialogs)
     {
+        Queue<Action<Form>> fills = new Queue<Action<Form>>(fillDialogs);
+        List<Form> filled = new List<Form>();
         List<string> texts = new List<string>();
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
         timer.Tick += (s, e) =>
@@ -48,6 +55,12 @@ public class SettingsWindowTests
                     foreach (FieldInfo f in open.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
                         if (f.FieldType == typeof(string) && f.GetValue(open) != null) texts.Add((string)f.GetValue(open));
                     open.DialogResult = answer;
+                    return;
+                }
+                if (fills.Count > 0 && open.Modal && open.Visible && !filled.Contains(open))
+                {
+                    filled.Add(open);
+                    fills.Dequeue()(open);
                     return;
                 }
             }
@@ -152,6 +165,28 @@ public class SettingsWindowTests
     }
 
     [Fact]
+    public void Ping_hosts_and_process_conditions_added_through_their_dialogs_are_saved()
+    {
+        using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+        {
+            AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddPingClick"), ping =>
+            {
+                ping.Controls[0].Controls[0].Controls[1].Text = "127.0.0.1";
+                ((Button)ping.AcceptButton).PerformClick();
+            });
+            AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddProcessClick"), process =>
+            {
+                process.Controls[0].Controls[0].Text = "sshd";
+                ((Button)process.AcceptButton).PerformClick();
+            });
+            Field<CheckBox>(form, "chkDisableUserSessionTask").Checked = true;
+            Invoke(form, "OnSettingsChanged");
+        }
+        Assert.Equal("127.0.0.1", Assert.Single(RuntimeSettings.DevicesPingResponses).Address);
+        Assert.Equal("sshd is not running", Assert.Single(RuntimeSettings.ProcessConditions).ToString());
+    }
+
+    [Fact]
     public void Exported_settings_import_back_without_the_account_unless_chosen()
     {
         RuntimeSettings.SyslogServer = "10.0.0.9";
@@ -176,6 +211,178 @@ public class SettingsWindowTests
         Assert.Contains(shown, t => t.StartsWith("The PC Monitor service could not be started"));
     }
 
+    /// <summary>
+    /// Runs the action on the form's thread once the form has finished loading.
+    /// </summary>
+    static void WhenReady(Form form, Func<bool> ready, Action action)
+    {
+        form.BeginInvoke((Action)(() => { if (ready()) action(); else WhenReady(form, ready, action); }));
+    }
+
+    static ServiceHost StartServer(int port)
+    {
+        ServiceHost host = new ServiceHost(new Account("alice1", "secret1"), new Uri("http://127.0.0.1:" + port + "/Server.svc"));
+        host.AddServiceEndpoint(typeof(IServer), new BasicHttpBinding(), string.Empty);
+        host.Open();
+        return host;
+    }
+
+    static List<string> AddMobileDevices(string password, params Action<Form>[] moreDialogs)
+    {
+        using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+        {
+            Field<TextBox>(form, "agentTextBox").Text = "http://127.0.0.1:9183/Server.svc";
+            List<Action<Form>> dialogs = new List<Action<Form>> { login =>
+            {
+                Field<TextBox>(login, "tbxUsername").Text = "alice1";
+                Field<TextBox>(login, "tbxPassword").Text = password;
+                Field<Button>(login, "btnOk").PerformClick();
+            } };
+            dialogs.AddRange(moreDialogs);
+            List<string> shown = AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddMobileDeviceClick"), dialogs.ToArray());
+            foreach (ListViewItem item in Field<ListView>(form, "deviceListView").Items) shown.Add("device " + item.Text);
+            return shown;
+        }
+    }
+
+    [Fact]
+    public void Mobile_devices_of_the_account_are_authorised_for_this_agent()
+    {
+        ServiceHost host = StartServer(9183);
+        try
+        {
+            List<string> shown = AddMobileDevices("secret1", assign =>
+            {
+                ((CheckedListBox)assign.Controls[0].Controls[0]).SetItemChecked(1, true);
+                ((Button)assign.AcceptButton).PerformClick();
+            });
+            Assert.Equal(new[] { "device Tablet" }, shown.Where(t => t.StartsWith("device ")));
+            Assert.Contains("Invalid username or password.", AddMobileDevices("wrong1"));
+        }
+        finally
+        {
+            host.Close();
+        }
+    }
+
+    [Fact]
+    public void Login_is_refused_with_a_wrong_password_and_accepted_with_the_right_one()
+    {
+        ServiceHost host = StartServer(9184);
+        RuntimeSettings.UseCustomServer = true;
+        RuntimeSettings.CustomServerAddress = "http://127.0.0.1:9184/Server.svc";
+        RuntimeSettings.AccountUsername = "alice1";
+        try
+        {
+            using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+            {
+                List<string> shown = AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnConnectClick"), login => login.BeginInvoke((Action)(() =>
+                {
+                    foreach (string password in new[] { "wrong1", "secret1" })
+                    {
+                        login.Controls[0].Controls[0].Controls[3].Text = password;
+                        ((Button)login.AcceptButton).PerformClick();
+                    }
+                })));
+                Assert.Contains("Invalid username or password.", shown);
+                Assert.Equal("alice1", Field<string>(form, "filterText"));
+            }
+        }
+        finally
+        {
+            host.Close();
+        }
+    }
+
+    static void UseAccount(MonitorSettingsForm form, int port)
+    {
+        Field<TextBox>(form, "serverTextBox").Text = "alice1";
+        Field<SecureTextBox>(form, "serverPasswordBox").Text = "secret1";
+        Field<CheckBox>(form, "secureConnectionCheckBox").Checked = true;
+        Field<TextBox>(form, "agentTextBox").Text = "http://127.0.0.1:" + port + "/Server.svc";
+    }
+
+    [Fact]
+    public void This_computers_remote_configuration_is_read_edited_and_saved()
+    {
+        ServiceHost host = StartServer(9186);
+        try
+        {
+            using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+            {
+                UseAccount(form, 9186);
+                AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnRemoteConfigurationClick"), config => config.BeginInvoke((Action)(() =>
+                {
+                    Field<PCConfigurationControl>(config, "m_configurationControl").Controls.OfType<DataGridView>().Single().Rows.Add("SyslogServer", "logs.local");
+                    Field<Button>(config, "m_buttonOK").PerformClick();
+                })));
+            }
+            string xml = ((Account)host.SingletonInstance).GetPCConfigurationXml("alice1", "secret1", RuntimeSettings.ComputerIdentifier);
+            Assert.Equal("logs.local", PCConfiguration.ConfigurationFromXml(xml).Settings.Single(x => x.Name == "SyslogServer").Value);
+        }
+        finally
+        {
+            host.Close();
+        }
+    }
+
+    [Fact]
+    public void The_group_policy_of_this_computers_group_is_read_edited_and_saved()
+    {
+        ServiceHost host = StartServer(9187);
+        try
+        {
+            using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+            {
+                UseAccount(form, 9187);
+                Field<TextBox>(form, "txtGroup").Text = "Servers";
+                AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnGroupPolicyClick"), policy => policy.BeginInvoke((Action)(() =>
+                {
+                    Field<GroupPolicyControl>(policy, "m_groupPolicyControl").Controls.OfType<DataGridView>().Single().Rows.Add("EnableLock", "true");
+                    Field<Button>(policy, "m_btnOK").PerformClick();
+                })));
+            }
+            string xml = ((Account)host.SingletonInstance).GetGroupPolicyXml("alice1", "secret1", "Servers");
+            Assert.Equal("true", XmlText.FromXml<GroupPolicy>(xml).Settings.Single().Value);
+        }
+        finally
+        {
+            host.Close();
+        }
+    }
+
+    [Fact]
+    public void The_accounts_mobile_devices_are_listed_disabled_and_deleted()
+    {
+        ServiceHost host = StartServer(9185);
+        try
+        {
+            using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+            {
+                UseAccount(form, 9185);
+                List<string> listed = new List<string>();
+                AnswerMessageBoxes(DialogResult.Yes, () => Invoke(form, "OnMobileDevicesClick"), devices => WhenReady(devices, () => devices.Enabled && Field<ListView>(devices, "lstDevices").Items.Count > 0 && Field<ListView>(devices, "lstDevices").Items[0].Tag != null, () =>
+                {
+                    ListView list = Field<ListView>(devices, "lstDevices");
+                    foreach (ListViewItem item in list.Items) listed.Add(item.Text);
+                    list.Items[0].Selected = true;
+                    Field<Button>(devices, "btnDisableEnable").PerformClick();
+                    list.Items[1].Selected = true;
+                    list.Items[0].Selected = false;
+                    Field<Button>(devices, "btnDelete").PerformClick();
+                    devices.Close();
+                }));
+                Assert.Equal(new[] { "Phone", "Tablet" }, listed);
+            }
+            MonitorAgent.Monitor.Types.MobileDevice phone = Assert.Single(((Account)host.SingletonInstance).GetRegisteredMobileDevices("alice1", "secret1"));
+            Assert.False(phone.Active);
+        }
+        finally
+        {
+            host.Close();
+        }
+    }
+
     public class SamplePlugin : MonitorAgent.Monitor.Client.ClientPlugin
     {
         public override string Name { get { return "Sample"; } }
@@ -189,5 +396,24 @@ public class SettingsWindowTests
         Assert.Equal("Sample", PluginLoader.ValidatePlugin(plugin).Name);
         Exception refused = Assert.ThrowsAny<Exception>(() => PluginLoader.LoadFromFile(typeof(RuntimeSettings).Assembly.Location));
         Assert.EndsWith("is not a plugin: it holds no plugin class.", refused.Message);
+    }
+
+    [Fact]
+    public void An_event_log_filter_is_added_through_its_dialog()
+    {
+        using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+        {
+            AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddEventFilterClick"), dialog =>
+            {
+                Field<TextBox>(dialog, "m_nameTB").Text = "Disk errors";
+                Field<ListView>(dialog, "m_eventSourcesLV").Items[0].Checked = true;
+                Field<CheckBox>(dialog, "m_errorsChkBox").Checked = true;
+                Field<TextBox>(dialog, "m_keywordsTB").Text = "disk";
+                Field<Button>(dialog, "m_okButton").PerformClick();
+            });
+            EventLogFilter filter = (EventLogFilter)Assert.Single(Field<ListView>(form, "eventLogFilterListView").Items.Cast<ListViewItem>()).Tag;
+            Assert.Equal(new[] { "disk" }, filter.Keywords);
+            Assert.Equal(new[] { "Application" }, filter.SourceIdentifiers);
+        }
     }
 }

@@ -91,17 +91,47 @@ namespace MonitorAgent.Monitor.Configuration
     }
 
     /// <summary>
-    /// Asks for the account's password before the subscription is opened.
+    /// Logs in to the monitoring server (the one in the saved settings) with the account's name
+    /// and password; a refused login keeps the dialog open with the server's reason.
     /// </summary>
     public class LoginDialog : Form
     {
+        private readonly TextBox usernameTextBox = new TextBox();
+
         private readonly SecureTextBox passwordBox = new SecureTextBox();
 
         public LoginDialog(SecureString password)
         {
+            FlowLayoutPanel fields = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true };
+            this.usernameTextBox.Text = RuntimeSettings.AccountUsername;
             this.passwordBox.SecureText = password;
-            this.passwordBox.Width = 220;
-            SettingsDialog.Build(this, "Log in", this.passwordBox, string.Empty);
+            foreach (Control control in new Control[] { new Label { Text = "Username" }, this.usernameTextBox, new Label { Text = "Password" }, this.passwordBox })
+            {
+                control.Width = 220;
+                fields.Controls.Add(control);
+            }
+            SettingsDialog.Build(this, "Log in", fields, string.Empty);
+            ((Button)this.AcceptButton).DialogResult = DialogResult.None;
+            ((Button)this.AcceptButton).Click += OnLoginClick;
+        }
+
+        private void OnLoginClick(object sender, EventArgs e)
+        {
+            string refused;
+            try
+            {
+                refused = ComputerQuery.lr(this.usernameTextBox.Text, this.passwordBox.SecureText, string.Empty, false, null, RuntimeSettings.UseCustomServer, RuntimeSettings.CustomServerAddress).bzd();
+            }
+            catch (Exception ex)
+            {
+                refused = ex.Message;
+            }
+            if (refused != null)
+            {
+                MessageBox.Show(refused, "Log in", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
         }
     }
 
