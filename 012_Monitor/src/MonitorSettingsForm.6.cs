@@ -861,7 +861,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
                         }
                     }
 
-                    MessageBox.Show(String.Concat(added.ToString(), " filter", added == 1 ? String.Empty: "s ", "have been imported", Environment.NewLine, skipped, " skipped."), 
+                    MessageBox.Show(String.Concat(added.ToString(), " filter", added == 1 ? " " : "s ", "have been imported", Environment.NewLine, skipped, " skipped."), 
                         "Import Event Log Filters", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }

@@ -31,6 +31,8 @@ public sealed partial class MonitorSettingsForm : Form
     private Button btnEditHWAlert;
     private Button btnEditIPAddress;
     private Button btnEditPortStatus;
+    private Button btnAddPortStatus;
+    private Button btnAddHardDrive;
     private Button btnMovePingHostDown;
     private Button btnMovePingHostUp;
     private Button btnMovePortStatusDown;
@@ -1367,6 +1369,16 @@ public sealed partial class MonitorSettingsForm : Form
         this.btnEditHWAlert.Text = "Edit HWAlert";
         this.btnEditHWAlert.AutoSize = true;
         notificationsPage.Controls.Add(this.btnEditHWAlert);
+        this.btnAddPortStatus = new Button();
+        this.btnAddPortStatus.Name = "btnAddPortStatus";
+        this.btnAddPortStatus.Text = "Add Port Status";
+        this.btnAddPortStatus.AutoSize = true;
+        notificationsPage.Controls.Add(this.btnAddPortStatus);
+        this.btnAddHardDrive = new Button();
+        this.btnAddHardDrive.Name = "btnAddHardDrive";
+        this.btnAddHardDrive.Text = "Add Hard Drive Limit";
+        this.btnAddHardDrive.AutoSize = true;
+        notificationsPage.Controls.Add(this.btnAddHardDrive);
         this.btnEditPortStatus = new Button();
         this.btnEditPortStatus.Name = "btnEditPortStatus";
         this.btnEditPortStatus.Text = "Edit Port Status";
@@ -2287,6 +2299,8 @@ public sealed partial class MonitorSettingsForm : Form
         this.applyButton.Click += new EventHandler(this.OnSettingsChanged);
         this.btnRemovePortStatus.Click += new EventHandler(this.OnRemovePortClick);
         this.btnEditPortStatus.Click += new EventHandler(this.OnEditPortClick);
+        this.btnAddPortStatus.Click += new EventHandler(this.OnAddPortClick);
+        this.btnAddHardDrive.Click += new EventHandler(this.OnAddHardDriveClick);
         this.btnAddEventLog.Click += new EventHandler(this.OnAddEventFilterClick);
         this.conditionTree.AfterSelect += new TreeViewEventHandler(this.OnConditionTreeSelect);
         this.counterEnabledCheckBox.CheckedChanged += new EventHandler(this.OnCounterEnabledChanged);

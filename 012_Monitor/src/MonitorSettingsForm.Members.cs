@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ELLEDEX.Monitor.Service.Configuration;
 using MonitorAgent.Monitor.Configuration;
 using MonitorAgent.Monitor.Types;
+using MonitorAgent.Monitor.Manager;
 
 /// <summary>
 /// The members the logic files call that the first commit does not define.
@@ -230,6 +231,32 @@ public sealed partial class MonitorSettingsForm : Form
             item.Selected = true;
         }
         UpdateHardDriveButtons();
+    }
+
+    /// <summary>
+    /// Adds a drive limit chosen in the hard-drive dialog.
+    /// </summary>
+    private void OnAddHardDriveClick(object sender, EventArgs e)
+    {
+        HardDriveSelectionForm f = new HardDriveSelectionForm(ComputerDetails.GetHardDrives());
+        if (f.ShowDialog() == DialogResult.OK)
+        {
+            AddHardDriveLimit(f.GetSelectedDrive(), f.GetThreshold(), true);
+            MarkChanged();
+        }
+    }
+
+    /// <summary>
+    /// Adds a port check set in the port dialog.
+    /// </summary>
+    private void OnAddPortClick(object sender, EventArgs e)
+    {
+        PortStatusForm f = new PortStatusForm();
+        if (f.ShowDialog() == DialogResult.OK)
+        {
+            AddPortItem(f.GetPortStatus(), true);
+            MarkChanged();
+        }
     }
 
     private void UpdateHardDriveButtons()

@@ -133,6 +133,7 @@ public sealed class PortStatusForm : Form
     private void m_buttonOK_Click(object sender, EventArgs e)
     {
         m_closeOK = SaveAndValidate();
+        if (m_closeOK) this.DialogResult = DialogResult.OK;
     }
 
     private bool SaveAndValidate()

@@ -212,11 +212,13 @@ public class SettingsWindowTests
     }
 
     /// <summary>
-    /// Runs the action on the form's thread once the form has finished loading.
+    /// Runs the action on the UI thread once ready; a timer, as the dialogs pump events while they load.
     /// </summary>
-    static void WhenReady(Form form, Func<bool> ready, Action action)
+    static void WhenReady(Func<bool> ready, Action action)
     {
-        form.BeginInvoke((Action)(() => { if (ready()) action(); else WhenReady(form, ready, action); }));
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) => { if (ready()) { timer.Stop(); action(); } };
+        timer.Start();
     }
 
     static ServiceHost StartServer(int port)
@@ -352,7 +354,7 @@ public class SettingsWindowTests
     }
 
     [Fact]
-    public void The_accounts_mobile_devices_are_listed_disabled_and_deleted()
+    public void The_accounts_mobile_devices_are_listed_disabled_given_an_access_policy_and_deleted()
     {
         ServiceHost host = StartServer(9185);
         try
@@ -361,12 +363,27 @@ public class SettingsWindowTests
             {
                 UseAccount(form, 9185);
                 List<string> listed = new List<string>();
-                AnswerMessageBoxes(DialogResult.Yes, () => Invoke(form, "OnMobileDevicesClick"), devices => WhenReady(devices, () => devices.Enabled && Field<ListView>(devices, "lstDevices").Items.Count > 0 && Field<ListView>(devices, "lstDevices").Items[0].Tag != null, () =>
+                AnswerMessageBoxes(DialogResult.Yes, () => Invoke(form, "OnMobileDevicesClick"), devices => WhenReady(() => devices.Enabled && Field<ListView>(devices, "lstDevices").Items.Count > 0 && Field<ListView>(devices, "lstDevices").Items[0].Tag != null, () =>
                 {
                     ListView list = Field<ListView>(devices, "lstDevices");
                     foreach (ListViewItem item in list.Items) listed.Add(item.Text);
                     list.Items[0].Selected = true;
                     Field<Button>(devices, "btnDisableEnable").PerformClick();
+                    // Edit opens the per-computer access policy, ready once the device's policy is read.
+                    Func<Form> find = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is AccessPolicyForm && Field<bool>(f, "_aclRetrieved"));
+                    WhenReady(() => find() != null, () =>
+                    {
+                        Form policy = find();
+                        ListView computers = Field<ListView>(policy, "lstvComputerInformation");
+                        computers.Items[0].Selected = true;
+                        Field<RadioButton>(policy, "radAllow").Checked = true;
+                        computers.Items[0].Selected = false;
+                        computers.Items[1].Selected = true;
+                        Field<RadioButton>(policy, "radBlock").Checked = true;
+                        Field<ComboBox>(policy, "cmbDefPolicy").SelectedIndex = 0;
+                        Field<Button>(policy, "btnOK").PerformClick();
+                    });
+                    Field<Button>(devices, "btnEdit").PerformClick();
                     list.Items[1].Selected = true;
                     list.Items[0].Selected = false;
                     Field<Button>(devices, "btnDelete").PerformClick();
@@ -376,6 +393,8 @@ public class SettingsWindowTests
             }
             MonitorAgent.Monitor.Types.MobileDevice phone = Assert.Single(((Account)host.SingletonInstance).GetRegisteredMobileDevices("alice1", "secret1"));
             Assert.False(phone.Active);
+            // The third computer keeps BlockLogin, which a device without a policy has everywhere; the default entry comes last.
+            Assert.Equal(new[] { AccessType.Allow, AccessType.BlockLogin, AccessType.BlockLogin, AccessType.Inherit }, ((Account)host.SingletonInstance).GetMobileDeviceAccessPolicy("alice1", "secret1", null).ComputerAccessPolicy.Select(p => p.AccessType).ToArray());
         }
         finally
         {
@@ -411,9 +430,49 @@ public class SettingsWindowTests
                 Field<TextBox>(dialog, "m_keywordsTB").Text = "disk";
                 Field<Button>(dialog, "m_okButton").PerformClick();
             });
-            EventLogFilter filter = (EventLogFilter)Assert.Single(Field<ListView>(form, "eventLogFilterListView").Items.Cast<ListViewItem>()).Tag;
+            ListViewItem item = Assert.Single(Field<ListView>(form, "eventLogFilterListView").Items.Cast<ListViewItem>());
+            EventLogFilter filter = (EventLogFilter)item.Tag;
             Assert.Equal(new[] { "disk" }, filter.Keywords);
             Assert.Equal(new[] { "Application" }, filter.SourceIdentifiers);
+            // Mono's list view keeps no selection before its window exists; the page was never shown.
+            Assert.NotEqual(IntPtr.Zero, item.ListView.Handle);
+            item.Selected = true;
+            AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnEditEventFilterClick"), dialog =>
+            {
+                Field<TextBox>(dialog, "m_nameTB").Text = "Disk faults";
+                Field<Button>(dialog, "m_okButton").PerformClick();
+            });
+            Assert.Equal("Disk faults", item.Text);
+            Assert.Equal(new[] { "disk" }, ((EventLogFilter)item.Tag).Keywords);
         }
+    }
+
+    [Fact]
+    public void Port_check_and_drive_limit_added_from_the_window_are_saved()
+    {
+        using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+        {
+            AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddPortClick"), port =>
+            {
+                Field<NumericUpDown>(port, "m_numberPort").Value = 9240;
+                Field<RadioButton>(port, "m_radioRemoteComputer").Checked = true;
+                Field<TextBox>(port, "m_textRemoteComputer").Text = "127.0.0.1";
+                Field<Button>(port, "m_buttonOK").PerformClick();
+            });
+            Field<CheckBox>(form, "chkSendNotificationOnLowHDDSpace").Checked = true;
+            AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddHardDriveClick"), drive =>
+            {
+                Field<ComboBox>(drive, "m_cbxHardDrive").SelectedIndex = 0;
+                Field<NumericUpDown>(drive, "m_nudThreshold").Value = 20;
+                Field<Button>(drive, "m_btnOK").PerformClick();
+            });
+            Field<CheckBox>(form, "chkDisableUserSessionTask").Checked = true;
+            Invoke(form, "OnSettingsChanged");
+        }
+        PortStatus saved = Assert.Single(RuntimeSettings.PortList);
+        Assert.Equal("Listening Port 9240", saved.Name);
+        Assert.Equal(PortProtocolType.TCP, saved.ProtocolType);
+        Assert.Equal("127.0.0.1", saved.RemoteComputer);
+        Assert.Equal(20, Assert.Single(RuntimeSettings.HDDList).Percentage);
     }
 }

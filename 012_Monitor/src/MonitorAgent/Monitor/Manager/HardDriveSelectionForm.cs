@@ -88,6 +88,7 @@ namespace MonitorAgent.Monitor.Manager
         private void m_btnOK_Click(object sender, System.EventArgs e)
         {
             m_validated = Validate();
+            if (m_validated) this.DialogResult = DialogResult.OK;
         }
 
         private void m_btnCancel_Click(object sender, System.EventArgs e)

@@ -193,6 +193,7 @@ namespace MonitorAgent.Monitor.Manager
         {
             // Named like Control.Validate, which this private method hides inside the form.
             m_validated = Validate();
+            if (m_validated) this.DialogResult = DialogResult.OK;
         }
 
         private bool Validate()
