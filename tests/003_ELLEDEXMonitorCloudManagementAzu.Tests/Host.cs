@@ -20,11 +20,14 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure.Tests
         public static readonly string Dir = Path.Combine(Path.GetTempPath(), "azure-sm-test");
         private readonly Process process;
 
-        static StandIn() => Environment.SetEnvironmentVariable("AZURE_MANAGEMENT_URL", "https://127.0.0.1:9131");
+        static StandIn()
+        {
+            Environment.SetEnvironmentVariable("AZURE_MANAGEMENT_URL", "https://127.0.0.1:9131");
+            Directory.CreateDirectory(Path.Combine(Dir, "certs"));
+        }
 
         public StandIn()
         {
-            Directory.CreateDirectory(Path.Combine(Dir, "certs"));
             if (!File.Exists(Path.Combine(Dir, "server.crt")))
                 Run("openssl", "req -x509 -newkey rsa:2048 -nodes -keyout server.key -out server.crt -days 30 -subj /CN=127.0.0.1 -addext subjectAltName=IP:127.0.0.1");
             var server = new X509Certificate2(Path.Combine(Dir, "server.crt"));
