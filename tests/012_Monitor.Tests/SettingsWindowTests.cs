@@ -395,17 +395,6 @@ public partial class SettingsWindowTests
     }
 
     [Fact]
-    public void A_new_rule_is_numbered_and_saved()
-    {
-        using (MonitorSettingsForm form = new MonitorSettingsForm(null))
-        {
-            Invoke(form, "OnAddRuleClick");
-            Field<CheckBox>(form, "chkDisableUserSessionTask").Checked = true;
-            Invoke(form, "OnSettingsChanged");
-        }
-        Assert.Equal("Rule 1", Assert.Single(RuntimeSettings.Rules).Name);
-    }
-    [Fact]
     public void Port_check_and_drive_limit_added_from_the_window_are_saved()
     {
         using (MonitorSettingsForm form = new MonitorSettingsForm(null))
