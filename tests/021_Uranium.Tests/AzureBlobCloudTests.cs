@@ -122,6 +122,19 @@ public class AzureBlobCloudTests : IClassFixture<Azurite>
   }
 
   [Fact]
+  public void UploadsWithProgressTwiceWithoutWindow()
+  {
+    var cloud = Connected("up3");
+    string local = Path.GetTempFileName();
+    File.WriteAllBytes(local, new byte[10]);
+    transferDetails up = null;
+    for (int i = 0; i < 2; i++)
+      cloud.UploadWithProgress(up = new transferDetails { localPath = local, remotePath = "up3/a.bin", fileLenght = 10 });
+    Assert.Equal("/" + Account + "/up3/a.bin", up.AbsolutePath); // the request path the progress handler looks up
+    Assert.Equal(10, cloud.getFileInfo("up3/a.bin").fileSize);
+  }
+
+  [Fact]
   public void UploadsBlocksWithAccountKey()
   {
     var cloud = Connected("up2");

@@ -819,10 +819,11 @@ public sealed class AzureBlobCloud : CloudClass
     // The key must be the decoded path so the connect-time progress handler can find this
     // transfer. Every exit path below removes it again, or a retried upload of the same path would
     // throw on Add.
+    BlobReference fileBlobReference = new BlobReference(upload.remotePath, this.blobClient);
+    upload.AbsolutePath = fileBlobReference.blob.Uri.AbsolutePath;
     lock (this.activeUploads)
       this.activeUploads.Add(HttpUtility.UrlDecode(upload.AbsolutePath), upload);
     upload.byteLong = 0L;
-    BlobReference fileBlobReference = new BlobReference(upload.remotePath, this.blobClient);
     this.currentFileByteDone = 0L;
     FileStream baseStream;
     try
@@ -887,10 +888,10 @@ public sealed class AzureBlobCloud : CloudClass
     }
     if (upload.fileLenght != num)
     {
+      lock (this.activeUploads)
+        this.activeUploads.Remove(HttpUtility.UrlDecode(upload.AbsolutePath));
       if (this.hasInterface)
       {
-        lock (this.activeUploads)
-          this.activeUploads.Remove(HttpUtility.UrlDecode(upload.AbsolutePath));
         upload.status = transferDetails.currentStatus.erreur;
         upload.statusText = CommonLogic.Components.Translator.GetTrad(StringDecoder.GetString(-682085108));
         if (this.refreshView)
@@ -901,10 +902,10 @@ public sealed class AzureBlobCloud : CloudClass
     }
     else
     {
+      lock (this.activeUploads)
+        this.activeUploads.Remove(HttpUtility.UrlDecode(upload.AbsolutePath));
       if (this.hasInterface)
       {
-        lock (this.activeUploads)
-          this.activeUploads.Remove(HttpUtility.UrlDecode(upload.AbsolutePath));
         upload.byteDone = FileDetails.GetFriendlySize(num);
         upload.status = transferDetails.currentStatus.reussi;
         upload.statusText = CommonLogic.Components.Translator.GetTrad(StringDecoder.GetString(-681874064));
