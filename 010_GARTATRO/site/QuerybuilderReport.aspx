@@ -39,5 +39,9 @@
   <aqb:StatusBar ID="StatusBar1" runat="server" />
   <asp:Button ID="Save" runat="server" Text="Save" OnClick="Save_Click" /> <asp:Button ID="Run" runat="server" Text="Run" OnClick="Run_Click" /> <asp:Button ID="SaveAsButton" runat="server" Text="Save as" OnClick="SaveAs_Click" />
   <span id="currenterror"><%= HttpUtility.HtmlEncode(currenterror) %></span>
+  <script type="text/javascript">
+    // chksm is the sum of the character codes of the report title (General.ValidChecksum).
+    $('#reporttitle').closest('form').on('submit', function () { for (var t = $('#reporttitle').val(), s = 0, i = 0; i < t.length; i++) s += t.charCodeAt(i); this.chksm.value = s; });
+  </script>
   <script type="text/javascript"><%= javascript %></script>
 </asp:Content>

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/MainMaster.master" %>
 <script runat="server">
   string reporttitle = "", lastsaved = "", lastsavedby = "", prevlink = "", SQL = "";
-  bool showTitle;
+  bool showTitle = true;
 
   void Page_Load(object sender, EventArgs e)
   {

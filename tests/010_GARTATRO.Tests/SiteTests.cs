@@ -45,6 +45,7 @@ namespace GARTATRO.Tests
             SiteFixture.Sql("UPDATE TsysConfig SET Firstrun = 0");
             var session = new CookieContainer();
             SiteFixture.Send("default.aspx", null, session);
+            Assert.Contains("this.chksm.value = s", SiteFixture.Send("addtabs.aspx", null, session).Body);
             Assert.StartsWith("0", SiteFixture.PostBack("addtabs.aspx", "txtTabs=Lab&chksm=1", session).Body);
             string id = SiteFixture.PostBack("addtabs.aspx", "txtTabs=Lab&chksm=271", session).Body.Substring(0, 2).Trim();
             Assert.Contains(">Lab</a>", SiteFixture.Send("default.aspx?tabID=" + id, null, session).Body);

@@ -43,6 +43,29 @@ namespace GARTATRO.Tests
         }
 
         [Fact]
+        public void EditAsset_ShowsTheFieldsItSaves()
+        {
+            var session = Session();
+            SiteFixture.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Domain) VALUES (51, 'ED51', 'LAB\\ED51\\1', 0, 'LAB'); INSERT INTO tblAssetCustom (AssetID, State, Manufacturer) VALUES (51, 1, 'HP')");
+            string page = SiteFixture.Send("editasset.aspx?AssetID=51", null, session).Body;
+            Assert.Contains("<input type=\"text\" name=\"manufacturer\" list=\"manufacturers\" value=\"HP\" />", page);
+            Assert.Contains("data-assetunique=\"LAB\\ED51\\1\"", page);
+            Assert.Contains("<input type=\"submit\" value=\"Save\" />", page);
+            SiteFixture.PostBack("editasset.aspx?AssetID=51", "AssetName=ED51&Assettype=0&domain=LAB&IPAddress=&macaddress=&state=1&manufacturer=Acme&chksm=" + Sum("LAB\\ED51\\1"), session);
+            Assert.Equal("Acme", SiteFixture.Sql("SELECT Manufacturer FROM tblAssetCustom WHERE AssetID = 51"));
+            SiteFixture.Sql("DELETE FROM tblAssets WHERE AssetID = 51; DELETE FROM tblAssetCustom WHERE AssetID = 51");
+        }
+
+        [Fact]
+        public void AssetDocument_IsDownloadedAsItWasUploaded()
+        {
+            var session = Session();
+            SiteFixture.Upload("AssetActions.aspx?action=addDoc&assetId=1", "fileup", "notes.txt", "hello", session);
+            object guid = SiteFixture.Sql("SELECT Docguid FROM tblAssetDocs WHERE AssetID = 1 AND Docname = 'notes.txt'");
+            Assert.Equal("hello", SiteFixture.Send("AssetActions.aspx?action=getDoc&assetId=1&docId=" + guid, null, session).Body);
+        }
+
+        [Fact]
         public void AssetActions_CommentStateAndDelete()
         {
             var session = Session();
@@ -86,7 +109,10 @@ namespace GARTATRO.Tests
             string page = SiteFixture.Send("QuerybuilderReport.aspx", null, session).Body;
             Assert.Contains("<li>tblAssets</li>", page);
             Assert.DoesNotContain("<li>tsysCredentials</li>", page);
+            Assert.Contains("this.chksm.value = s", page);
             string sql = "Select tblAssets.AssetName From tblAssets";
+            var save = SiteFixture.PostBack("QuerybuilderReport.aspx", "reporttitle=Saved&chksm=" + Sum("Saved") + "&ctl00%24MainContent%24SQLEditor1=" + WebUtility.UrlEncode(sql) + "&ctl00%24MainContent%24Save=Save", session);
+            Assert.Contains("<h1>Saved</h1>", SiteFixture.Send(save.Location.Substring(1), null, session).Body);
             var run = SiteFixture.PostBack("QuerybuilderReport.aspx", "reporttitle=Names&chksm=" + Sum("Names") + "&ctl00%24MainContent%24SQLEditor1=" + WebUtility.UrlEncode(sql) + "&ctl00%24MainContent%24Run=Run", session);
             Assert.StartsWith("/report.aspx?det=web50rep", run.Location);
             Assert.Equal("Names", SiteFixture.Sql("SELECT Reporttitle FROM tsysreports WHERE Reportquery = '" + run.Location.Substring(17) + "'"));
