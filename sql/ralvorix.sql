@@ -103,7 +103,7 @@ CREATE TABLE tblAssetComments (
 );
 
 CREATE TABLE tblAssetCustom (
-  AssetID int NULL,
+  AssetID int NULL REFERENCES tblAssets (AssetID) ON DELETE CASCADE,
   BarCode nvarchar(4000) NULL,
   Branchoffice nvarchar(4000) NULL,
   Building nvarchar(4000) NULL,
@@ -176,12 +176,12 @@ CREATE TABLE tblAssetDocs (
 CREATE TABLE tblAssetGroupLink (
   AssetGroupLinkID INTEGER PRIMARY KEY,
   AssetGroupID int NULL,
-  AssetID int NULL
+  AssetID int NULL REFERENCES tblAssets (AssetID) ON DELETE CASCADE
 );
 
 CREATE TABLE tblAssetGroups (
   AssetGroupID INTEGER PRIMARY KEY,
-  AssetGroup nvarchar(4000) NULL,
+  AssetGroup nvarchar(4000) NULL UNIQUE,
   AssetID int NULL,
   Builtin nvarchar(4000) NULL,
   Dynamic bit NULL,
@@ -222,7 +222,7 @@ CREATE TABLE tblAssets (
   Firstseen datetime NULL,
   FQDN nvarchar(4000) NULL,
   IPAddress nvarchar(4000) NULL,
-  IPNumeric int NULL,
+  IPNumeric bigint NULL,
   LastSaved nvarchar(4000) NULL,
   Lastseen datetime NULL,
   Lasttried datetime NULL,
@@ -639,13 +639,14 @@ CREATE TABLE tsysAdsischedule (
 );
 
 CREATE TABLE tsysantivirus (
-  Software nvarchar(4000) NULL
+  Software nvarchar(4000) NULL UNIQUE
 );
 
 CREATE TABLE tsysASDomains (
   Domainname nvarchar(4000) NULL,
   Netbiosname nvarchar(4000) NULL,
-  Servername nvarchar(4000) NULL
+  Servername nvarchar(4000) NULL,
+  UNIQUE (Servername, Domainname)
 );
 
 CREATE TABLE tsysASOU (
@@ -711,7 +712,7 @@ CREATE TABLE tsysASServers (
   RMDIUSER bit NULL,
   SendAlertreports bit NULL,
   SendEventalerts bit NULL,
-  ServerName nvarchar(4000) NULL,
+  ServerName nvarchar(4000) NULL UNIQUE,
   Servicelastpolled datetime NULL,
   Servicestarted datetime NULL,
   SMTPAuthenticate bit NULL,
@@ -739,9 +740,9 @@ CREATE TABLE tsysASServers (
 CREATE TABLE tsysAssetGroupFilter (
   FilterID INTEGER PRIMARY KEY,
   AssetGroupID int NULL,
-  Compare nvarchar(4000) NULL,
+  Compare int NULL,
   CompareValue nvarchar(4000) NULL,
-  Operator nvarchar(4000) NULL,
+  Operator int NULL,
   versioncomparevalue nvarchar(4000) NULL
 );
 
@@ -823,7 +824,7 @@ CREATE TABLE tsysChassisTypes (
 CREATE TABLE tsysCredentials (
   CredID INTEGER PRIMARY KEY,
   Blank bit NULL,
-  Credname nvarchar(4000) NULL,
+  Credname nvarchar(4000) NULL UNIQUE,
   CredType int NULL,
   Flags int NULL,
   GlobalKey bit NOT NULL DEFAULT 0,
@@ -946,7 +947,8 @@ CREATE TABLE tsysIPScanRanges (
   Servername nvarchar(4000) NULL,
   SIPport nvarchar(4000) NULL,
   SSHport nvarchar(4000) NULL,
-  Waittime int NULL
+  Waittime int NULL,
+  UNIQUE (Servername, Ipstart, Ipend)
 );
 
 CREATE TABLE TsysLastscan (
@@ -971,7 +973,7 @@ CREATE TABLE tsyslogschedule (
 );
 
 CREATE TABLE tsysMailgroups (
-  Mailgroup nvarchar(4000) NULL,
+  Mailgroup nvarchar(4000) NULL UNIQUE,
   Members nvarchar(4000) NULL
 );
 
@@ -1110,7 +1112,7 @@ CREATE TABLE tsysreports (
 
 CREATE TABLE tsysscanqueue (
   Scantarget nvarchar(4000) NULL,
-  servername nvarchar(4000) NULL,
+  servername nvarchar(4000) NULL CONSTRAINT FK_tsysscanqueue_tsysASServers REFERENCES tsysASServers (ServerName) ON DELETE CASCADE,
   type int NULL
 );
 

@@ -24,7 +24,7 @@ namespace System.Data.SqlServerCe
 
         private static readonly Regex Top = new Regex(@"\bSELECT\s+(DISTINCT\s+)?TOP\s*\(?\s*(\d+)\s*\)?\s*", RegexOptions.IgnoreCase);
 
-        private static readonly Regex GetDateMinus = new Regex(@"\bGETDATE\s*\(\s*\)\s*([-+])\s*(\d+)", RegexOptions.IgnoreCase);
+        private static readonly Regex GetDateMinus = new Regex(@"\bGETDATE\s*\(\s*\)\s*([-+])\s*(\d+|@\w+)", RegexOptions.IgnoreCase);
 
         /// <summary>
         /// SQL Server Compact's INFORMATION_SCHEMA.TABLES and .INDEXES views. SQLite keeps no row
@@ -44,7 +44,7 @@ namespace System.Data.SqlServerCe
             sql = Regex.Replace(sql, @"@@IDENTITY\b", "last_insert_rowid()", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"^\s*INSERT\s+(?!INTO\b)", "INSERT INTO ", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"^\s*DELETE\s+(?!FROM\b)", "DELETE FROM ", RegexOptions.IgnoreCase);
-            sql = GetDateMinus.Replace(sql, m => "datetime('now','localtime','" + m.Groups[1].Value + m.Groups[2].Value + " days')");
+            sql = GetDateMinus.Replace(sql, m => "datetime('now','localtime',(" + m.Groups[1].Value + m.Groups[2].Value + ") || ' days')");
             sql = Regex.Replace(sql, @"\bGETDATE\s*\(\s*\)", "datetime('now','localtime')", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bLEN\s*\(", "LENGTH(", RegexOptions.IgnoreCase);
@@ -53,7 +53,7 @@ namespace System.Data.SqlServerCe
                 : "(CASE WHEN instr(substr(" + a[1] + ", " + a[2] + "), " + a[0] + ") > 0 THEN instr(substr(" + a[1] + ", " + a[2] + "), " + a[0] + ") + " + a[2] + " - 1 ELSE 0 END)");
             sql = Regex.Replace(sql, @"\bWITH\s*\(\s*NOLOCK\s*\)", "", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"(?<![\w'])N'", "'");
-            sql = Call(sql, "DATEADD", a => "datetime(" + a[2] + ", (" + a[1] + ") * " + Unit(a[0]).Item2 + " || ' " + Unit(a[0]).Item1 + "')");
+            sql = Call(sql, "DATEADD", a => "datetime(" + a[2] + ", ((" + a[1] + ") * " + Unit(a[0]).Item2 + ") || ' " + Unit(a[0]).Item1 + "')");
             sql = Call(sql, "DATEDIFF", a => "CAST((julianday(" + a[2] + ") - julianday(" + a[1] + ")) / " + Unit(a[0]).Item2 + " * " + Unit(a[0]).Item3 + " AS int)");
             sql = Call(sql, "CONVERT", a => Regex.IsMatch(a[0], "char", RegexOptions.IgnoreCase) ? "CAST(" + a[1] + " AS TEXT)"
                 : Regex.IsMatch(a[0], "int", RegexOptions.IgnoreCase) ? "CAST(" + a[1] + " AS INTEGER)" : "(" + a[1] + ")");

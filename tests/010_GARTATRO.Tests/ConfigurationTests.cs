@@ -108,6 +108,7 @@ namespace GARTATRO.Tests
             const string url = "Configuration/AssetGroups/AssetgroupsActions.aspx?action=frmaddgroup";
             Assert.DoesNotContain("AddedRows", SiteFixture.Send(url, "__VIEWSTATE=&groupname=&chksm=0", session).Body);
             Assert.Contains("\"AddedRows\":[[\"Lab\",\"0\",\"3\"]]", SiteFixture.Send(url, "__VIEWSTATE=&groupname=Lab&chksm=" + Sum("Lab"), session).Body);
+            Assert.Contains("This Asset group already exists!", SiteFixture.Send(url, "__VIEWSTATE=&groupname=Lab&chksm=" + Sum("Lab"), session).Body);
             Assert.Equal(3L, SiteFixture.Sql("SELECT COUNT(*) FROM tblAssetGroups"));
         }
     

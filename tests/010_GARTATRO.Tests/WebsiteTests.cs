@@ -52,11 +52,12 @@ namespace GARTATRO.Tests
             object id = SiteFixture.Sql("SELECT CommentID FROM tblAssetComments WHERE AssetID = 50");
             SiteFixture.Send("AssetActions.aspx?action=delcomment&commentId=" + id, null, session);
             Assert.Null(SiteFixture.Sql("SELECT CommentID FROM tblAssetComments WHERE AssetID = 50"));
-            SiteFixture.Sql("INSERT INTO tblAssetCustom (AssetID, State) VALUES (50, 1)");
+            SiteFixture.Sql("INSERT INTO tblAssetCustom (AssetID, State) VALUES (50, 1); INSERT INTO tblAssetGroupLink (AssetGroupID, AssetID) VALUES (1, 50)");
             Assert.Equal("[\"2\",\"2\"]", SiteFixture.Send("AssetActions.aspx?action=editcustomfield", "data=" + WebUtility.UrlEncode("{\"assetid\":\"50\",\"data\":\"2\",\"field\":\"State\",\"type\":\"1\"}"), session).Body.Substring(0, 9));
             Assert.Equal(2, SiteFixture.Sql("SELECT State FROM tblAssetCustom WHERE AssetID = 50"));
             SiteFixture.Send("AssetActions.aspx?action=delete&assetid=50", null, session);
             Assert.Null(SiteFixture.Sql("SELECT AssetID FROM tblAssets WHERE AssetID = 50"));
+            Assert.Equal(0L, SiteFixture.Sql("SELECT (SELECT COUNT(*) FROM tblAssetCustom WHERE AssetID = 50) + (SELECT COUNT(*) FROM tblAssetGroupLink WHERE AssetID = 50)"));
         }
 
         [Fact]
@@ -101,6 +102,8 @@ namespace GARTATRO.Tests
             Assert.Equal("{\"Status\":1}", SiteFixture.Send("ping.aspx?AssetID=3", null, session).Body);
             Assert.Contains("\"AddedRows\":[[", SiteFixture.Send("rescan.aspx?scantarget=127.0.0.3&type=3&scanserver=localhost", null, session).Body);
             Assert.Equal("localhost", SiteFixture.Sql("SELECT servername FROM tsysscanqueue WHERE Scantarget = '127.0.0.3'"));
+            Assert.Contains("\"Error\":true", SiteFixture.Send("rescan.aspx?scantarget=127.0.0.4&type=3&scanserver=nosuch", null, session).Body);
+            Assert.Null(SiteFixture.Sql("SELECT servername FROM tsysscanqueue WHERE Scantarget = '127.0.0.4'"));
             Assert.Contains("The scanning service is down.", SiteFixture.Send("scanstatus.aspx?assettype=16&scanserver=localhost&assetunique=x", null, session).Body);
         }
 

@@ -2,7 +2,7 @@
 <script runat="server">
   string url = "", title = "";
   int height;
-  string[] URLs = new string[0];
+  string[] URLs = new string[7];
   bool dailyURL;
 
   void Page_Load(object sender, EventArgs e)
