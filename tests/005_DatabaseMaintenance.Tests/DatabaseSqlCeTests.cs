@@ -52,6 +52,35 @@ public class DatabaseSqlCeTests
         Assert.Equal(2, Scalar("SELECT COUNT(*) FROM tblNtlog"));
     }
 
+    // A zeroed table page and a zeroed index page: Repair keeps the rows of the other pages and
+    // rebuilds the index.
+    [Fact]
+    public void RepairRecoversTheReadableRowsOfADamagedFile()
+    {
+        Scalar("CREATE INDEX IX_Message ON tblNtlogMessage (Message)");
+        Scalar("WITH RECURSIVE n(i) AS (SELECT 3 UNION ALL SELECT i + 1 FROM n WHERE i < 3000) INSERT INTO tblNtlogMessage SELECT i, 'message ' || i FROM n");
+        int lost = 0;
+        using (var conn = new SqliteConnection("Data Source=" + file))
+        {
+            conn.Open();
+            using (var pages = new SqliteCommand("SELECT name, pageno, ncell FROM dbstat WHERE name IN ('tblNtlogMessage', 'IX_Message') AND path = '/005/'", conn).ExecuteReader())
+            using (var stream = File.OpenWrite(file))
+            {
+                while (pages.Read())
+                {
+                    lost += pages.GetString(0) == "tblNtlogMessage" ? pages.GetInt32(2) : 0;
+                    stream.Position = (pages.GetInt64(1) - 1) * 4096;
+                    stream.Write(new byte[4096], 0, 4096);
+                }
+            }
+        }
+        Assert.False(db.verify());
+        db.repair();
+        Assert.True(db.verify());
+        Assert.Equal(3000 - lost, Scalar("SELECT COUNT(*) FROM tblNtlogMessage"));
+        Assert.Equal(3000 - lost, Scalar("SELECT COUNT(*) FROM tblNtlogMessage INDEXED BY IX_Message WHERE Message > ''"));
+    }
+
     [Fact]
     public void ShrinkGivesBackFreedSpace()
     {
