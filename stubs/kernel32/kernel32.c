@@ -3,11 +3,14 @@
    file handling ("[section]" lines, "key=value" lines, names matched without regard to case),
    with the strings as Mono passes VBByRefStr parameters: UTF-8 buffers of the managed string's
    length, copied back into the string after the call.
+   Also GetCurrentProcessId, which Microsoft.Data.SqlClient calls before it connects (005's SMO
+   backup; 005's Microsoft.Data.SqlClient.dll.config maps its "kernel32.dll" imports here).
    Build: gcc -shared -fPIC -o /usr/local/lib/libkernel32.so stubs/kernel32/kernel32.c && ldconfig */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <unistd.h>
 
 static char *read_file(const char *path)
 {
@@ -122,4 +125,9 @@ int WritePrivateProfileStringW(const char *s, const char *k, const char *v, cons
     }
     free(text);
     return out != NULL;
+}
+
+unsigned GetCurrentProcessId(void)
+{
+    return (unsigned)getpid();
 }
