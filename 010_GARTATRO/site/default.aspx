@@ -25,4 +25,5 @@
   </asp:DataList>
   <div id="loader"><%= loadertext %></div>
   <div id="mainWidgets" runat="server"></div>
+  <script type="text/javascript">$(document).on('click', '.editb', function () { $(this).closest('.dragbox').find('.editpanel').toggle(); });</script>
 </asp:Content>

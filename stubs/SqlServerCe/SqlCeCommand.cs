@@ -85,7 +85,7 @@ namespace System.Data.SqlServerCe
             }
             catch (SqliteException ex)
             {
-                throw new SqlCeException(ex);
+                throw Error(ex);
             }
         }
 
@@ -101,7 +101,7 @@ namespace System.Data.SqlServerCe
             }
             catch (SqliteException ex)
             {
-                throw new SqlCeException(ex);
+                throw Error(ex);
             }
         }
 
@@ -113,8 +113,27 @@ namespace System.Data.SqlServerCe
             }
             catch (SqliteException ex)
             {
-                throw new SqlCeException(ex);
+                throw Error(ex);
             }
+        }
+
+        /// <summary>
+        /// SQL Server Compact's error for a broken foreign key names the key; SQLite's does not.
+        /// </summary>
+        private SqlCeException Error(SqliteException ex)
+        {
+            if (ex.Message.IndexOf("FOREIGN KEY constraint failed", StringComparison.Ordinal) != -1)
+            {
+                using (SqliteCommand cmd = ToSqlite())
+                {
+                    string name = SqlCeDialect.ForeignKey(cmd);
+                    if (name != null)
+                    {
+                        return new SqlCeException("A foreign key value cannot be inserted because a corresponding primary key value does not exist. [ Foreign key constraint name = " + name + " ]", 25025);
+                    }
+                }
+            }
+            return new SqlCeException(ex);
         }
 
         private SqliteCommand ToSqlite()

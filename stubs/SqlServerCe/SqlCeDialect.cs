@@ -340,6 +340,37 @@ namespace System.Data.SqlServerCe
             return true;
         }
 
+        /// <summary>
+        /// SQLite names no foreign key that an INSERT or UPDATE breaks: the statement is run again
+        /// with the keys deferred, and the row it leaves without a parent gives the key's number;
+        /// SQLite numbers a table's keys from the last one written in its CREATE TABLE text, where
+        /// the name is. The run is undone. Null for any other statement.
+        /// </summary>
+        internal static string ForeignKey(SqliteCommand cmd)
+        {
+            Match table = Regex.Match(cmd.CommandText, @"^\s*(?:INSERT\s+INTO|UPDATE)\s+\[?(\w+)", RegexOptions.IgnoreCase);
+            if (!table.Success)
+            {
+                return null;
+            }
+            Scalar(cmd.Connection, "SAVEPOINT fk", null);
+            try
+            {
+                Scalar(cmd.Connection, "PRAGMA defer_foreign_keys = ON", null);
+                cmd.ExecuteNonQuery();
+                object key = Scalar(cmd.Connection, "SELECT fkid FROM pragma_foreign_key_check(@t)", table.Groups[1].Value);
+                MatchCollection keys = Regex.Matches(Convert.ToString(Scalar(cmd.Connection, "SELECT sql FROM sqlite_master WHERE type = 'table' AND name = @t COLLATE NOCASE", table.Groups[1].Value)),
+                    @"(?:CONSTRAINT\s+\[?(\w+)\]?\s+(?:FOREIGN\s+KEY\s*\([^)]*\)\s*)?)?\bREFERENCES\b", RegexOptions.IgnoreCase);
+                return key == null ? null : keys[keys.Count - 1 - Convert.ToInt32(key)].Groups[1].Value;
+            }
+            finally
+            {
+                Scalar(cmd.Connection, "ROLLBACK TO fk", null);
+                Scalar(cmd.Connection, "RELEASE fk", null);
+                Scalar(cmd.Connection, "PRAGMA defer_foreign_keys = OFF", null);
+            }
+        }
+
         private static void WriteCreate(SqliteConnection conn, string table, string create)
         {
             long version = Convert.ToInt64(Scalar(conn, "PRAGMA schema_version", null));

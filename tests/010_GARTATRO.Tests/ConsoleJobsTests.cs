@@ -63,7 +63,9 @@ namespace GARTATRO.Tests
             SiteFixture.Sql("INSERT INTO tsysWebTabControls (TabControlID, TabID, ControlID) VALUES (92, 99, 11)");
             var session = ConfigurationTests.Session();
             SiteFixture.Send("Widgets/Iframe.aspx?TabControlID=92&SaveState=1", "siteURL=http://127.0.0.1:9205/assets.aspx&siteHeight=200&siteTitle=Assets&monURL=http://127.0.0.1:9205/", session);
-            Assert.Contains("<iframe src=\"http://127.0.0.1:9205/assets.aspx\" height=\"200\"", SiteFixture.Send("Widgets/Iframe.aspx?TabControlID=92", null, session).Body);
+            string widget = SiteFixture.Send("Widgets/Iframe.aspx?TabControlID=92", null, session).Body;
+            Assert.Contains("<iframe src=\"http://127.0.0.1:9205/assets.aspx\" height=\"200\"", widget);
+            Assert.Contains("name=\"monURL\" placeholder=\"Monday\" value=\"http://127.0.0.1:9205/\"", widget);
         }
 
         [Fact]

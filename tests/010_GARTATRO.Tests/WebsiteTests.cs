@@ -128,7 +128,7 @@ namespace GARTATRO.Tests
             Assert.Equal("{\"Status\":1}", SiteFixture.Send("ping.aspx?AssetID=3", null, session).Body);
             Assert.Contains("\"AddedRows\":[[", SiteFixture.Send("rescan.aspx?scantarget=127.0.0.3&type=3&scanserver=localhost", null, session).Body);
             Assert.Equal("localhost", SiteFixture.Sql("SELECT servername FROM tsysscanqueue WHERE Scantarget = '127.0.0.3'"));
-            Assert.Contains("\"Error\":true", SiteFixture.Send("rescan.aspx?scantarget=127.0.0.4&type=3&scanserver=nosuch", null, session).Body);
+            Assert.Contains("\"Emsg\":\"Scanserver 'nosuch' doesn't exists.\"", SiteFixture.Send("rescan.aspx?scantarget=127.0.0.4&type=3&scanserver=nosuch", null, session).Body);
             Assert.Null(SiteFixture.Sql("SELECT servername FROM tsysscanqueue WHERE Scantarget = '127.0.0.4'"));
             Assert.Contains("The scanning service is down.", SiteFixture.Send("scanstatus.aspx?assettype=16&scanserver=localhost&assetunique=x", null, session).Body);
         }
