@@ -65,6 +65,12 @@ namespace Rebex.Tests
         }
 
         [Fact]
+        public void InterfaceMapWithWrongCommunityIsEmpty()
+        {
+            Assert.Empty(new SnmpInterfaceScanner(SnmpScanner.buildProvider(Host, 2, 0, "wrong", "", "", 100)).GetInterfaces());
+        }
+
+        [Fact]
         public void OlderSwitchScan()
         {
             var lines = new List<string>();

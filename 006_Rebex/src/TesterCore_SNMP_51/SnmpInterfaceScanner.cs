@@ -253,7 +253,7 @@ namespace TesterCore_SNMP_51
             // produces at most one interface, with no Index.
             if (nb <= 0)
             {
-                String mac = provider.Get("1.3.6.1.2.1.2.2.1.6", "").ToString();
+                String mac = Convert.ToString(provider.Get("1.3.6.1.2.1.2.2.1.6", ""));
                 if (!string.IsNullOrWhiteSpace(mac) && mac.Trim().ToLowerInvariant() != "null")
                 {
                     interfaces.Add(new InterfaceInfo { PhysAddress = mac });
