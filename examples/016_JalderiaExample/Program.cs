@@ -139,11 +139,11 @@ namespace JalderiaExample
             Print(vm, "");
             Console.WriteLine("delete snapshot by disk name: {0}", esx.DeleteSnapshotByDiskName(snapDisk));
 
-            // per-VM snapshot create / revert / delete
-            Console.WriteLine("create snapshot: {0}", vm.CreateSnapshot("before-update", "example"));
-            vm.RefreshVMAfterSnapshot("before-update");
+            // per-VM snapshot create / revert / delete, and a snapshot under it deleted
+            Console.WriteLine("create snapshot: {0}, one under it: {1}", vm.CreateSnapshot("before-update", "example"), vm.CreateSnapshot("nested", "example"));
+            vm.RefreshVMAfterSnapshot("nested");
             snap = vm.FindSnapshotByName("before-update");
-            Console.WriteLine("revert: {0}, delete: {1}", vm.RevertToSnapshot(snap), snap.DeleteSnapshot());
+            Console.WriteLine("revert: {0}, delete nested: {1}, delete: {2}", vm.RevertToSnapshot(snap), vm.FindSnapshotByName("nested").DeleteSnapshot(), snap.DeleteSnapshot());
 
             // new virtual disk and new VMs with each controller type
             Console.WriteLine("virtual disk: {0}", esx.CreateVirtualDiskFromScratch("[datastore1] scratch/scratch.vmdk", "lsiLogic", "thin", 1024));

@@ -83,9 +83,11 @@ public class JalderiaEsxTests : IDisposable
     {
         JalderiaEsxVirtualMachine vm = esx.FindVirtualMachineByName("web01");
         Assert.True(vm.CreateSnapshot("s1", "test"));
-        vm.RefreshVMAfterSnapshot("s1");
+        Assert.True(vm.CreateSnapshot("s2", "test"));
+        vm.RefreshVMAfterSnapshot("s2");
         JalderiaEsxVirtualMachineSnapshot snap = vm.FindSnapshotByName("s1");
         Assert.True(vm.RevertToSnapshot(snap));
+        Assert.True(vm.FindSnapshotByName("s2").DeleteSnapshot());
         Assert.True(snap.DeleteSnapshot());
         Assert.False(vm.IsCBTEnabled());
         Assert.True(vm.EnableCBT());

@@ -247,12 +247,12 @@ namespace Jalderia.VmwareEsx
             }
         }
         /// <summary>
-        /// Only a top-level snapshot has _vmparent; on a nested snapshot this throws
-        /// NullReferenceException.
+        /// Only a top-level snapshot has _vmparent; a nested one reaches its VM through
+        /// GetVMParent.
         /// </summary>
         public bool DeleteSnapshot()
         {
-            return this._vmparent.DeleteSnapshot(this._snapmor);
+            return GetVMParent().DeleteSnapshot(this._snapmor);
         }
         /// <summary>
         /// Walks up the snapshot chain to the owning VM, so nested snapshots reach the same service
