@@ -173,6 +173,8 @@ class Esx:
 
     def new_id(self, prefix):
         self.seq += 1
+        while "%s-%d" % (prefix, self.seq) in self.objs:
+            self.seq += 1
         return "%s-%d" % (prefix, self.seq)
 
     def obj(self, m):
@@ -256,7 +258,8 @@ class Esx:
             v = self.layout(o)
         elif o["_kind"] == "VirtualMachine" and first == "summary":
             v = {"runtime": o["runtime"], "config": {"name": o["name"], "vmPathName": o["config"]["files"]["vmPathName"],
-                                                      "template": o["config"].get("template", False)}}
+                                                      "template": o["config"].get("template", False),
+                                                      "guestFullName": o["config"].get("guestFullName")}}
         elif o["_kind"] == "VirtualMachine" and first == "guest":
             v = {"guestState": "running" if o["runtime"]["powerState"] == "poweredOn" else "notRunning"}
         elif o["_kind"] == "Datastore" and first in ("summary", "info"):
@@ -596,16 +599,16 @@ class Handler(http.server.BaseHTTPRequestHandler):
             ds, vmx = esx.files_of(vm)
             folder = vmx.rsplit("/", 1)[0]
 
-            def cut(lst):
+            def cut(lst, parent):
                 for i, nd in enumerate(lst):
                     if nd["snapshot"] == this:
                         kids = [] if truth(a.get("removeChildren")) else nd["childSnapshotList"]
                         lst[i:i + 1] = kids
-                        return nd
-                    r = cut(nd["childSnapshotList"])
+                        return nd, parent
+                    r = cut(nd["childSnapshotList"], nd)
                     if r:
                         return r
-            node = cut(info["rootSnapshotList"])
+            node, parent = cut(info["rootSnapshotList"], None) or (None, None)
             # Consolidation: the VM goes back to the disks the snapshot kept.
             for d, sd in zip(esx.disks(vm["config"]), esx.disks(snap["config"])):
                 cur = d["backing"]["fileName"].rsplit("/", 1)[1]
@@ -622,7 +625,8 @@ class Handler(http.server.BaseHTTPRequestHandler):
             if not info["rootSnapshotList"]:
                 vm.pop("snapshot")
             elif info.get("currentSnapshot") == this:
-                info["currentSnapshot"] = info["rootSnapshotList"][-1]["snapshot"]
+                # As ESX does: the removed snapshot's parent becomes current (none for a root).
+                info["currentSnapshot"] = parent and parent["snapshot"]
         return ser("returnval", esx.task(this, "RemoveSnapshot_Task", run))
 
     def m_RevertToSnapshot_Task(self, esx, this, a, s):

@@ -147,6 +147,7 @@ public class DiskMonitorTests : IDisposable
             Assert.Equal("esx01.local", host.DnsName);
             VMDataClass web = host.vmList.Single(v => v.VMWARE_VMNAME == "web01");
             Assert.True(web.PowerOn);
+            Assert.Equal("Other Linux (64-bit)", web.GuestOSName);
             Assert.Equal("datastore1", web.VMWARE_DISKFILELOCATION);
             Assert.EndsWith(".vmdk", web.VMWARE_DISKFILENAME);
             Assert.False(host.vmList.Single(v => v.VMWARE_VMNAME == "db01").PowerOn);

@@ -123,9 +123,10 @@ public class JalderiaEsxTests : IDisposable
     [Fact]
     public void CreatesVmsAndVirtualDisk()
     {
+        // The stand-in's first new VM id must not be one of its inventory's (db01 stays).
+        Assert.True(esx.CreateNewVM("ha-datacenter", null, "vm-a", "datastore1", 1024, "t", 256, 1, "otherGuest", null));
         Assert.True(esx.CreateVirtualDiskFromScratch("[datastore1] new/new.vmdk", "lsiLogic", "thin", 1024));
         Assert.False(esx.CreateVirtualDiskFromScratch("[datastore1] new/new.vmdk", "lsiLogic", "thin", 1024));
-        Assert.True(esx.CreateNewVM("ha-datacenter", null, "vm-a", "datastore1", 1024, "t", 256, 1, "otherGuest", null));
         Assert.True(esx.CreateNewVMEx("nope", null, "vm-b", null, new[] { 1024, 2048 }, "t", 256, 1, "otherGuest", "Resources"));
         Assert.False(esx.CreateNewVM("ha-datacenter", "no-such-host", "vm-c", "datastore1", 1024, "t", 256, 1, "otherGuest", null));
         foreach (JalderiaEsxServer.EsxDiskControllerType type in Enum.GetValues(typeof(JalderiaEsxServer.EsxDiskControllerType)))
@@ -134,6 +135,7 @@ public class JalderiaEsxTests : IDisposable
         }
         esx.EnumerateEsxObjects(true);
         Assert.Equal(9, esx.NumberOfVMs());
+        Assert.NotNull(Fresh().FindVirtualMachineByName("db01"));
         JalderiaEsxVirtualDisk ide = esx.FindVirtualMachineByName("EsxIDE").GetCurrentConfigDisk(1);
         Assert.True(ide.IsDiskIDE());
         Assert.Equal(new long[] { 1024, 0, 1 }, new long[] { ide.GetDiskSize(), ide.GetDiskUnitNumber(), ide.GetDiskBusNumber() });

@@ -95,12 +95,17 @@ public class HostTests : HostSession, IClassFixture<EsxOn9176>
         int files = vm.GetDataFileNames().Length;
         vm.CreateSnapshot("h1", "d", false, false);
         vm.CreateSnapshot("h2", "d", false, false);
-        Assert.Equal(files + 2, vm.GetDataFileNames().Length);
+        vm.CreateSnapshot("h3", "d", false, false);
+        Assert.Equal(files + 3, vm.GetDataFileNames().Length);
         vm.RemoveLastSnapshot();
-        Assert.Contains(SnapshotList.All(Vm("db01")), t => t.name == "h1");
-        Assert.DoesNotContain(SnapshotList.All(Vm("db01")), t => t.name == "h2");
+        // h2 is current again, so the new h3 goes under it and ends the chain LoadSnapshots follows.
+        vm.CreateSnapshot("h3", "d", false, false);
+        vm.LoadSnapshots();
+        vm.RemoveLastSnapshot();
+        Assert.DoesNotContain(SnapshotList.All(Vm("db01")), t => t.name == "h3");
+        vm.RemoveSnapshot("h2");
         vm.RemoveSnapshot("h1");
-        Assert.DoesNotContain(SnapshotList.All(Vm("db01")), t => t.name == "h1");
+        Assert.Null(Program.Session.Accessor.GetProperty(Vm("db01"), "snapshot"));
         Assert.Equal(files, vm.GetDataFileNames().Length);
         Assert.Equal(2, vm.GetFilteredDiskPairs(new List<string>()).Length);
     }
