@@ -8,7 +8,7 @@ using ZENRATEC.SnapAgent.Util;
 using Agent = ZENRATEC.SnapAgent.SnapAgent;
 
 // Does the NAS's part against the Snapshot Agent: SnapAgentExample <nasPort> <vcServer:port> <agentType Windows|VMware> <job> [arg]
-// jobs: register | info | take <naa> | revert <naa> | luns | reload | unregister
+// jobs: register | update | info | take <naa> | revert <naa> | luns | reload | unregister
 // The agent's database is the file SNAPAGENT_DATABASE names (else AgentDatabase.xml beside the program).
 class Program
 {
@@ -34,7 +34,20 @@ class Program
             return 0;
         }
 
-        SimpleNas registered = db.AgentList.Where(x => x.AgentType == type).SelectMany(x => x.SimpleNasList).First(n => n.SerialNumber == nas.SerialNumber);
+        SimpleNas registered = db.AgentList.Where(x => x.AgentType == type).SelectMany(x => x.SimpleNasList).FirstOrDefault(n => n.SerialNumber == nas.SerialNumber);
+        if (registered == null)
+        {
+            Console.WriteLine("No {0} agent is registered on NAS {1}: run the register job first.", type, nas.SerialNumber);
+            return 1;
+        }
+        if (a[3] == "update")
+        {
+            // The Manager's part: tell the NAS the registered agents' id and version.
+            Agent.GetInstance().UpdateAgentInfo(nas);
+            Console.WriteLine("UpdateAgentInfo: for Windows agent {0}, for VMware agent {1}", nas.ForSnapAgentWindows, nas.ForSnapAgentVMware);
+            db.WriteToDatabase();
+            return 0;
+        }
         string ip = "127.0.0.1", key = registered.SecurityKey;
         SaRPC rpc = SaRPC.GetInstance();
         switch (a[3])

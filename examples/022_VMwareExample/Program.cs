@@ -21,18 +21,21 @@ static class ExampleProgram
             case "config":
                 ConfigStore store = new ConfigStore("jobs");
                 store.AddRecord("primary", "secondary", true);
+                bool entry = true;
                 try
                 {
                     store.AddEntryFromPath(a[2], "value");
                 }
                 catch (Exception e)
                 {
+                    entry = false;
                     Console.WriteLine("AddEntryFromPath: " + e.GetType().Name + ": " + e.Message);
                 }
                 store.SaveXml(a[1]);
                 ConfigStore loaded = new ConfigStore();
                 loaded.LoadXml(a[1]);
-                Console.WriteLine(loaded.GetPrimaryValue() + "|" + loaded.GetSecondaryValue() + "|" + loaded.HasDefaultEntry() + "|" + loaded.GetEntryTableName() + "|" + string.Join(",", loaded.GetNamesWithPrefix("p")) + "|" + loaded.FindEndingName());
+                Console.WriteLine(loaded.GetPrimaryValue() + "|" + loaded.GetSecondaryValue() + "|" + loaded.HasDefaultEntry() + "|" + (entry ? loaded.GetEntryTableName() + "|" + string.Join(",", loaded.GetNamesWithPrefix("p")) + "|" + loaded.FindEndingName()
+                    : "no entry (the path's markers are hidden strings), so the saved file has no entry table"));
                 return;
         }
         Program.Session = new ServiceContext();
