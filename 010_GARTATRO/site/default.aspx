@@ -23,7 +23,21 @@
   <asp:DataList ID="listDiv" runat="server">
     <ItemTemplate><a class="addwidget" rel="<%# Eval("ControlID") %>"><img src="<%# Eval("Icon") %>" /> <%# Eval("ControlName") %></a></ItemTemplate>
   </asp:DataList>
-  <div id="loader"><%= loadertext %></div>
+</asp:Content>
+<asp:Content ContentPlaceHolderID="OutsideForm" runat="server">
   <div id="mainWidgets" runat="server"></div>
-  <script type="text/javascript">$(document).on('click', '.editb', function () { $(this).closest('.dragbox').find('.editpanel').toggle(); });</script>
+  <script type="text/javascript">
+    function WidgetLoaded(id) { }
+    <%= loadertext %>
+    $(document).on('click', '.editb', function () { $(this).closest('.dragbox').find('.editpanel').toggle(); });
+    $(document).on('click', '.DeleteWidget', function () { var box = $(this).closest('.dragbox'); $.get('WidgetHandler.aspx', { action: 'deletewidget', ID: box.attr('xml:lang') }, function () { box.remove(); }); });
+    $(document).on('click', '.addwidget', function () {
+      $.get('WidgetHandler.aspx', { action: 'getwidget', ID: $(this).attr('rel'), tabID: $('#tabinfo').data('tabid'), column: 1 }, function (data) {
+        var w = data.split('|');
+        if (w.length < 5) return alert(data);
+        $('.column:first').prepend("<div class='dragbox drbox' xml:lang='" + w[0] + "' lang='1'><div class='box_top'><img src='" + w[2] + "' height='16' width='16'/> " + w[1] + " <img class='DeleteWidget' src='images/close.png' title='Delete' height='16' width='16'/>" + (w[3] == 'true' ? "<img class='editb' src='images/edit.png' title='Edit' height='16' width='16'/>" : "") + "</div><div class='box_main' id='drbox" + w[0] + "'></div></div>");
+        $.get(w[4], { TabControlID: w[0] }, function (html) { $('#drbox' + w[0]).append(html); WidgetLoaded(w[0]); });
+      });
+    });
+  </script>
 </asp:Content>

@@ -35,6 +35,7 @@ namespace GARTATRO.Tests
             Assert.Contains("Assets: Never scanned</a> (0)", main);
             Assert.Contains("Database: 0 of 4090 used, 4090 free", main);
             Assert.DoesNotContain("ERROR:", main);
+            Assert.True(main.IndexOf("</form>", main.IndexOf("ctl00_form1")) < main.IndexOf("id=\"WidgetForm\""));
             for (int tab = 2; tab <= 6; tab++)
                 Assert.DoesNotContain("ERROR:", SiteFixture.Send("default.aspx?tabID=" + tab, null, session).Body);
         }

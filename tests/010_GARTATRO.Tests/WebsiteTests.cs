@@ -152,6 +152,12 @@ namespace GARTATRO.Tests
         public void WidgetHandler_AddsSortsAndDeletesAWidget()
         {
             var session = Session();
+            SiteFixture.Sql("UPDATE tsysWebControls SET Preload = 0 WHERE ControlID = 21");
+            string page = SiteFixture.Send("default.aspx", null, session).Body;
+            SiteFixture.Sql("UPDATE tsysWebControls SET Preload = 1 WHERE ControlID = 21");
+            Assert.Matches("<script type=\"text/javascript\">\\s+function WidgetLoaded\\(id\\) { }\\s+\\$.get\\('Widgets/Chart.aspx'", page);
+            Assert.Contains("action: 'getwidget', ID: $(this).attr('rel')", page);
+            Assert.Contains("action: 'deletewidget'", page);
             string added = SiteFixture.Send("WidgetHandler.aspx?action=getwidget&ID=21&tabID=1&column=2", null, session).Body;
             Assert.Contains("|Chart|/images/chart.png|true|/Widgets/Chart.aspx", added);
             string id = added.Split('|')[0];
