@@ -525,6 +525,8 @@ namespace Disk_Monitor
 
                         client.Send(email);
                     }
+                    // Closes the attachment files (Mono's MailMessage.Dispose leaves them open).
+                    email.Attachments.Dispose();
                     
                     return true;
             }
@@ -533,6 +535,7 @@ namespace Disk_Monitor
                 custommessageboxdialog(ex.Message);
                 if (email != null)
                 {
+                    email.Attachments.Dispose();
                     email.Dispose();
                 }
                 return false;

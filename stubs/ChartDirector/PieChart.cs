@@ -1,6 +1,7 @@
 // Stands in for ChartDirector's PieChart (and its Sector): draws the pie with System.Drawing,
 // the exploded sector pulled out along its middle angle, the legend tables on top, and gives an
-// HTML image map with one polygon per sector for WinChartViewer.
+// HTML image map with one polygon per sector for WinChartViewer; a zero sector has no area, so
+// it is neither drawn nor mapped.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -144,6 +145,7 @@ namespace ChartDirector
                 g.Clear(Chart.ToColor(bgColor, palette));
                 for (int i = 0; total() > 0 && i < data.Length; i++)
                 {
+                    if (data[i] == 0) continue;
                     geometry(i, out double start, out double sweep, out PointF c);
                     Sector s = sectors.ContainsKey(i) ? sectors[i] : new Sector();
                     RectangleF box = new RectangleF(c.X - radius, c.Y - radius, 2 * radius, 2 * radius);
@@ -160,7 +162,7 @@ namespace ChartDirector
         }
 
         /// <summary>
-        /// One area per sector: a polygon along its arc, href url?sector=N&amp;label=..&amp;value=..&amp;percent=..,
+        /// One area per sector of a value above 0: a polygon along its arc, href url?sector=N&amp;label=..&amp;value=..&amp;percent=..,
         /// and extraAttr with {label}, {value}, {percent} and {sector} filled in.
         /// </summary>
         public string getHTMLImageMap(string url, string queryFormat, string extraAttr)
@@ -168,6 +170,7 @@ namespace ChartDirector
             StringBuilder map = new StringBuilder();
             for (int i = 0; total() > 0 && i < data.Length; i++)
             {
+                if (data[i] == 0) continue;
                 geometry(i, out double start, out double sweep, out PointF c);
                 StringBuilder coords = new StringBuilder((int)c.X + "," + (int)c.Y);
                 for (double a = start; ; a = Math.Min(a + 5, start + sweep))

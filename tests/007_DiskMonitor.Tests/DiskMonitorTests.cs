@@ -46,6 +46,7 @@ public class DiskMonitorTests : IDisposable
     public DiskMonitorTests()
     {
         File.Delete(Path.Combine(Application.StartupPath, "sd.sdf"));
+        File.Delete(Path.Combine(Application.StartupPath, "mail.sdf"));
         // Every message box the program opens is noted and closed with OK.
         closer.Tick += (s, e) =>
         {
@@ -252,7 +253,7 @@ public class DiskMonitorTests : IDisposable
         Assert.Equal(new double[] { 3000, 500 }, top.FOLDERINFO_FOLDERSIZES);
         Assert.Equal(3700, top.PARENT_SIZE);
 
-        ChartDirector.WinChartViewer viewer = Get<ChartDirector.WinChartViewer>(form, "folderChartViewer");
+        ChartDirector.WinChartViewer viewer = Get<Panel>(form, "folderChartPanel").Controls.OfType<ChartDirector.WinChartViewer>().First();
         string[] c = System.Text.RegularExpressions.Regex.Match(viewer.ImageMap, "coords='([^']*)' href='clickable\\?sector=0").Groups[1].Value.Split(',');
         int x = (int.Parse(c[0]) + int.Parse(c[2]) + int.Parse(c[4])) / 3, y = (int.Parse(c[1]) + int.Parse(c[3]) + int.Parse(c[5])) / 3;
         viewer.GetType().GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
@@ -272,6 +273,7 @@ public class DiskMonitorTests : IDisposable
         string received = "";
         Thread sink = new Thread(() =>
         {
+            for (int n = 0; n < 2; n++)
             using (TcpClient client = listener.AcceptTcpClient())
             using (StreamReader reader = new StreamReader(client.GetStream()))
             using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
@@ -304,8 +306,11 @@ public class DiskMonitorTests : IDisposable
             Assert.Equal("Enter recipent's address", messages.Last().Trim());
             Get<TextBox>(mail, "SendTo_txtFd").Text = "admin@example.org";
             mail.Send_btn_Click(mail, EventArgs.Empty);
+            // A second e-mail of the report in the same run, with the saved mail settings.
+            Call(report, "emailButton_Click", report, EventArgs.Empty);
+            Application.OpenForms.OfType<pingEmail>().Single().Send_btn_Click(null, EventArgs.Empty);
             sink.Join(10000);
-            Assert.Equal("Mail sent successfully to admin@example.org", messages.Last().Trim());
+            Assert.Equal(2, messages.Count(m => m.Trim() == "Mail sent successfully to admin@example.org"));
             report.Dispose();
         }
         listener.Stop();
