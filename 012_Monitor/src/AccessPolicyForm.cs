@@ -893,6 +893,7 @@ public sealed class AccessPolicyForm : Form
     private void btnCancel_Click(Object sender, EventArgs e)
     {
         _ok = true;
+        this.DialogResult = DialogResult.Cancel;
     }
 
     private void radUndefined_CheckedChanged(Object sender, EventArgs e)

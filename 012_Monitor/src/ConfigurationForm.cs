@@ -194,6 +194,7 @@ public sealed class ConfigurationForm : Form
     private void m_buttonCancel_Click(object sender, EventArgs e)
     {
         m_closeOK = true;
+        this.DialogResult = DialogResult.Cancel;
     }
     #endregion
 

@@ -194,6 +194,7 @@ public sealed class CredentialsForm : Form
     private void ClickOnButtonCancel(object sender, EventArgs e)
     {
         this.canClose = true;
+        this.DialogResult = DialogResult.Cancel;
     }
 
     private void ctlConnectionInfo_FormClosing(object sender, FormClosingEventArgs e)

@@ -387,8 +387,8 @@ public sealed class DeviceListForm : Form
         ListViewItem item = this.lstDevices.SelectedItems[0];
         MobileDevice device = (MobileDevice)item.Tag;
 
-        AccessPolicyForm addmodifyDevice = new AccessPolicyForm(device, this.username, this.password, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
-        addmodifyDevice.ShowDialog();
+        using (AccessPolicyForm addmodifyDevice = new AccessPolicyForm(device, this.username, this.password, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings))
+            addmodifyDevice.ShowDialog();
     }
 
     private void DoubleClickOnLst(object sender, EventArgs e)
@@ -405,7 +405,7 @@ public sealed class DeviceListForm : Form
         device.Description = "I have been created using a mobile device and I am in process to be identified.";
         device.Identifier = MobileDeviceAccessPolicy.DEFAULT_ACCESS_POLICY;
 
-        AccessPolicyForm AddMod = new AccessPolicyForm(device, this.username, this.password, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
-        AddMod.ShowDialog();
+        using (AccessPolicyForm AddMod = new AccessPolicyForm(device, this.username, this.password, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings))
+            AddMod.ShowDialog();
     }
 }

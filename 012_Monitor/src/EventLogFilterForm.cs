@@ -279,6 +279,7 @@ public sealed partial class EventLogFilterForm : Form
     private void OnCancelBtnClick(object sender, EventArgs e)
     {
         _closing = true;
+        this.DialogResult = DialogResult.Cancel;
     }
 
     /// <summary>

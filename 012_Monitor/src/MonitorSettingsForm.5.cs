@@ -61,16 +61,16 @@ public sealed partial class MonitorSettingsForm : Form
 
         ListViewItem li=this.cpuList.SelectedItems[0];
 
-        PortStatusForm f=new PortStatusForm((PortStatus)li.Tag);
-        if (f.ShowDialog() == DialogResult.OK)
-        {
-            li.Text = f.GetPortStatus().Name;
-            li.SubItems[1].Text = f.GetPortStatus().Number.ToString();
-            li.SubItems[2].Text=f.GetPortStatus().ProtocolType==PortProtocolType.Tcp?"TCP":"UDP";
-            li.SubItems[3].Text = f.GetPortStatus().LocalComputer ? "Yes" : f.GetPortStatus().RemoteComputer;
-            li.Tag = f.GetPortStatus();
-            MarkChanged();
-        }
+        using (PortStatusForm f=new PortStatusForm((PortStatus)li.Tag))
+            if (f.ShowDialog() == DialogResult.OK)
+            {
+                li.Text = f.GetPortStatus().Name;
+                li.SubItems[1].Text = f.GetPortStatus().Number.ToString();
+                li.SubItems[2].Text=f.GetPortStatus().ProtocolType==PortProtocolType.Tcp?"TCP":"UDP";
+                li.SubItems[3].Text = f.GetPortStatus().LocalComputer ? "Yes" : f.GetPortStatus().RemoteComputer;
+                li.Tag = f.GetPortStatus();
+                MarkChanged();
+            }
     }
 
     private void OnPortItemActivated(object sender, EventArgs e)
@@ -230,9 +230,9 @@ public sealed partial class MonitorSettingsForm : Form
 
     private void OnAddEventFilterClick(object sender, EventArgs e)
     {
-        EventLogFilterForm f = new EventLogFilterForm(this.eventLogSources, GetEventLogFilters());
-        if (f.ShowDialog() == DialogResult.OK)
-            this.AddEventFilter(f.BuildFilter(), true);
+        using (EventLogFilterForm f = new EventLogFilterForm(this.eventLogSources, GetEventLogFilters()))
+            if (f.ShowDialog() == DialogResult.OK)
+                this.AddEventFilter(f.BuildFilter(), true);
     }
 
     private void EditSelectedEventFilter()
@@ -242,16 +242,16 @@ public sealed partial class MonitorSettingsForm : Form
 
         ListViewItem li = eventLogFilterListView.SelectedItems[0];
 
-        EventLogFilterForm f = new EventLogFilterForm(this.eventLogSources,(EventLogFilter)li.Tag, GetEventLogFilters());
-        if (f.ShowDialog() == DialogResult.OK)
-        {
-            li.Text = f.BuildFilter().Name;
-            li.SubItems[1].Text = GetSourceNames(f.BuildFilter());
-            li.SubItems[2].Text = GetEventTypeNames(f.BuildFilter());
-            li.SubItems[3].Text = GetKeywordText(f.BuildFilter());
-            li.Tag = f.BuildFilter();
-            MarkChanged();
-        }
+        using (EventLogFilterForm f = new EventLogFilterForm(this.eventLogSources,(EventLogFilter)li.Tag, GetEventLogFilters()))
+            if (f.ShowDialog() == DialogResult.OK)
+            {
+                li.Text = f.BuildFilter().Name;
+                li.SubItems[1].Text = GetSourceNames(f.BuildFilter());
+                li.SubItems[2].Text = GetEventTypeNames(f.BuildFilter());
+                li.SubItems[3].Text = GetKeywordText(f.BuildFilter());
+                li.Tag = f.BuildFilter();
+                MarkChanged();
+            }
     }
 
     private void OnRemoveEventFilterClick(object sender, EventArgs e)
@@ -316,15 +316,15 @@ public sealed partial class MonitorSettingsForm : Form
         {
             ListViewItem lvi = networkList.SelectedItems[0];
 
-            HardwareParameterForm f = new HardwareParameterForm((HardwareParameter)lvi.Tag,this.GetHardwareInfo(),this.GetUnitOfMeasure());
-            if (f.ShowDialog() == DialogResult.OK)
-            {
-                string text = GetDeviceName(f.BuildParameter()) + " - " + GetValueText(f.BuildParameter());
-                lvi.Text = text;
-                lvi.SubItems[1].Text = f.BuildParameter().Comparator + " " + f.BuildParameter().Value.ToString() + " " + GetValueUnitText(f.BuildParameter());
-                lvi.Tag = f.BuildParameter();
-                MarkChanged();
-            }
+            using (HardwareParameterForm f = new HardwareParameterForm((HardwareParameter)lvi.Tag,this.GetHardwareInfo(),this.GetUnitOfMeasure()))
+                if (f.ShowDialog() == DialogResult.OK)
+                {
+                    string text = GetDeviceName(f.BuildParameter()) + " - " + GetValueText(f.BuildParameter());
+                    lvi.Text = text;
+                    lvi.SubItems[1].Text = f.BuildParameter().Comparator + " " + f.BuildParameter().Value.ToString() + " " + GetValueUnitText(f.BuildParameter());
+                    lvi.Tag = f.BuildParameter();
+                    MarkChanged();
+                }
         }
     }
 
@@ -438,9 +438,9 @@ public sealed partial class MonitorSettingsForm : Form
 
     private void OnAddHardwareClick(object sender, EventArgs e)
     {
-        HardwareParameterForm f = new HardwareParameterForm(this.GetHardwareInfo(),this.GetUnitOfMeasure());
-        if (f.ShowDialog() == DialogResult.OK)
-            this.AddHardwareItem(f.BuildParameter(), true);
+        using (HardwareParameterForm f = new HardwareParameterForm(this.GetHardwareInfo(),this.GetUnitOfMeasure()))
+            if (f.ShowDialog() == DialogResult.OK)
+                this.AddHardwareItem(f.BuildParameter(), true);
     }
 
     private void OnEditHardwareClick(object sender, EventArgs e)
@@ -496,9 +496,9 @@ public sealed partial class MonitorSettingsForm : Form
 
     private void OnAddPingClick(object sender, EventArgs e)
     {
-        PingResponseForm f = new PingResponseForm();
-        if (f.ShowDialog() == DialogResult.OK)
-            this.AddPingItem(f.ToPingResponse(), true);
+        using (PingResponseForm f = new PingResponseForm())
+            if (f.ShowDialog() == DialogResult.OK)
+                this.AddPingItem(f.ToPingResponse(), true);
     }
 
     private void AddPingItem(PingResponse response, bool selectAdded)
@@ -561,15 +561,15 @@ public sealed partial class MonitorSettingsForm : Form
         if (sharesList.SelectedItems.Count == 1)
         {
             ListViewItem li = sharesList.SelectedItems[0];
-            PingResponseForm f = new PingResponseForm((PingResponse)li.Tag);
-            if (f.ShowDialog() == DialogResult.OK)
-            {
-                li.Text = f.ToPingResponse().Address;
-                li.SubItems[1].Text = f.ToPingResponse().UseAlias ? f.ToPingResponse().AliasName : string.Empty;
-                li.SubItems[2].Text = f.ToPingResponse().GetRuleText();
-                li.Tag = f.ToPingResponse();
-                MarkChanged();
-            }
+            using (PingResponseForm f = new PingResponseForm((PingResponse)li.Tag))
+                if (f.ShowDialog() == DialogResult.OK)
+                {
+                    li.Text = f.ToPingResponse().Address;
+                    li.SubItems[1].Text = f.ToPingResponse().UseAlias ? f.ToPingResponse().AliasName : string.Empty;
+                    li.SubItems[2].Text = f.ToPingResponse().GetRuleText();
+                    li.Tag = f.ToPingResponse();
+                    MarkChanged();
+                }
         }
     }
 
@@ -795,10 +795,12 @@ public sealed partial class MonitorSettingsForm : Form
                 if(config.HasExtraOptionsExported())
                 {
                     // see if user wants to restore the extra options
-                    MonitorAgent.Monitor.Configuration.ImportSettings dlg = new MonitorAgent.Monitor.Configuration.ImportSettings(config);
-                    if (dlg.ShowDialog() != DialogResult.OK)
-                        return;
-                    ImportSettings = dlg.Settings;
+                    using (MonitorAgent.Monitor.Configuration.ImportSettings dlg = new MonitorAgent.Monitor.Configuration.ImportSettings(config))
+                    {
+                        if (dlg.ShowDialog() != DialogResult.OK)
+                            return;
+                        ImportSettings = dlg.Settings;
+                    }
                 }
 
                 this.suppressEvents = true;
@@ -827,39 +829,41 @@ public sealed partial class MonitorSettingsForm : Form
             SaveRuntimeSettings();
         }
 
-        MonitorAgent.Monitor.Configuration.ExportSettings exportSettings = new MonitorAgent.Monitor.Configuration.ExportSettings();
-        if (exportSettings.ShowDialog() != DialogResult.OK) // let user choose what to export
-            return;
-
-        this.exportSaveDialog.Title = ELLEDEX.Monitor.Service.Configuration.Resources.Export_Title;
-        this.exportSaveDialog.Filter = ELLEDEX.Monitor.Service.Configuration.Resources.Import_Filter;
-        this.exportSaveDialog.OverwritePrompt = true;
-        this.exportSaveDialog.AutoUpgradeEnabled = false;
-        this.exportSaveDialog.FileName = ELLEDEX.Monitor.Service.Configuration.Resources.Export_FileName;
-
-        if (exportSaveDialog.ShowDialog() == DialogResult.OK)
+        using (MonitorAgent.Monitor.Configuration.ExportSettings exportSettings = new MonitorAgent.Monitor.Configuration.ExportSettings())
         {
-            try
-            {
-                this.splash.SetDescription(ELLEDEX.Monitor.Service.Configuration.Resources.Export_ComputingData);
-                this.splash.Show();
-                this.Enabled = false;
-                System.Windows.Forms.Application.DoEvents();
+            if (exportSettings.ShowDialog() != DialogResult.OK) // let user choose what to export
+                return;
 
-                PCConfiguration config = RuntimeSettings.GetActiveConfiguration(exportSettings.Settings);
-                string data = PCConfiguration.ConfigurationToXml(config);
-                IOOperations.Write(this.exportSaveDialog.FileName, data);
+            this.exportSaveDialog.Title = ELLEDEX.Monitor.Service.Configuration.Resources.Export_Title;
+            this.exportSaveDialog.Filter = ELLEDEX.Monitor.Service.Configuration.Resources.Import_Filter;
+            this.exportSaveDialog.OverwritePrompt = true;
+            this.exportSaveDialog.AutoUpgradeEnabled = false;
+            this.exportSaveDialog.FileName = ELLEDEX.Monitor.Service.Configuration.Resources.Export_FileName;
 
-                MessageBox.Show(ELLEDEX.Monitor.Service.Configuration.Resources.Export_Success + this.exportSaveDialog.FileName, ELLEDEX.Monitor.Service.Configuration.Resources.Export_Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
-            }
-            catch (Exception ex)
+            if (exportSaveDialog.ShowDialog() == DialogResult.OK)
             {
-                MessageBox.Show(ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-            finally
-            {
-                this.Enabled = true;
-                this.splash.Hide();
+                try
+                {
+                    this.splash.SetDescription(ELLEDEX.Monitor.Service.Configuration.Resources.Export_ComputingData);
+                    this.splash.Show();
+                    this.Enabled = false;
+                    System.Windows.Forms.Application.DoEvents();
+
+                    PCConfiguration config = RuntimeSettings.GetActiveConfiguration(exportSettings.Settings);
+                    string data = PCConfiguration.ConfigurationToXml(config);
+                    IOOperations.Write(this.exportSaveDialog.FileName, data);
+
+                    MessageBox.Show(ELLEDEX.Monitor.Service.Configuration.Resources.Export_Success + this.exportSaveDialog.FileName, ELLEDEX.Monitor.Service.Configuration.Resources.Export_Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                finally
+                {
+                    this.Enabled = true;
+                    this.splash.Hide();
+                }
             }
         }
     }
@@ -1076,10 +1080,10 @@ public sealed partial class MonitorSettingsForm : Form
 
     private void OnAddCounterClick(object sender, EventArgs e)
     {
-        EditPerformanceCounter form = new EditPerformanceCounter();
-        if (form.ShowDialog() == DialogResult.OK)
-            if (this.AddCounters(form.Counters))
-                this.MarkChanged();
+        using (EditPerformanceCounter form = new EditPerformanceCounter())
+            if (form.ShowDialog() == DialogResult.OK)
+                if (this.AddCounters(form.Counters))
+                    this.MarkChanged();
     }
 
     private bool AddCounters(List<Counter> counters)

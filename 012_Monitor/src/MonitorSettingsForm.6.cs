@@ -137,13 +137,13 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     #region OnAddCounterClick2
     private void OnAddCounterClick2(object sender, System.EventArgs e)
     {
-        EditPerformanceCounterCondition editCondition = new EditPerformanceCounterCondition();
-        if (editCondition.ShowDialog() == DialogResult.OK)
-        {
-            AddCounterCondition(editCondition.CounterCondition);
-            UpdateCounterButtons();
-            MarkChanged();
-        }
+        using (EditPerformanceCounterCondition editCondition = new EditPerformanceCounterCondition())
+            if (editCondition.ShowDialog() == DialogResult.OK)
+            {
+                AddCounterCondition(editCondition.CounterCondition);
+                UpdateCounterButtons();
+                MarkChanged();
+            }
     }
 
     /// <summary>
@@ -225,14 +225,14 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     /// </summary>
     private void EditCounterItem(ListViewItem item)
     {
-        EditPerformanceCounterCondition editCondition = new EditPerformanceCounterCondition((MonitorAgent.Monitor.Types.CounterCondition)item.Tag);
-        if (editCondition.ShowDialog() == DialogResult.OK)
-        {
-            item.Text = editCondition.CounterCondition.ToString();
-            item.Tag = editCondition.CounterCondition;
+        using (EditPerformanceCounterCondition editCondition = new EditPerformanceCounterCondition((MonitorAgent.Monitor.Types.CounterCondition)item.Tag))
+            if (editCondition.ShowDialog() == DialogResult.OK)
+            {
+                item.Text = editCondition.CounterCondition.ToString();
+                item.Tag = editCondition.CounterCondition;
 
-            MarkChanged();
-        }
+                MarkChanged();
+            }
     }
     #endregion
     #region OnCounterListDoubleClick
@@ -292,13 +292,13 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     #region OnAddProcessClick
     private void OnAddProcessClick(object sender, System.EventArgs e)
     {
-        EditProcessCondition addCondition = new EditProcessCondition(false);
-        if (addCondition.ShowDialog() == DialogResult.OK)
-        {
-            AddProcessCondition(addCondition.Condition);
-            UpdateProcessButtons();
-            MarkChanged();
-        }
+        using (EditProcessCondition addCondition = new EditProcessCondition(false))
+            if (addCondition.ShowDialog() == DialogResult.OK)
+            {
+                AddProcessCondition(addCondition.Condition);
+                UpdateProcessButtons();
+                MarkChanged();
+            }
     }
     #endregion
     #region AddProcessCondition
@@ -374,16 +374,15 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
             ListViewItem item = processListView.SelectedItems[0];
 
             // The false argument is passed in both the add and the edit paths.
-            EditProcessCondition editProcess = new EditProcessCondition((ProcessCondition)item.Tag, false);
+            using (EditProcessCondition editProcess = new EditProcessCondition((ProcessCondition)item.Tag, false))
+                if (editProcess.ShowDialog() == DialogResult.OK)
+                {
+                    item.Tag = editProcess.Condition;
+                    item.Text = editProcess.Condition.ToString();
+                    UpdateProcessButtons();
 
-            if (editProcess.ShowDialog() == DialogResult.OK)
-            {
-                item.Tag = editProcess.Condition;
-                item.Text = editProcess.Condition.ToString();
-                UpdateProcessButtons();
-
-                MarkChanged();
-            }
+                    MarkChanged();
+                }
         }
     }
     #endregion
@@ -540,37 +539,37 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
             tags.Add(new ImportExport.Item(rule, rule.Name));
         }
 
-        ImportExport dialog = new ImportExport(StringResources.bpr(-1342555212), false, tags);
-        if (dialog.ShowDialog() == DialogResult.OK)
-        {
-            Rules rules = new Rules();
-            foreach (MonitorAgent.Monitor.Types.Rule rule in dialog.SelectedTags)
+        using (ImportExport dialog = new ImportExport(StringResources.bpr(-1342555212), false, tags))
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                rules.RuleList.Add(rule);
-            }
-
-            this.exportSaveDialog.Title = StringResources.bpr(-1342555201);
-            this.exportSaveDialog.FileName = StringResources.bpr(-1342555222);
-            this.exportSaveDialog.Filter = StringResources.bpr(-1342555193);
-            // OverwritePrompt makes the save dialog ask before replacing an existing file.
-            this.exportSaveDialog.OverwritePrompt = true;
-
-            if (this.exportSaveDialog.ShowDialog() == DialogResult.OK)
-            {
-                try
+                Rules rules = new Rules();
+                foreach (MonitorAgent.Monitor.Types.Rule rule in dialog.SelectedTags)
                 {
-                    MonitorAgent.Framework.Utils.IOOperations.Write(this.exportSaveDialog.FileName, Rules.ToXml(rules));
-                    MessageBox.Show(StringResources.bpr(-1342555369) + this.exportSaveDialog.FileName,
-                        StringResources.bpr(-1342555201), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    rules.RuleList.Add(rule);
                 }
-                catch (Exception ex)
+
+                this.exportSaveDialog.Title = StringResources.bpr(-1342555201);
+                this.exportSaveDialog.FileName = StringResources.bpr(-1342555222);
+                this.exportSaveDialog.Filter = StringResources.bpr(-1342555193);
+                // OverwritePrompt makes the save dialog ask before replacing an existing file.
+                this.exportSaveDialog.OverwritePrompt = true;
+
+                if (this.exportSaveDialog.ShowDialog() == DialogResult.OK)
                 {
-                    // Write and serialization failures are reported in a message box instead of
-                    // propagating out of the click handler.
-                    MessageBox.Show("Error: " + ex.Message, StringResources.bpr(-1342555201), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    try
+                    {
+                        MonitorAgent.Framework.Utils.IOOperations.Write(this.exportSaveDialog.FileName, Rules.ToXml(rules));
+                        MessageBox.Show(StringResources.bpr(-1342555369) + this.exportSaveDialog.FileName,
+                            StringResources.bpr(-1342555201), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                    catch (Exception ex)
+                    {
+                        // Write and serialization failures are reported in a message box instead of
+                        // propagating out of the click handler.
+                        MessageBox.Show("Error: " + ex.Message, StringResources.bpr(-1342555201), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
             }
-        }
     }
     #endregion
     #region OnImportRulesClick
@@ -594,29 +593,29 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
                 }
 
                 // The true argument is passed on every import and false on every export.
-                ImportExport dialog = new ImportExport(StringResources.bpr(-1342555212), true, tags);
-                if (dialog.ShowDialog() == DialogResult.OK)
-                {
-                    int added = 0;
-                    int skipped = 0;
-                    foreach (MonitorAgent.Monitor.Types.Rule rule in dialog.SelectedTags)
+                using (ImportExport dialog = new ImportExport(StringResources.bpr(-1342555212), true, tags))
+                    if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        if (this.rulesControl.AddRule(rule))
+                        int added = 0;
+                        int skipped = 0;
+                        foreach (MonitorAgent.Monitor.Types.Rule rule in dialog.SelectedTags)
                         {
-                            added++;
-                            this.MarkChanged();
+                            if (this.rulesControl.AddRule(rule))
+                            {
+                                added++;
+                                this.MarkChanged();
+                            }
+                            else
+                            {
+                                skipped++;
+                            }
                         }
-                        else
-                        {
-                            skipped++;
-                        }
-                    }
 
-                    // The "s " suffix only follows a count other than one, giving a plural such as
-                    // "2 rules have been imported" versus "1 rule" plus the resource text.
-                    MessageBox.Show(String.Concat(added.ToString(), StringResources.bpr(-1342555352), added == 1 ? String.Empty : "s ", "have been imported", Environment.NewLine, skipped, " skipped."),
-                        StringResources.bpr(-1342555331), MessageBoxButtons.OK, MessageBoxIcon.Information);
-                }
+                        // The "s " suffix only follows a count other than one, giving a plural such as
+                        // "2 rules have been imported" versus "1 rule" plus the resource text.
+                        MessageBox.Show(String.Concat(added.ToString(), StringResources.bpr(-1342555352), added == 1 ? String.Empty : "s ", "have been imported", Environment.NewLine, skipped, " skipped."),
+                            StringResources.bpr(-1342555331), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
             }
             catch (Exception ex)
             {
@@ -645,27 +644,27 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
                     tags.Add(new ImportExport.Item(condition, condition.Name));
                 }
 
-                ImportExport dialog = new ImportExport(StringResources.bpr(-1342555427), true, tags);
-                if (dialog.ShowDialog() == DialogResult.OK)
-                {
-                    int added = 0;
-                    int skipped = 0;
-                    foreach (MonitorAgent.Monitor.Types.CounterCondition condition in dialog.SelectedTags)
+                using (ImportExport dialog = new ImportExport(StringResources.bpr(-1342555427), true, tags))
+                    if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        if (this.AddCounterCondition(condition))
+                        int added = 0;
+                        int skipped = 0;
+                        foreach (MonitorAgent.Monitor.Types.CounterCondition condition in dialog.SelectedTags)
                         {
-                            added++;
-                            this.MarkChanged();
+                            if (this.AddCounterCondition(condition))
+                            {
+                                added++;
+                                this.MarkChanged();
+                            }
+                            else
+                            {
+                                skipped++;
+                            }
                         }
-                        else
-                        {
-                            skipped++;
-                        }
-                    }
 
-                    MessageBox.Show(String.Concat(added.ToString(), StringResources.bpr(-1342555401), added == 1 ? String.Empty : "s ", "have been imported", Environment.NewLine, skipped, " skipped."),
-                        StringResources.bpr(-1342555266), MessageBoxButtons.OK, MessageBoxIcon.Information);
-                }
+                        MessageBox.Show(String.Concat(added.ToString(), StringResources.bpr(-1342555401), added == 1 ? String.Empty : "s ", "have been imported", Environment.NewLine, skipped, " skipped."),
+                            StringResources.bpr(-1342555266), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
             }
             catch (Exception ex)
             {
@@ -688,34 +687,34 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
             tags.Add(new ImportExport.Item(condition, condition.Name));
         }
 
-        ImportExport dialog = new ImportExport(StringResources.bpr(-1342555427), false, tags);
-        if (dialog.ShowDialog() == DialogResult.OK)
-        {
-            CounterConditions conditions = new CounterConditions();
-            foreach (MonitorAgent.Monitor.Types.CounterCondition condition in dialog.SelectedTags)
+        using (ImportExport dialog = new ImportExport(StringResources.bpr(-1342555427), false, tags))
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                conditions.Conditions.Add(condition);
-            }
-
-            this.exportSaveDialog.Title = StringResources.bpr(-1342555413);
-            this.exportSaveDialog.FileName = StringResources.bpr(-1342555595);
-            this.exportSaveDialog.Filter = StringResources.bpr(-1342555496);
-            this.exportSaveDialog.OverwritePrompt = true;
-
-            if (this.exportSaveDialog.ShowDialog() == DialogResult.OK)
-            {
-                try
+                CounterConditions conditions = new CounterConditions();
+                foreach (MonitorAgent.Monitor.Types.CounterCondition condition in dialog.SelectedTags)
                 {
-                    MonitorAgent.Framework.Utils.IOOperations.Write(this.exportSaveDialog.FileName, CounterConditions.ToXml(conditions));
-                    MessageBox.Show(StringResources.bpr(-1342555561) + this.exportSaveDialog.FileName,
-                        StringResources.bpr(-1342555413), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    conditions.Conditions.Add(condition);
                 }
-                catch (Exception ex)
+
+                this.exportSaveDialog.Title = StringResources.bpr(-1342555413);
+                this.exportSaveDialog.FileName = StringResources.bpr(-1342555595);
+                this.exportSaveDialog.Filter = StringResources.bpr(-1342555496);
+                this.exportSaveDialog.OverwritePrompt = true;
+
+                if (this.exportSaveDialog.ShowDialog() == DialogResult.OK)
                 {
-                    MessageBox.Show("Error: " + ex.Message, StringResources.bpr(-1342555413), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    try
+                    {
+                        MonitorAgent.Framework.Utils.IOOperations.Write(this.exportSaveDialog.FileName, CounterConditions.ToXml(conditions));
+                        MessageBox.Show(StringResources.bpr(-1342555561) + this.exportSaveDialog.FileName,
+                            StringResources.bpr(-1342555413), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show("Error: " + ex.Message, StringResources.bpr(-1342555413), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
             }
-        }
     }
     #endregion
     #region OnIntervalChanged
@@ -843,27 +842,27 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
                     tags.Add(new ImportExport.Item(ruleSet, ruleSet.Name));
                 }
 
-                ImportExport dialog = new ImportExport("Event Log Filters", true, tags);
-                if (dialog.ShowDialog() == DialogResult.OK)
-                {
-                    int added = 0;
-                    int skipped = 0;
-                    foreach (EventLogFilter ruleSet in dialog.SelectedTags)
+                using (ImportExport dialog = new ImportExport("Event Log Filters", true, tags))
+                    if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        if (this.AddEventFilter(ruleSet))
+                        int added = 0;
+                        int skipped = 0;
+                        foreach (EventLogFilter ruleSet in dialog.SelectedTags)
                         {
-                            added++;
-                            this.MarkChanged();
+                            if (this.AddEventFilter(ruleSet))
+                            {
+                                added++;
+                                this.MarkChanged();
+                            }
+                            else
+                            {
+                                skipped++;
+                            }
                         }
-                        else
-                        {
-                            skipped++;
-                        }
-                    }
 
-                    MessageBox.Show(String.Concat(added.ToString(), " filter", added == 1 ? " " : "s ", "have been imported", Environment.NewLine, skipped, " skipped."), 
-                        "Import Event Log Filters", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                }
+                        MessageBox.Show(String.Concat(added.ToString(), " filter", added == 1 ? " " : "s ", "have been imported", Environment.NewLine, skipped, " skipped."), 
+                            "Import Event Log Filters", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
             }
             catch (Exception ex)
             {
@@ -882,34 +881,34 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
             tags.Add(new ImportExport.Item(ruleSet, ruleSet.Name));
         }
 
-        ImportExport dialog = new ImportExport("Event Log Filters", false, tags);
-        if (dialog.ShowDialog() == DialogResult.OK)
-        {
-            EventLogFilters ruleSets = new EventLogFilters();
-            foreach (EventLogFilter ruleSet in dialog.SelectedTags)
+        using (ImportExport dialog = new ImportExport("Event Log Filters", false, tags))
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                ruleSets.Filters.Add(ruleSet);
-            }
-
-            this.exportSaveDialog.Title = "Export Event Log Filters";
-            this.exportSaveDialog.FileName = "Untitled";
-            this.exportSaveDialog.Filter = "EventLogFilters files (*.ef)|*.ef";
-            this.exportSaveDialog.OverwritePrompt = true;
-
-            if (this.exportSaveDialog.ShowDialog() == DialogResult.OK)
-            {
-                try
+                EventLogFilters ruleSets = new EventLogFilters();
+                foreach (EventLogFilter ruleSet in dialog.SelectedTags)
                 {
-                    MonitorAgent.Framework.Utils.IOOperations.Write(this.exportSaveDialog.FileName, EventLogFilters.ToXml(ruleSets));
-                    MessageBox.Show("The rules were successfully exported to " + this.exportSaveDialog.FileName, 
-                        "Export Event Log Filters", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    ruleSets.Filters.Add(ruleSet);
                 }
-                catch (Exception ex)
+
+                this.exportSaveDialog.Title = "Export Event Log Filters";
+                this.exportSaveDialog.FileName = "Untitled";
+                this.exportSaveDialog.Filter = "EventLogFilters files (*.ef)|*.ef";
+                this.exportSaveDialog.OverwritePrompt = true;
+
+                if (this.exportSaveDialog.ShowDialog() == DialogResult.OK)
                 {
-                    MessageBox.Show("Error: " + ex.Message, "Export Event Log Filters", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    try
+                    {
+                        MonitorAgent.Framework.Utils.IOOperations.Write(this.exportSaveDialog.FileName, EventLogFilters.ToXml(ruleSets));
+                        MessageBox.Show("The rules were successfully exported to " + this.exportSaveDialog.FileName, 
+                            "Export Event Log Filters", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show("Error: " + ex.Message, "Export Event Log Filters", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
             }
-        }
     }
     #endregion
     #region OnEventOptionChanged
@@ -959,7 +958,8 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     #region OnAboutLinkClicked
     private void OnAboutLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
     {
-        new AboutDialog().ShowDialog();
+        using (AboutDialog about = new AboutDialog())
+            about.ShowDialog();
     }
     #endregion
     #region OnHelpLinkClicked
@@ -975,61 +975,61 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     /// </summary>
     private void OnAddMobileDeviceClick(object sender, EventArgs e)
     {
-        CredentialsForm dialog = new CredentialsForm();
-        if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+        using (CredentialsForm dialog = new CredentialsForm())
         {
-            return;
-        }
-
-        // The form is disabled while the query runs and re-enabled afterwards.
-        this.DisableFormDuringWork();
-
-        try
-        {
-            ComputerQuery query = ComputerQuery.lr(dialog.GetName(), SecureTextBox.SetSecureString(dialog.GetPassword()), String.Empty, this.directConnectRadioButton.Checked,
-                this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null, 
-                secureConnectionCheckBox.Checked, this.agentTextBox.Text);
-            string message = query.bzd();
-
-            if (message != null)
+            if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
             {
-                MessageBox.Show(message, "Check Mobile Accounts", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // This early return skips EnableForm below, leaving the form disabled after a
-                // failed account check.
                 return;
             }
-        }
-        catch (Exception ex)
-        {
-            // After an exception the code still re-enables the form and goes on to open the
-            // assignment dialog.
-            MessageBox.Show(ex.Message, "Check Mobile Accounts", MessageBoxButtons.OK, MessageBoxIcon.Error);
-        }
 
-        this.EnableForm();
+            // The form is disabled while the query runs and re-enabled afterwards.
+            this.DisableFormDuringWork();
 
-        // Devices already in the list are passed to the dialog.
-        List<MobileDevice> devices = new List<MobileDevice>();
-        foreach (ListViewItem item in deviceListView.Items)
-        {
-            devices.Add((MobileDevice)item.Tag);
-        }
-
-        // The proxy settings are built only when the proxy option is selected; otherwise null is
-        // passed. The password is read from the credentials dialog again here.
-        DeviceAssignmentDialog editDevices = new DeviceAssignmentDialog(devices, dialog.GetName(), SecureTextBox.SetSecureString(dialog.GetPassword()), this.directConnectRadioButton.Checked,
-            this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null, 
-            secureConnectionCheckBox.Checked, this.agentTextBox.Text, true);
-
-        if (editDevices.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-        {
-            foreach (MobileDevice device in editDevices.byi())
+            try
             {
-                this.AddMobileDeviceItem(device);
-                // MarkChanged runs once per added device, so nothing is flagged when the dialog
-                // returns no devices.
-                MarkChanged();
+                ComputerQuery query = ComputerQuery.lr(dialog.GetName(), SecureTextBox.SetSecureString(dialog.GetPassword()), String.Empty, this.directConnectRadioButton.Checked,
+                    this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null, 
+                    secureConnectionCheckBox.Checked, this.agentTextBox.Text);
+                string message = query.bzd();
+
+                if (message != null)
+                {
+                    MessageBox.Show(message, "Check Mobile Accounts", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    this.EnableForm();
+                    return;
+                }
             }
+            catch (Exception ex)
+            {
+                // After an exception the code still re-enables the form and goes on to open the
+                // assignment dialog.
+                MessageBox.Show(ex.Message, "Check Mobile Accounts", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+
+            this.EnableForm();
+
+            // Devices already in the list are passed to the dialog.
+            List<MobileDevice> devices = new List<MobileDevice>();
+            foreach (ListViewItem item in deviceListView.Items)
+            {
+                devices.Add((MobileDevice)item.Tag);
+            }
+
+            // The proxy settings are built only when the proxy option is selected; otherwise null is
+            // passed. The password is read from the credentials dialog again here.
+            using (DeviceAssignmentDialog editDevices = new DeviceAssignmentDialog(devices, dialog.GetName(), SecureTextBox.SetSecureString(dialog.GetPassword()), this.directConnectRadioButton.Checked,
+                this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null, 
+                secureConnectionCheckBox.Checked, this.agentTextBox.Text, true))
+                if (editDevices.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    foreach (MobileDevice device in editDevices.byi())
+                    {
+                        this.AddMobileDeviceItem(device);
+                        // MarkChanged runs once per added device, so nothing is flagged when the dialog
+                        // returns no devices.
+                        MarkChanged();
+                    }
+                }
         }
     }
     #endregion
@@ -1040,18 +1040,19 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     /// </summary>
     private void OnConnectClick(object sender, EventArgs e)
     {
-        if (!cba() && new LoginDialog(this.serverPasswordBox.SecureText).ShowDialog() == DialogResult.OK)
-        {
-            // filterText holds the trimmed, lower-cased server text.
-            this.filterText = this.serverTextBox.Text.Trim().ToLower();
-        }
+        using (LoginDialog login = new LoginDialog(this.serverPasswordBox.SecureText))
+            if (!cba() && login.ShowDialog() == DialogResult.OK)
+            {
+                // filterText holds the trimmed, lower-cased server text.
+                this.filterText = this.serverTextBox.Text.Trim().ToLower();
+            }
 
         if (cba())
         {
-            PaymentWizardForm wizard = new PaymentWizardForm(avr(), this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
+            using (PaymentWizardForm wizard = new PaymentWizardForm(avr(), this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
                 this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null,
-                this.secureConnectionCheckBox.Checked, this.agentTextBox.Text);
-            wizard.ShowDialog();
+                this.secureConnectionCheckBox.Checked, this.agentTextBox.Text))
+                wizard.ShowDialog();
         }
     }
     #endregion
@@ -1083,26 +1084,26 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
 
         try
         {
-            PluginDialog addDialog = new PluginDialog(this.pluginOpenDialog.FileName, PluginLoader.LoadFromFile(this.pluginOpenDialog.FileName));
-            if (addDialog.ShowDialog() == DialogResult.OK)
-            {
-                // add them to the list
-                Boolean added = false;
-                foreach (PluginInfo plugin in addDialog.ccn())
+            using (PluginDialog addDialog = new PluginDialog(this.pluginOpenDialog.FileName, PluginLoader.LoadFromFile(this.pluginOpenDialog.FileName)))
+                if (addDialog.ShowDialog() == DialogResult.OK)
                 {
-                    if (this.AddPlugin(plugin))
+                    // add them to the list
+                    Boolean added = false;
+                    foreach (PluginInfo plugin in addDialog.ccn())
                     {
-                        added = true;
+                        if (this.AddPlugin(plugin))
+                        {
+                            added = true;
+                        }
+                    }
+                    // AddPlugin also returns true for a plugin that is already listed, so a re-added
+                    // duplicate still marks the settings changed.
+                    if (added)
+                    {
+                        this.MarkChanged();
+                        this.UpdatePluginButtons();
                     }
                 }
-                // AddPlugin also returns true for a plugin that is already listed, so a re-added
-                // duplicate still marks the settings changed.
-                if (added)
-                {
-                    this.MarkChanged();
-                    this.UpdatePluginButtons();
-                }
-            }
         }
         catch (Exception ex)
         {

@@ -238,12 +238,12 @@ public sealed partial class MonitorSettingsForm : Form
     /// </summary>
     private void OnAddHardDriveClick(object sender, EventArgs e)
     {
-        HardDriveSelectionForm f = new HardDriveSelectionForm(ComputerDetails.GetHardDrives());
-        if (f.ShowDialog() == DialogResult.OK)
-        {
-            AddHardDriveLimit(f.GetSelectedDrive(), f.GetThreshold(), true);
-            MarkChanged();
-        }
+        using (HardDriveSelectionForm f = new HardDriveSelectionForm(ComputerDetails.GetHardDrives()))
+            if (f.ShowDialog() == DialogResult.OK)
+            {
+                AddHardDriveLimit(f.GetSelectedDrive(), f.GetThreshold(), true);
+                MarkChanged();
+            }
     }
 
     /// <summary>
@@ -251,12 +251,12 @@ public sealed partial class MonitorSettingsForm : Form
     /// </summary>
     private void OnAddPortClick(object sender, EventArgs e)
     {
-        PortStatusForm f = new PortStatusForm();
-        if (f.ShowDialog() == DialogResult.OK)
-        {
-            AddPortItem(f.GetPortStatus(), true);
-            MarkChanged();
-        }
+        using (PortStatusForm f = new PortStatusForm())
+            if (f.ShowDialog() == DialogResult.OK)
+            {
+                AddPortItem(f.GetPortStatus(), true);
+                MarkChanged();
+            }
     }
 
     private void UpdateHardDriveButtons()
@@ -386,9 +386,10 @@ public sealed partial class MonitorSettingsForm : Form
     /// </summary>
     private void OnMobileDevicesClick(object sender, EventArgs e)
     {
-        new DeviceListForm(this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
+        using (DeviceListForm f = new DeviceListForm(this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
             this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null,
-            this.secureConnectionCheckBox.Checked, this.agentTextBox.Text).ShowDialog();
+            this.secureConnectionCheckBox.Checked, this.agentTextBox.Text))
+            f.ShowDialog();
     }
 
     /// <summary>
@@ -397,9 +398,10 @@ public sealed partial class MonitorSettingsForm : Form
     private void OnRemoteConfigurationClick(object sender, EventArgs e)
     {
         ComputerInformation computer = new ComputerInformation { Identifier = RuntimeSettings.ComputerIdentifier, Name = this.txtComputerName.Text };
-        new ConfigurationForm(computer, this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
+        using (ConfigurationForm f = new ConfigurationForm(computer, this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
             this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null,
-            this.secureConnectionCheckBox.Checked, this.agentTextBox.Text).ShowDialog();
+            this.secureConnectionCheckBox.Checked, this.agentTextBox.Text))
+            f.ShowDialog();
     }
 
     /// <summary>
@@ -407,9 +409,10 @@ public sealed partial class MonitorSettingsForm : Form
     /// </summary>
     private void OnGroupPolicyClick(object sender, EventArgs e)
     {
-        new MonitorAgent.Monitor.Manager.GroupPolicyForm(this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
+        using (GroupPolicyForm f = new GroupPolicyForm(this.serverTextBox.Text, this.serverPasswordBox.SecureText, this.directConnectRadioButton.Checked,
             this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null,
-            this.secureConnectionCheckBox.Checked, this.agentTextBox.Text, new GroupPolicyInfo { Name = this.txtGroup.Text, HasPolicyDefined = true }).ShowDialog();
+            this.secureConnectionCheckBox.Checked, this.agentTextBox.Text, new GroupPolicyInfo { Name = this.txtGroup.Text, HasPolicyDefined = true }))
+            f.ShowDialog();
     }
 
     /// <summary>

@@ -152,6 +152,7 @@ public sealed class PortStatusForm : Form
     private void m_buttonCancel_Click(object sender, EventArgs e)
     {
         m_closeOK = true;
+        this.DialogResult = DialogResult.Cancel;
     }
 
     /// <summary>

@@ -71,11 +71,60 @@ namespace ELLEDEX.Monitor.Service.Configuration
 		}
 
 		/// <summary>
-		/// The hardware sensors this computer offers; none are read where no sensor library is present.
+		/// The folder where the kernel lists its hardware monitoring chips.
+		/// </summary>
+		public static string HardwareMonitorFolder = "/sys/class/hwmon";
+
+		/// <summary>
+		/// The hardware sensors this computer offers, as a sensor library lists them: the processor's
+		/// load in total and per core (/proc/stat), the memory's load (/proc/meminfo), and the
+		/// temperatures and fans of each monitoring chip.
 		/// </summary>
 		public static HardwareInfo GetHardwareInfo()
 		{
-			return new HardwareInfo();
+			HardwareInfo info = new HardwareInfo();
+			HardwareDevice processor = new HardwareDevice { Identifier = "/proc/stat", Name = "Processor" };
+			string model = Array.Find(File.ReadAllLines("/proc/cpuinfo"), line => line.StartsWith("model name"));
+			if (model != null)
+			{
+				processor.Name = model.Substring(model.IndexOf(':') + 1).Trim();
+			}
+			foreach (string line in File.ReadAllLines("/proc/stat"))
+			{
+				string id = line.Split(' ')[0];
+				if (id.StartsWith("cpu"))
+				{
+					processor.Values.Add(new HardwareValue { Identifier = id, Name = id == "cpu" ? "CPU Total" : "CPU Core #" + (int.Parse(id.Substring(3)) + 1), Type = HardwareValueType.Percent });
+				}
+			}
+			info.HardwareDevices.Add(processor);
+			if (Array.Exists(File.ReadAllLines("/proc/meminfo"), line => line.StartsWith("MemAvailable:")))
+			{
+				HardwareDevice memory = new HardwareDevice { Identifier = "/proc/meminfo", Name = "Memory" };
+				memory.Values.Add(new HardwareValue { Identifier = "load", Name = "Memory", Type = HardwareValueType.Percent });
+				info.HardwareDevices.Add(memory);
+			}
+			if (Directory.Exists(HardwareMonitorFolder))
+			{
+				foreach (string chip in Directory.GetDirectories(HardwareMonitorFolder))
+				{
+					HardwareDevice device = new HardwareDevice { Identifier = chip, Name = File.ReadAllText(Path.Combine(chip, "name")).Trim() };
+					foreach (string input in Directory.GetFiles(chip, "*_input"))
+					{
+						string id = Path.GetFileName(input).Replace("_input", string.Empty);
+						string label = Path.Combine(chip, id + "_label");
+						if (id.StartsWith("temp") || id.StartsWith("fan"))
+						{
+							device.Values.Add(new HardwareValue { Identifier = id, Name = File.Exists(label) ? File.ReadAllText(label).Trim() : id, Type = id.StartsWith("temp") ? HardwareValueType.Temperature : HardwareValueType.Fan });
+						}
+					}
+					if (device.Values.Count > 0)
+					{
+						info.HardwareDevices.Add(device);
+					}
+				}
+			}
+			return info;
 		}
 
 		public static void CloseHardwareInfo()

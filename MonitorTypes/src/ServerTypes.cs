@@ -331,7 +331,13 @@ namespace MonitorAgent.Monitor.Types
 	public class HardwareDevice
 	{
 		public string Identifier;
+		public string Name;
 		public List<HardwareValue> Values = new List<HardwareValue>();
+
+		public override string ToString()
+		{
+			return Name;
+		}
 	}
 
 	public class HardwareHistory
@@ -355,7 +361,13 @@ namespace MonitorAgent.Monitor.Types
 	public class HardwareValue
 	{
 		public string Identifier;
+		public string Name;
 		public HardwareValueType Type;
+
+		public override string ToString()
+		{
+			return Name;
+		}
 	}
 
 	public class IISApplicationPools
@@ -716,6 +728,11 @@ namespace MonitorAgent.Monitor.Types
 	public class HardDrive
 	{
 		public string Id;
+
+		public override string ToString()
+		{
+			return Id;
+		}
 	}
 
 	public class EventLogSource
@@ -923,6 +940,7 @@ namespace MonitorAgent.Monitor.Types
 		Numeric,
 		Percent,
 		Temperature,
+		Fan,
 		Percentage = Percent,
 	}
 

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Reflection;
 using System.ServiceModel;
@@ -190,6 +191,7 @@ public partial class SettingsWindowTests
             dialogs.AddRange(moreDialogs);
             List<string> shown = AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddMobileDeviceClick"), dialogs.ToArray());
             foreach (ListViewItem item in Field<ListView>(form, "deviceListView").Items) shown.Add("device " + item.Text);
+            shown.Add(form.Enabled ? "window enabled" : "window disabled");
             return shown;
         }
     }
@@ -206,7 +208,9 @@ public partial class SettingsWindowTests
                 ((Button)assign.AcceptButton).PerformClick();
             });
             Assert.Equal(new[] { "device Tablet" }, shown.Where(t => t.StartsWith("device ")));
-            Assert.Contains("Invalid username or password.", AddMobileDevices("wrong1"));
+            List<string> refused = AddMobileDevices("wrong1");
+            Assert.Contains("Invalid username or password.", refused);
+            Assert.Contains("window enabled", refused);
         }
         finally
         {
@@ -397,10 +401,13 @@ public partial class SettingsWindowTests
     [Fact]
     public void Port_check_and_drive_limit_added_from_the_window_are_saved()
     {
+        List<Form> dialogs = new List<Form>();
+        string driveShown = null;
         using (MonitorSettingsForm form = new MonitorSettingsForm(null))
         {
             AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddPortClick"), port =>
             {
+                dialogs.Add(port);
                 Field<NumericUpDown>(port, "m_numberPort").Value = 9240;
                 Field<RadioButton>(port, "m_radioRemoteComputer").Checked = true;
                 Field<TextBox>(port, "m_textRemoteComputer").Text = "127.0.0.1";
@@ -409,7 +416,9 @@ public partial class SettingsWindowTests
             Field<CheckBox>(form, "chkSendNotificationOnLowHDDSpace").Checked = true;
             AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddHardDriveClick"), drive =>
             {
+                dialogs.Add(drive);
                 Field<ComboBox>(drive, "m_cbxHardDrive").SelectedIndex = 0;
+                driveShown = Field<ComboBox>(drive, "m_cbxHardDrive").Text;
                 Field<NumericUpDown>(drive, "m_nudThreshold").Value = 20;
                 Field<Button>(drive, "m_btnOK").PerformClick();
             });
@@ -421,5 +430,92 @@ public partial class SettingsWindowTests
         Assert.Equal(PortProtocolType.TCP, saved.ProtocolType);
         Assert.Equal("127.0.0.1", saved.RemoteComputer);
         Assert.Equal(20, Assert.Single(RuntimeSettings.HDDList).Percentage);
+        Assert.Equal(RuntimeSettings.HDDList[0].Id, driveShown);
+        Assert.All(dialogs, d => Assert.True(d.IsDisposed));
+    }
+
+    [Fact]
+    public void Cancel_closes_the_port_dialog_and_every_ok_checks_the_remote_computer()
+    {
+        using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+        {
+            List<string> shown = AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddPortClick"), port => port.BeginInvoke((Action)(() =>
+            {
+                Field<RadioButton>(port, "m_radioRemoteComputer").Checked = true;
+                Field<Button>(port, "m_buttonOK").PerformClick();
+                Field<Button>(port, "m_buttonCancel").PerformClick();
+                WhenReady(() => true, () => { if (port.Visible) Field<Button>(port, "m_buttonOK").PerformClick(); });
+            })));
+            Assert.Single(shown, Resource1.String_PCPortList_RemoteCmputerNameCannotBeEmpty);
+            Assert.Empty(Field<ListView>(form, "cpuList").Items);
+        }
+    }
+
+    [Fact]
+    public void A_new_rule_is_numbered_and_saved()
+    {
+        using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+        {
+            Invoke(form, "OnAddRuleClick");
+            Field<CheckBox>(form, "chkDisableUserSessionTask").Checked = true;
+            Invoke(form, "OnSettingsChanged");
+        }
+        Assert.Equal("Rule 1", Assert.Single(RuntimeSettings.Rules).Name);
+    }
+
+    [Fact]
+    public void This_computers_sensors_are_offered_and_a_temperature_threshold_is_saved_in_the_windows_unit()
+    {
+        // A monitoring chip as the kernel lists it: a labelled temperature and a fan.
+        string chip = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "hwmon0");
+        Directory.CreateDirectory(chip);
+        File.WriteAllText(Path.Combine(chip, "name"), "k10temp\n");
+        File.WriteAllText(Path.Combine(chip, "temp1_input"), "45000\n");
+        File.WriteAllText(Path.Combine(chip, "temp1_label"), "Tctl\n");
+        File.WriteAllText(Path.Combine(chip, "fan1_input"), "1200\n");
+        DataFactory.HardwareMonitorFolder = Path.GetDirectoryName(chip);
+        List<string> offered = new List<string>();
+        using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+        {
+            AnswerMessageBoxes(DialogResult.OK, () => Invoke(form, "OnAddHardwareClick"), hw =>
+            {
+                ComboBox devices = Field<ComboBox>(hw, "m_cbHardwareDevice"), values = Field<ComboBox>(hw, "m_cbParameter");
+                for (int i = 0; i < devices.Items.Count; i++)
+                {
+                    devices.SelectedIndex = i;
+                    offered.AddRange(values.Items.Cast<HardwareValue>().Select(v => devices.Text + ": " + v + " " + v.Type));
+                }
+                values.SelectedItem = values.Items.Cast<HardwareValue>().Single(v => v.Name == "Tctl");
+                Field<ComboBox>(hw, "m_cbValueComparison").SelectedIndex = 0;
+                Field<NumericUpDown>(hw, "m_nudValue").Value = 70;
+                Field<Button>(hw, "m_btnOK").PerformClick();
+            });
+            ListViewItem added = Field<ListView>(form, "networkList").Items[0];
+            Assert.Equal("k10temp - Tctl: > 70 \u00b0C", added.Text + ": " + added.SubItems[1].Text);
+            Field<CheckBox>(form, "chkDisableUserSessionTask").Checked = true;
+            Invoke(form, "OnSettingsChanged");
+        }
+        Assert.Contains("k10temp: fan1 Fan", offered);
+        Assert.Contains("Memory: Memory Percentage", offered);
+        Assert.Equal(Environment.ProcessorCount, offered.Count(o => o.Contains(": CPU Core #") && o.EndsWith(" Percentage")));
+        Assert.Single(offered, o => o.EndsWith(": CPU Total Percentage"));
+        HardwareParameter saved = Assert.Single(RuntimeSettings.HardwareParameters);
+        Assert.Equal(chip + " temp1 70", saved.DeviceIdentifier + " " + saved.ValueIdentifier + " " + saved.Value);
+        Assert.Equal(UnitOfMeasure.Metric, RuntimeSettings.UnitOfMeasure);
+    }
+
+    [Fact]
+    public void Every_button_shown_acts_and_no_caption_is_a_field_name()
+    {
+        object click = typeof(Control).GetField("ClickEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        PropertyInfo events = typeof(System.ComponentModel.Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance);
+        Func<Control, IEnumerable<Control>> all = null;
+        all = c => c.Controls.Cast<Control>().SelectMany(x => all(x).Concat(new[] { x }));
+        using (MonitorSettingsForm form = new MonitorSettingsForm(null))
+        {
+            List<Control> shown = all(form).ToList();
+            Assert.Empty(shown.OfType<Button>().Where(b => ((System.ComponentModel.EventHandlerList)events.GetValue(b))[click] == null).Select(b => b.Text));
+            Assert.Empty(shown.Select(c => c.Text).Where(t => Regex.IsMatch(t, @"Box$|Radio|Numeric|Button|Label|Link$|List$|Control$|^(Stb|Rcb|Gpg|Num) ")));
+        }
     }
 }

@@ -94,6 +94,7 @@ namespace MonitorAgent.Monitor.Manager
         private void m_btnCancel_Click(object sender, System.EventArgs e)
         {
             m_validated = true;
+            this.DialogResult = DialogResult.Cancel;
         }
     }
 }

@@ -225,6 +225,7 @@ namespace MonitorAgent.Monitor.Manager
         private void m_btnCancel_Click(object sender, EventArgs e)
         {
             m_validated = true;
+            this.DialogResult = DialogResult.Cancel;
         }
 
         private void ParameterChanged()
