@@ -12,6 +12,7 @@ static class Program
     [STAThread]
     static void Main(string[] args)
     {
+        WindowsFormsSynchronizationContext.AutoInstall = false; // as the window does (012 Program.cs)
         switch (args[0])
         {
             case "ip":

@@ -11,6 +11,7 @@ public partial class SettingsWindowTests
 {
     public SettingsWindowTests()
     {
+        WindowsFormsSynchronizationContext.AutoInstall = false;
         // Mono's file-based event log store: its logs are the event-log sources the window lists.
         Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "evlogs", "Application"));
         Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(Path.GetTempPath(), "evlogs"));
