@@ -1040,12 +1040,13 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
     /// </summary>
     private void OnConnectClick(object sender, EventArgs e)
     {
-        using (LoginDialog login = new LoginDialog(this.serverPasswordBox.SecureText))
-            if (!cba() && login.ShowDialog() == DialogResult.OK)
-            {
-                // filterText holds the trimmed, lower-cased server text.
-                this.filterText = this.serverTextBox.Text.Trim().ToLower();
-            }
+        if (!cba())
+            using (LoginDialog login = new LoginDialog(this.serverPasswordBox.SecureText))
+                if (login.ShowDialog() == DialogResult.OK)
+                {
+                    // filterText holds the trimmed, lower-cased server text.
+                    this.filterText = this.serverTextBox.Text.Trim().ToLower();
+                }
 
         if (cba())
         {
