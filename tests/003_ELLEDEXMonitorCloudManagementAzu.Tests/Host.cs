@@ -109,6 +109,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure.Tests
             {
                 var path = Path.Combine(StandIn.Dir, Guid.NewGuid() + ".cer");
                 ui.Click("generateCertificateButton", path);
+                Xunit.Assert.True(File.Exists(path), "No certificate saved."); // else loading it would wait on Mono's "file not found"
                 return (ui.Control.GetSettings().ClientCertificate, path);
             }
         }

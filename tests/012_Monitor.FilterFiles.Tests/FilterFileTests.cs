@@ -11,7 +11,9 @@ public partial class SettingsWindowTests
     [Fact]
     public void Event_log_filters_exported_to_an_ef_file_are_imported_once_by_another_window()
     {
-        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ef");
+        // A folder of its own: Mono's file dialogs open next time in the folder of the file chosen, and one
+        // as full as /tmp lists wider than X can draw, so that they close at once.
+        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ef-files")).FullName, Guid.NewGuid().ToString("N") + ".ef");
         Action<Form> accept = dialog => dialog.AcceptButton.PerformClick();
         // Mono's file dialog: the file name box is its last plain combo box.
         Action<Form> choose = dialog =>
