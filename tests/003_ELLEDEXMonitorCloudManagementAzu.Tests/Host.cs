@@ -24,6 +24,9 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure.Tests
         {
             Environment.SetEnvironmentVariable("AZURE_MANAGEMENT_URL", "https://127.0.0.1:9131");
             Directory.CreateDirectory(Path.Combine(Dir, "certs"));
+            // Mono's file dialogs open in the folder kept in ~/.mono/mwf_config; one as full as /tmp lists wider
+            // than X can draw (BadAlloc) and the dialog closes at once, so they open here.
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", Dir });
         }
 
         public StandIn()

@@ -11,9 +11,10 @@ public partial class SettingsWindowTests
     [Fact]
     public void Event_log_filters_exported_to_an_ef_file_are_imported_once_by_another_window()
     {
-        // A folder of its own: Mono's file dialogs open next time in the folder of the file chosen, and one
-        // as full as /tmp lists wider than X can draw, so that they close at once.
-        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ef-files")).FullName, Guid.NewGuid().ToString("N") + ".ef");
+        // A folder of its own, where Mono's file dialogs open (the folder kept in ~/.mono/mwf_config, and the
+        // next one's): one as full as /tmp lists wider than X can draw (BadAlloc) and the dialog closes at once.
+        string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ef-files")).FullName, file = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".ef");
+        typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", folder });
         Action<Form> accept = dialog => dialog.AcceptButton.PerformClick();
         // Mono's file dialog: the file name box is its last plain combo box.
         Action<Form> choose = dialog =>
