@@ -3,6 +3,10 @@ using System.Linq;
 using TesterCore_SSH;
 using Xunit;
 
+// One test at a time: Mono 6.8 crashed now and then (SIGSEGV in its class loader) while four test
+// classes were JIT-compiled on parallel threads at the start of the run.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Rebex.Tests
 {
     public class SshTests
