@@ -87,7 +87,7 @@ namespace Selrelia.Library.Web.Ajax
 		{
 			try
 			{
-				T t = Activator.CreateInstance<T>();
+				T t = default(T);
 				byte[] byteObj = encoding.GetBytes(serializeString);
 				
 				using (MemoryStream stream = new MemoryStream(byteObj))
