@@ -19,8 +19,8 @@ namespace Selrelia.Library.Web.Ajax
 
 
         /// <summary>
-        /// XmlSerializer writes its own XML declaration with the encoding it chose, so decoding
-        /// with a different encoding here can garble non-ASCII text.
+        /// XmlSerializer writes through a writer in the given encoding, so the XML declaration
+        /// and the decoded text agree.
         /// </summary>
         public override string Serialize<T>(T obj, Encoding encoding)
         {
@@ -28,8 +28,12 @@ namespace Selrelia.Library.Web.Ajax
             MemoryStream stream = new MemoryStream();
             try
             {
-                serializer.Serialize(stream, obj);
-                return encoding.GetString(stream.ToArray());
+                StreamWriter writer = new StreamWriter(stream, encoding);
+                serializer.Serialize(writer, obj);
+                writer.Flush();
+                int skip = encoding.GetPreamble().Length;
+                byte[] data = stream.ToArray();
+                return encoding.GetString(data, skip, data.Length - skip);
             }
             catch (Exception e) { throw e; }
             finally
@@ -44,8 +48,12 @@ namespace Selrelia.Library.Web.Ajax
             MemoryStream stream = new MemoryStream();
             try
             {
-                serializer.Serialize(stream, obj);
-                return encoding.GetString(stream.ToArray());
+                StreamWriter writer = new StreamWriter(stream, encoding);
+                serializer.Serialize(writer, obj);
+                writer.Flush();
+                int skip = encoding.GetPreamble().Length;
+                byte[] data = stream.ToArray();
+                return encoding.GetString(data, skip, data.Length - skip);
             }
             catch (Exception e) { throw e; }
             finally
