@@ -458,7 +458,17 @@ namespace CompactToServer
                     SqlConnection conn1 = new SqlConnection(connectionstring);
 
                     //SQL SERVER SCHEMA
-                    conn1.Open();
+                    try
+                    {
+                        conn1.Open();
+                    }
+                    catch (Exception ex)
+                    {
+                        conn1.Dispose();
+                        Cursor = Cursors.Default;
+                        MessageBox.Show("Error: Could not connect to server. Original error: " + ex.Message);
+                        return;
+                    }
 
                     SqlCommand sqlcomm1 = new SqlCommand("SELECT Schemaversion FROM TsysConfig", conn1);
                     lblSchema2.Text = "";
