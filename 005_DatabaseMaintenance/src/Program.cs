@@ -12,6 +12,7 @@ namespace DatabaseMaintenance {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             var db = Program.init();
+            if (db == null) return;
             Application.Run(new MainForm(db));
         }
 
