@@ -44,9 +44,10 @@ namespace Rebex.Net {
 
 				hash.Process(secretAndHash, 0, secretAndHash.Length);
 
-				hash.Process(initialResult, 0, initialResult.Length);
+				if (resultPos==0) hash.Process(initialResult, 0, initialResult.Length);
+				else hash.Process(result, 0, resultPos);
 
-				// Each later block hashes K||H followed by only the previous block, not the tag
+				// Each later block hashes K||H followed by all prior blocks, not the tag
 				// and session id.
 				initialResult=(byte[])hash.GetHash().Clone();
 
