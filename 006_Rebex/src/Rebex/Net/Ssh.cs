@@ -905,6 +905,8 @@ namespace Rebex.Net
 
 		private void ConnectInternal(string serverName, int serverPort, SshParameters parameters, InvocationState asyncState)
 		{
+			ISocket socket = null;
+			SshImpl session = null;
 			try
 			{
 				// check if we are connected and mark state to be connecting
@@ -933,11 +935,11 @@ namespace Rebex.Net
 					LogEvent(LogLevel.Info, "Info", "Using proxy {0}.", this.m_socketFactory);
 
 				// connect the socket
-				var socket = factory.CreateSocket();
+				socket = factory.CreateSocket();
 				socket.Timeout = this.m_timeout;
 				socket.Connect(serverName, serverPort);
 
-				var session = new SshImpl(this, socket);
+				session = new SshImpl(this, socket);
 				if (this.LogWriter != null)
 					session.LogWriter = new _DelegatedLogWriter(this.LogWriter, GetType(), this.InstanceId, null);
 				session.Timeout = this.m_timeout;
@@ -978,6 +980,10 @@ namespace Rebex.Net
 				{
 					m_connecting = false;
 				}
+				if (session != null && m_session != session)
+					session.Dispose();
+				else if (session == null && socket as IDisposable != null)
+					((IDisposable)socket).Dispose();
 			}
 		}
 
