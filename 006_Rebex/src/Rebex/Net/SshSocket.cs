@@ -15,6 +15,7 @@ namespace Rebex.Net
 	{
 		private readonly SshSession _session;
 		private SshChannel _channel;
+		private MethodInfo _connectMethod;
 		private static readonly MethodInfo ConnectEndPointMethod;
 		private static readonly MethodInfo ConnectHostMethod;
 
@@ -103,7 +104,7 @@ namespace Rebex.Net
 			{
 				// Stays true while buffered data remains after the channel closes, so readers can
 				// still drain it.
-				return this._channel != null && (this.Available > 0 || this._channel.State == SshChannelState.Connected);
+				return this._channel != null && (this._channel.Available > 0 || this._channel.State == SshChannelState.Connected);
 			}
 		}
 
@@ -185,6 +186,7 @@ namespace Rebex.Net
 			{
 				remoteEP
 			});
+			this._connectMethod = SshSocket.ConnectEndPointMethod;
 			c.Start();
 			return c;
 		}
@@ -196,13 +198,14 @@ namespace Rebex.Net
 				serverName,
 				serverPort
 			});
+			this._connectMethod = SshSocket.ConnectHostMethod;
 			b.Start();
 			return b;
 		}
 
 		public void EndConnect(IAsyncResult asyncResult)
 		{
-			SshSocket.EndAsyncCall(this, asyncResult, SshSocket.ConnectEndPointMethod);
+			SshSocket.EndAsyncCall(this, asyncResult, this._connectMethod ?? SshSocket.ConnectEndPointMethod);
 		}
 
 		public IAsyncResult BeginListen(ISocket controlSocket, AsyncCallback callback, object state)
