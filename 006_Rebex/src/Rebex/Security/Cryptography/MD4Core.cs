@@ -87,7 +87,7 @@ namespace Rebex.Security.Cryptography
 			if (count == 0) return;
 
 			// update the total length (in bits).
-			totalLength += count << 3;
+			totalLength += (long)count << 3;
 
 			// if there is data between index and block end.
 			if (index > 0)
