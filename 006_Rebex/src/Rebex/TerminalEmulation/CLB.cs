@@ -1917,7 +1917,12 @@ namespace Rebex.TerminalEmulation
 				EraseArea (0, 0, this.width, this.height);
 				if (clearHistory) {
 					ClearSelection ();
-					this.historyBuffer.Clear ();
+					// While screen B is active, the primary screen rows stored at the start of the
+					// history are kept, so switching back can restore them.
+					if (this.activeBuffer == RLB.B)
+						this.historyBuffer.RemoveRange (this.height, this.historyBuffer.Count - this.height);
+					else
+						this.historyBuffer.Clear ();
 					ScrollHistory (0);
 				}
 			}
@@ -2519,6 +2524,7 @@ namespace Rebex.TerminalEmulation
 									// Columns left of the screen are painted blank in one call,
 									// and the loop jumps to the first real column.
 									charsCount = -startLc;
+									startLc = 0;
 									if (charsCount >= columnCount)
 										continue;
 								}
