@@ -16,7 +16,7 @@ namespace Rebex.TerminalEmulation
 		private const int ReadBufferSize = 1024;	// size of the buffer tail searched for the prompt
 		private const int InitCommandTimeout = 50;	// wait for more data after a detected delimiter or prompt
 		private const int RemoteCommandTimeout = 100;	// wait for more data after a detected question prompt
-		private const int TimeoutLimit = 500;		// idle time before a partial delimiter is awaited
+		private const int TimeoutLimit = 500;		// idle time after which a partial delimiter is no longer awaited
 		private const int ProcessingDelay = 200;	// delay after a line while the shell is thinking
 
 		public const char EndOfResponse = (char)0xFFFF;	// EOF++
@@ -1208,10 +1208,10 @@ namespace Rebex.TerminalEmulation
 						int c;
 						if (mode != ShellMode.Prompt)
 						{
-							// Partial-delimiter waiting only starts after TimeoutLimit (500 ms)
-							// without data, so ordinary output that merely begins like the
+							// Partial-delimiter waiting only lasts until TimeoutLimit (500 ms)
+							// passes without data, so ordinary output that merely begins like the
 							// delimiter is not held back forever.
-							c = ReadCharCore(Environment.TickCount - lastActivity > TimeoutLimit);
+							c = ReadCharCore(Environment.TickCount - lastActivity <= TimeoutLimit);
 							if (c == -3)
 							{
 								Thread.Sleep(1);
