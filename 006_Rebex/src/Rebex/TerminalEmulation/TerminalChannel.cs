@@ -202,6 +202,7 @@ namespace Rebex.TerminalEmulation
 				return;
 			}
 			channel.Close();
+			this.channel = null;
 			// The exit code is recorded only for RemoteExecute channels; otherwise GetExitCode
 			// returns its default.
 			if ((channel.Options & ShellChannelOptions.RemoteExecute) != 0)
