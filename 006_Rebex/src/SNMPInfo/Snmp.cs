@@ -178,10 +178,11 @@ namespace SNMPInfo
             Thread tif = new Thread(() => {
                 try
                 {
-                    infos = getInterfaces(ip, comm);
+                    infos = getInterfaces(ip, comm) ?? new List<DeviceInfo>();
                 }
                 catch
                 {
+                    infos = new List<DeviceInfo>();
                 }
             }
             );
@@ -403,11 +404,10 @@ namespace SNMPInfo
                     try
                     {
                         debugPrinter("Getting descriptions");
-                        // Each thread makes its own UdpTarget because they all run at once. They
-                        // assign to the shared captured variable, so the Close after the joins
-                        // only closes whichever one was assigned last.
-                        target = new UdpTarget((IPAddress)agent, 161, timeout, 3);
-                        List<string> des = getByOid(param, target, "1.3.6.1.2.1.2.2.1.2");
+                        // Each thread makes its own local UdpTarget because they all run at once.
+                        // getByOid closes it when the walk ends.
+                        UdpTarget t = new UdpTarget((IPAddress)agent, 161, timeout, 3);
+                        List<string> des = getByOid(param, t, "1.3.6.1.2.1.2.2.1.2");
                         debugPrinter("Found " + des.Count + " descriptions");
                         // Column values are matched to interfaces by position, not by index. This
                         // assumes every column walk returns its rows in the same order and the
@@ -433,8 +433,8 @@ namespace SNMPInfo
                     try
                     {
                         debugPrinter("Getting types");
-                        target = new UdpTarget((IPAddress)agent, 161, timeout, 3);
-                        List<string> types = getByOid(param, target, "1.3.6.1.2.1.2.2.1.3");
+                        UdpTarget t = new UdpTarget((IPAddress)agent, 161, timeout, 3);
+                        List<string> types = getByOid(param, t, "1.3.6.1.2.1.2.2.1.3");
                         debugPrinter("Found " + types.Count + " types");
                         for (int i = 0; i < types.Count; i++)
                         {
@@ -457,8 +457,8 @@ namespace SNMPInfo
                     try
                     {
                         debugPrinter("Getting mtus");
-                        target = new UdpTarget((IPAddress)agent, 161, timeout, 3);
-                        List<string> mtus = getByOid(param, target, "1.3.6.1.2.1.2.2.1.4");
+                        UdpTarget t = new UdpTarget((IPAddress)agent, 161, timeout, 3);
+                        List<string> mtus = getByOid(param, t, "1.3.6.1.2.1.2.2.1.4");
                         debugPrinter("Found " + mtus.Count + " mtus");
                         for (int i = 0; i < mtus.Count; i++)
                         {
@@ -481,8 +481,8 @@ namespace SNMPInfo
                     try
                     {
                         debugPrinter("Getting speeds");
-                        target = new UdpTarget((IPAddress)agent, 161, timeout, 3);
-                        List<string> speeds = getByOid(param, target, "1.3.6.1.2.1.2.2.1.5");
+                        UdpTarget t = new UdpTarget((IPAddress)agent, 161, timeout, 3);
+                        List<string> speeds = getByOid(param, t, "1.3.6.1.2.1.2.2.1.5");
                         debugPrinter("Found " + speeds.Count + " speeds");
                         for (int i = 0; i < speeds.Count; i++)
                         {
@@ -505,8 +505,8 @@ namespace SNMPInfo
                     try
                     {
                         debugPrinter("Getting macs");
-                        target = new UdpTarget((IPAddress)agent, 161, timeout, 3);
-                        List<string> macs = getByOid(param, target, "1.3.6.1.2.1.2.2.1.6");
+                        UdpTarget t = new UdpTarget((IPAddress)agent, 161, timeout, 3);
+                        List<string> macs = getByOid(param, t, "1.3.6.1.2.1.2.2.1.6");
                         debugPrinter("Found " + macs.Count + " macs");
                         for (int i = 0; i < macs.Count; i++)
                         {
@@ -529,8 +529,8 @@ namespace SNMPInfo
                     try
                     {
                         debugPrinter("Getting adminstatus");
-                        target = new UdpTarget((IPAddress)agent, 161, timeout, 3);
-                        List<string> adminstatuses = getByOid(param, target, "1.3.6.1.2.1.2.2.1.7");
+                        UdpTarget t = new UdpTarget((IPAddress)agent, 161, timeout, 3);
+                        List<string> adminstatuses = getByOid(param, t, "1.3.6.1.2.1.2.2.1.7");
                         debugPrinter("Found " + adminstatuses.Count + " adminstatus");
                         for (int i = 0; i < adminstatuses.Count; i++)
                         {
@@ -553,8 +553,8 @@ namespace SNMPInfo
                     try
                     {
                         debugPrinter("Getting status");
-                        target = new UdpTarget((IPAddress)agent, 161, timeout, 3);
-                        List<string> statuses = getByOid(param, target, "1.3.6.1.2.1.2.2.1.8");
+                        UdpTarget t = new UdpTarget((IPAddress)agent, 161, timeout, 3);
+                        List<string> statuses = getByOid(param, t, "1.3.6.1.2.1.2.2.1.8");
                         debugPrinter("Found " + statuses.Count + " status");
                         for (int i = 0; i < statuses.Count; i++)
                         {
