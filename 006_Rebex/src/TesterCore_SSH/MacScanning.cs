@@ -64,9 +64,10 @@ namespace TesterCore_SSH
         {
             List<Dictionary<string, string>> res = new List<Dictionary<string, string>>();
 
+            Ssh MyShell = null;
             try
             {
-                Ssh MyShell = new Ssh();
+                MyShell = new Ssh();
                 MyShell.Timeout = timeout;
                 MyShell.Connect(hostname);
 
@@ -111,6 +112,13 @@ namespace TesterCore_SSH
                 res.Add(subres);
 
                 return res;
+            }
+            finally
+            {
+                if (MyShell != null)
+                {
+                    MyShell.Dispose();
+                }
             }
         }
 
