@@ -364,7 +364,7 @@ namespace Disk_Monitor
 					if (i < FullFileCount)
 					{
 						lineareaCoordsFile = lineareaCoordsFile + "<area shape='rect' coords='" + getRelativeWidth(8) + "," + lineareaCoordsFilY + "," + (getRelativeWidth(8) + fileTable.getWidth()) + "," +
-						(lineareaCoordsFilY + fileTable.getRowHeight(i)) + "' href='clickable' title='" + folderDataObj.FOLDERINFO_FILENAMES[i] + " (" + fileUnitConvert[i] + " " + fileUnitDeterm[i] + ")'/>";
+						(lineareaCoordsFilY + fileTable.getRowHeight(i)) + "' href='clickable' title=\"" + folderDataObj.FOLDERINFO_FILENAMES[i] + " (" + fileUnitConvert[i] + " " + fileUnitDeterm[i] + ")\"/>";
 						if (title != "")
 						{
 							// A clicked row's tooltip comes back as title. Rebuilding the same
