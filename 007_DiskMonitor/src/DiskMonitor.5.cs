@@ -437,7 +437,7 @@ namespace Disk_Monitor
         {
             // Child controls are disposed before Controls.Clear, because Clear only removes them
             // from the table and does not dispose them or the charts and fonts they hold.
-            foreach (Control control in dataStoreTable.Controls)
+            foreach (Control control in new System.Collections.ArrayList(dataStoreTable.Controls))
             {
                 control.Dispose();
             }
