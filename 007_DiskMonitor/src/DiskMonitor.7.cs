@@ -206,6 +206,7 @@ namespace Disk_Monitor
                     this.diskInfoObjHash.Remove(serverNameWithDomain);
                     // The layout only changes when the failed server is the one selected in the
                     // tree. Note that SelectedNode can be null even when the tree has nodes.
+                    base.Invoke((MethodInvoker) delegate {
                     if ((this.serverNamesTree.Nodes.Count != 0) && this.serverNamesTree.SelectedNode.Tag.ToString().Equals(serverNameWithDomain))
                     {
                         this.diskInfoLabel.Visible = false;
@@ -266,6 +267,7 @@ namespace Disk_Monitor
                             this.folderSizePanel.SendToBack();
                         }
                     }
+                    });
                     // The callback and status clear run only on the failure path, since the
                     // success path finishes status through DriveDetailsGUI.
                     this.af.Invoke(serverNameWithDomain, "disk");
@@ -412,7 +414,7 @@ namespace Disk_Monitor
         /// </summary>
         private void clearDisk()
         {
-            foreach (Control control in this.remoteDiskDetailsTable.Controls)
+            foreach (Control control in this.remoteDiskDetailsTable.Controls.Cast<Control>().ToList())
             {
                 control.Dispose();
             }
