@@ -528,8 +528,19 @@ namespace Disk_Monitor
             string[] splittedPath = path.Split('\\');
             int index = 0;
             int widthAdder = 10;
+            // A clicked path label is one of the old labels, so they are disposed after its click
+            // has ended.
+            ArrayList oldPathControls = new ArrayList(((diskInfoClass)diskInfoObjHash[serverNameWithDomain]).DISKDATAOBJ.FOLDERINFO_PATHLABELS);
+            oldPathControls.AddRange(currentPathPanel.Controls);
             ((diskInfoClass)diskInfoObjHash[serverNameWithDomain]).DISKDATAOBJ.FOLDERINFO_PATHLABELS.Clear();
             currentPathPanel.Controls.Clear();
+            this.BeginInvoke((MethodInvoker)delegate
+            {
+                foreach (Control oldControl in oldPathControls)
+                {
+                    disposePathControl(oldControl);
+                }
+            });
             foreach (string item in splittedPath)
             {
                 if (!item.Equals(""))
@@ -590,6 +601,17 @@ namespace Disk_Monitor
             currentPathPanel.BringToFront();
         }
 
+        private void disposePathControl(Control pathControl)
+        {
+            Font pathFont = pathControl.Font;
+            bool ownFont = pathControl.Parent == null ? !ReferenceEquals(pathFont, Control.DefaultFont) : !ReferenceEquals(pathFont, pathControl.Parent.Font);
+            pathControl.Dispose();
+            if (ownFont)
+            {
+                pathFont.Dispose();
+            }
+        }
+
         private void customPathSet(Panel tempPanel)
         {
             if (this.InvokeRequired)
@@ -601,7 +623,7 @@ namespace Disk_Monitor
         private void PathGUI(object o, EventArgs evnt)
         {
             Panel tempPanel = (Panel)o;
-            foreach (Label tempLabel in tempPanel.Controls)
+            foreach (Label tempLabel in new ArrayList(tempPanel.Controls))
             {
                 currentPathPanel.Controls.Add(tempLabel);
             }
@@ -617,6 +639,13 @@ namespace Disk_Monitor
         /// </summary>
         private int rePopulatePath(string path, int noOfLabels, Panel tempPanel, string serverNameWithDomain)
         {
+            foreach (Control oldControl in new ArrayList(tempPanel.Controls))
+            {
+                if (!(oldControl is LinkLabel))
+                {
+                    disposePathControl(oldControl);
+                }
+            }
             tempPanel.Controls.Clear();
             int index = 0;
             int widthAdder = 10;
