@@ -133,6 +133,7 @@ namespace Disk_Monitor
 	
 			
 				// Layout is only touched when the failed server is the one selected in the tree.
+				this.Invoke((MethodInvoker)delegate {
 				if(serverNamesTree.Nodes.Count != 0 && serverNamesTree.SelectedNode.Tag.ToString().Equals(serverNameWithDomain))
 				{
 					// The VM label is hidden only when the server has no VMware data either, since
@@ -160,6 +161,7 @@ namespace Disk_Monitor
 						hyperVPanel.SendToBack();
 					}
 				}
+				});
 				// Failure reporting and status clearing run after the cached data is removed.
 				af.Invoke(serverNameWithDomain, "hyperv");
 				statusClearMethod(serverNameWithDomain, "hyperv");
@@ -319,6 +321,7 @@ namespace Disk_Monitor
 					vmWareObjHash.Remove(serverNameWithDomain);
 				}
 				
+				this.Invoke((MethodInvoker)delegate {
 				if(serverNamesTree.Nodes.Count != 0 && serverNamesTree.SelectedNode.Tag.ToString().Equals(serverNameWithDomain))
 				{
 					if(!hyperVObjHash.ContainsKey(serverNameWithDomain))
@@ -353,6 +356,7 @@ namespace Disk_Monitor
 						dataStorePanel.SendToBack();
 					}
 				}
+				});
 				af.Invoke(serverNameWithDomain, "vmware");
 				statusClearMethod(serverNameWithDomain, "vmware");
 
@@ -864,7 +868,10 @@ namespace Disk_Monitor
 								folderInfoLabel.Visible = false;
 						}
 					
-						enableDriveLabel();
+						if( diskInfoObjHash.ContainsKey(serverNameWithDomain))
+							enableDriveLabel();
+						else
+							diskInfoLabel.Visible = false;
 						disableVMLabel();
 					}
 					
