@@ -284,9 +284,9 @@ namespace Disk_Monitor
                 {
                     VMdetails.Add("VMName", vmProp["ElementName"].Value.ToString());
                 }
-                // Hashtable.Add throws on a Name that is already in HYPERV_HASHTABLE, so a table
-                // left from an earlier load makes this throw.
-                hvDataObj.HYPERV_HASHTABLE.Add(objectInstance["Name"].ToString(), VMdetails);
+                // A Name that is already in HYPERV_HASHTABLE, for example from an earlier load,
+                // has its entry replaced with the fresh details.
+                hvDataObj.HYPERV_HASHTABLE[objectInstance["Name"].ToString()] = VMdetails;
             }
 
             // NO_OF_VM counts every entry in the table, including any that existed before this
@@ -512,7 +512,7 @@ namespace Disk_Monitor
                 {
                     VMdetails.Add("VMName", vmProp["ElementName"].Value.ToString());
                 }
-                hvDataObj.HYPERV_HASHTABLE.Add(objectInstance["Name"].ToString(), VMdetails);
+                hvDataObj.HYPERV_HASHTABLE[objectInstance["Name"].ToString()] = VMdetails;
             }
 
             foreach (DictionaryEntry de in hvDataObj.HYPERV_HASHTABLE)
