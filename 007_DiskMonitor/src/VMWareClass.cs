@@ -29,6 +29,7 @@ namespace Disk_Monitor
         private ServiceContent SERVICE_CONTENT;
         private ManagedObjectReference PROP_COLLECTOR;
         private ManagedObjectReference ROOT_FOLDER;
+        private bool detailsLoadFailed;
 
         VMWareHostClass VMWareDataObj = new VMWareHostClass();
         commonMethods spaceObj = new commonMethods();
@@ -383,12 +384,13 @@ namespace Disk_Monitor
             }
             Console.WriteLine("initialise successful");
 
-            // getHostAndVMDetails catches its own errors, so this method returns true even when no
-            // data was read.
+            // getHostAndVMDetails catches its own errors and records them, so this method returns
+            // false when the data could not be read in full.
+            detailsLoadFailed = false;
             getHostAndVMDetails(VMWareDataObj);
 
             VIM_SERVICE.Logout(SERVICE_CONTENT.sessionManager);
-            return true;
+            return !detailsLoadFailed;
         }
 
         /// <summary>
@@ -561,11 +563,11 @@ namespace Disk_Monitor
                                     }
                                     else if (dp_arr[j].name.Equals("layoutEx"))
                                     {
-                                        // Assumes layoutEx is always present and that disk, chain
-                                        // and file are not null; if one is null, the shared catch
-                                        // ends the whole loop.
+                                        // A VM without disks has no disk layout and keeps a size of
+                                        // 0. Otherwise chain and file are assumed not null; if one
+                                        // is null, the shared catch ends the whole loop.
                                         Vim25Api.VirtualMachineFileLayoutEx layEx = (Vim25Api.VirtualMachineFileLayoutEx)dp_arr[j].val;
-                                        Vim25Api.VirtualMachineFileLayoutExDiskLayout[] diskLayouts = layEx.disk;
+                                        Vim25Api.VirtualMachineFileLayoutExDiskLayout[] diskLayouts = layEx.disk ?? new Vim25Api.VirtualMachineFileLayoutExDiskLayout[0];
                                         Vim25Api.VirtualMachineFileLayoutExFileInfo[] fileInfos = layEx.file;
 
                                         foreach (Vim25Api.VirtualMachineFileLayoutExDiskLayout eachDiskLayout in diskLayouts)
@@ -661,6 +663,7 @@ namespace Disk_Monitor
             }
             catch (Exception e)
             {
+                detailsLoadFailed = true;
                 Console.WriteLine(e.StackTrace);
             }
         }
