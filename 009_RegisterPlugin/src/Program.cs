@@ -39,14 +39,24 @@ namespace RegisterPlugin
              * The extension manager managed object is only visible to privileged 
              * connections.
              */
-            Vim25Api.ManagedObjectReference extMgr = 
-               cb.getServiceConnectionV25().ServiceContent.extensionManager;
+            Vim25Api.ManagedObjectReference extMgr;
 
             int isRegistered = 0;
 
             //check whether qvwcplugin plugin is registered
-            Vim25Api.Extension[] list = (Vim25Api.Extension[])
-            cb.getServiceUtilV25().GetDynamicProperty(extMgr, "extensionList");
+            Vim25Api.Extension[] list;
+            try
+            {
+                extMgr =
+                   cb.getServiceConnectionV25().ServiceContent.extensionManager;
+                list = (Vim25Api.Extension[])
+                cb.getServiceUtilV25().GetDynamicProperty(extMgr, "extensionList");
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("Qmsg:error_msg{0}", e.Message);
+                return;
+            }
             
             foreach (var extension in list)
             {
