@@ -77,7 +77,8 @@ namespace GARTATRO.CF
                 sb.Remove(sb.Length - 1, 1);
                 sb.Append("],");
             }
-            sb.Remove(sb.Length - 1, 1);
+            if (Data.Rows.Count > 0)
+                sb.Remove(sb.Length - 1, 1);
             sb.Append("],");
 
             //Asset types
