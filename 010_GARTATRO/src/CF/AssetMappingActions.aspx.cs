@@ -429,7 +429,7 @@ namespace GARTATRO.CF
                 //adding the objects property
                 sb.Append("\"DT_RowId\":\"" + r["OID"] + "\",");
                 sb.Append("\"0\":\"" + r["OID"] + "\",");
-                sb.Append("\"1\":" + JSONHelper.ToJSON(@"<select class=""SLassetType""><option selected='selected'>" + r["Assettypename"] + "</option></select>") + ",");
+                sb.Append("\"1\":" + JSONHelper.ToJSON(@"<select class=""SLassetType""><option selected='selected'>" + HttpUtility.HtmlEncode(r["Assettypename"].ToString()) + "</option></select>") + ",");
                 sb.Append(@"""2"":" + JSONHelper.ToJSON(r["Model"].ToString()) + ",");
                 sb.Append("\"3\":\" <a href='" + General.PathPrefix() + @"configuration/AssetMapping/AssetMappingActions.aspx?action=removesnmp' class='removesnmp'><img src='" + General.PathPrefix() + @"images/delete16.png'></a>""");
 
