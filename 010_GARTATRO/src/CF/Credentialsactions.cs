@@ -511,6 +511,7 @@ namespace GARTATRO.CF
                 query += ", Password=@password ";
 
             if (password == "") query += ", Blank=1 ";
+            else if (password != "*****") query += ", Blank=0 ";
 
             #region adding special check for type
 
