@@ -440,7 +440,7 @@ namespace GARTATRO.CF
                 string fname = c.Request["value"];
                 DB.ExecuteNonQuery("UPDATE TsysFiles SET Searchfile=@p2 WHERE VersionID=@p1", DB.NewDBParameter("@p1", versionID), DB.NewDBParameter("@p2", fname));
                 DB.ExecuteNonQuery("UPDATE tsysupdate SET Files=getdate() WHERE Config=1");
-                jro.AddedRows.Add(new[] { c.Request["value"] });
+                jro.AddedRows.Add(new[] { HttpUtility.HtmlEncode(c.Request["value"]) });
             }
             catch (Exception ex)
             {
