@@ -362,6 +362,7 @@ namespace GARTATRO.CF
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
 
                 List<string[]> jsr = jro.AddedRows;
@@ -615,6 +616,7 @@ namespace GARTATRO.CF
             {
                 jro.Error = true;
                 jro.Emsg = e.Message;
+                throw;
             }
 
         }
@@ -661,6 +663,7 @@ namespace GARTATRO.CF
             catch (Exception ex)
             {
                 id = 0;
+                throw;
             }          
 
             return id;
@@ -1083,6 +1086,7 @@ namespace GARTATRO.CF
             catch (Exception ex)
             {
                 id = 0;
+                throw;
             }            
 
             return id;
