@@ -742,7 +742,7 @@ namespace GARTATRO.CF
 			returnJson.Clear();
 			_json = string.Empty;
 
-			var allowedColumns = _data.AsEnumerable().Skip(pageIndex - 1).Take(pageSize);
+			var allowedColumns = _data.AsEnumerable().Skip(pageIndex).Take(pageSize);
 			foreach (DataRow row in allowedColumns)
 			{
 				returnJson.Append('{');
