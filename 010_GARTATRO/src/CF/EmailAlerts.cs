@@ -5,7 +5,6 @@ using System.Web;
 namespace GARTATRO.CF {
     public static class EmailAlerts {
         public static void Load(ref DataTable tsysEventAlerts, ref DataTable reports, ref DataTable mailgroups, ref DataTable servers, ref string scanserver) {
-            if (scanserver == null) throw new ArgumentNullException("scanserver");
             
             
             
