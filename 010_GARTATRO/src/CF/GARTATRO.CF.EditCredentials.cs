@@ -71,7 +71,7 @@ namespace GARTATRO.CF
                         DB.ExecuteDataset("UPDATE tsysCredentials SET Credname=@p2, Username=@p3 WHERE CredID=@p1", DB.NewDBParameter("@p1", cit), DB.NewDBParameter("@p2", name1), DB.NewDBParameter("@p3", login2));
                     } else {
                         // If the two entries differ, nothing at all is saved, not even name or
-                        // login, yet the masked JSON reply is still sent.
+                        // login, and "error" is written instead of the masked JSON reply.
                         if (context.Request.Form["password1"] == context.Request.Form["password2"]) {
                             //validate passwords and then change
 
@@ -85,6 +85,10 @@ namespace GARTATRO.CF
                                 pw = Password.Encrypt(context.Request.Form["password1"]);
                             }
                             DB.ExecuteDataset(sql, DB.NewDBParameter("@p1", cit), DB.NewDBParameter("@p2", name1), DB.NewDBParameter("@p3", login2), DB.NewDBParameter("@p4", pw), DB.NewDBParameter("@p5", bl));
+                        } else {
+                            context.Response.Clear();
+                            context.Response.Write("error");
+                            return;
                         }
                     }
                     // The response echoes every posted field back as JSON, but both password
