@@ -100,7 +100,10 @@ namespace GARTATRO.CF
         string regkey = context.Request["Regkey"] ?? context.Request["value"];
         string value = context.Request["TValue"] ?? context.Request["value"];
         string sql = "UPDATE TsysSerials SET Product=@p2,Regkey=@p3,Value=@p4  WHERE Product=@p1";
-        DB.ExecuteNonQuery(sql, DB.NewDBParameter("@p1", product), DB.NewDBParameter("@p2", productname), DB.NewDBParameter("@p3", regkey), DB.NewDBParameter("@p4", value));
+        if (context.Request["Product"] == null)
+          DB.ExecuteNonQuery("UPDATE TsysSerials SET Product=@p2 WHERE Product=@p1", DB.NewDBParameter("@p1", product), DB.NewDBParameter("@p2", productname));
+        else
+          DB.ExecuteNonQuery(sql, DB.NewDBParameter("@p1", product), DB.NewDBParameter("@p2", productname), DB.NewDBParameter("@p3", regkey), DB.NewDBParameter("@p4", value));
         DB.ExecuteNonQuery("UPDATE tsysupdate SET Productkeys=getdate() WHERE Config=1", new object[0]);
         o.AddedRows.Add(new[] { HttpUtility.HtmlEncode(context.Request["value"]) });
       }
