@@ -2696,10 +2696,6 @@ namespace GARTATRO.CF
             long i_start;
             long i_end;
             long i_total;
-            long i_1;
-            long i_2;
-            long i_3;
-            long i_4;
 
             Page page = (Page)HttpContext.Current.Handler;
             HttpContext Context = HttpContext.Current;
@@ -2730,33 +2726,31 @@ namespace GARTATRO.CF
                 {
                     int intIPpart = int.Parse(ippart[0]);
                     int intEndDevice = int.Parse(enddevicePart[0]);
-                    for (i_1 = intIPpart; i_1 <= intEndDevice; i_1++)
-                        i_total += 16581375;
+                    i_total += (long)(intEndDevice - intIPpart) * 16777216;
                 }
 
                 if (ippart[1] != enddevicePart[1])
                 {
                     int intIPp = int.Parse(ippart[1]);
                     int intEndD = int.Parse(enddevicePart[1]);
-                    for (i_2 = intIPp; i_2 <= intEndD; i_2++)
-                        i_total += 65025;
+                    i_total += (long)(intEndD - intIPp) * 65536;
                 }
 
                 if (ippart[2] != enddevicePart[2])
                 {
                     int intip = int.Parse(ippart[2]);
                     int inten = int.Parse(enddevicePart[2]);
-                    for (i_3 = intip; i_3 <= inten; i_3++)
-                        i_total += 255;
+                    i_total += (long)(inten - intip) * 256;
                 }
 
                 if (ippart[3] != enddevicePart[3])
                 {
                     int intIp = int.Parse(ippart[3]);
                     int intEnd = int.Parse(enddevicePart[3]);
-                    for (i_4 = intIp; i_4 <= intEnd; i_4++)
-                        i_total += 1;
+                    i_total += (long)(intEnd - intIp);
                 }
+
+                i_total += 1;
             }
             catch (Exception)
             {
