@@ -285,7 +285,7 @@ namespace GARTATRO.CF
                                         {
                                             if (MapServer(servers, node["Servername"].InnerText) == server["Servername"].ToString())
                                             {
-                                                DB.ExecuteDataset("UPDATE tsysASServers SET workgroupscanning=@p1, activescanning=@p2 WHERE Servername=@p3", DB.NewDBParameter("@p1", bool.Parse(node["workgroupscanning"].InnerText) ? 1 : 0), DB.NewDBParameter("@p2", bool.Parse(node["activescanning"].InnerText) ? 1 : 0), DB.NewDBParameter("@p3", node["Servername"].InnerText));
+                                                DB.ExecuteDataset("UPDATE tsysASServers SET workgroupscanning=@p1, activescanning=@p2 WHERE Servername=@p3", DB.NewDBParameter("@p1", bool.Parse(node["workgroupscanning"].InnerText) ? 1 : 0), DB.NewDBParameter("@p2", bool.Parse(node["activescanning"].InnerText) ? 1 : 0), DB.NewDBParameter("@p3", server["Servername"].ToString()));
                                                 chg = true;
                                                 break;
                                             }
@@ -331,7 +331,7 @@ namespace GARTATRO.CF
                                 node["Servername"].InnerText = MapServer(servers, node["Servername"].InnerText);
                                 if (!sameServer || getsrv(servers, node["Servername"].InnerText))
                                 {
-                                    if (overwrite || DB.ExecuteDataset("SELECT Sitename FROM tsysASSites WHERE Servername=@p1 AND Domainname=@p2 AND Netbiosname=@p3", DB.NewDBParameter("@p1", node["Servername"].InnerText), DB.NewDBParameter("@p2", node["Domainname"].InnerText), DB.NewDBParameter("@p3", node["Netbiosname"].InnerText)).Rows.Count == 0)
+                                    if (overwrite || DB.ExecuteDataset("SELECT Domainname FROM tsysASDomains WHERE Servername=@p1 AND Domainname=@p2 AND Netbiosname=@p3", DB.NewDBParameter("@p1", node["Servername"].InnerText), DB.NewDBParameter("@p2", node["Domainname"].InnerText), DB.NewDBParameter("@p3", node["Netbiosname"].InnerText)).Rows.Count == 0)
                                         AddXmlRow("tsysASDomains", 0, node.ChildNodes, new List<string>(), new List<string>(), "");
                                 }
                             }
@@ -690,7 +690,7 @@ namespace GARTATRO.CF
                                                         DB.NewDBParameter("@p31", node3["Listenport"] == null ? "9524" : node3["Listenport"].InnerText),
                                                         DB.NewDBParameter("@p32", node3["ConcurrentThreads"] == null ? "10" : node3["ConcurrentThreads"].InnerText),
                                                         DB.NewDBParameter("@p33", node3["IPscanThreads"] == null ? "10" : node3["IPscanThreads"].InnerText),
-                                                        DB.NewDBParameter("@p34", node3["Servername"].InnerText)
+                                                        DB.NewDBParameter("@p34", node["Servername"].ToString())
                                                         );
                                                 #endregion
                                                 chg = true;
@@ -1299,7 +1299,7 @@ namespace GARTATRO.CF
 
                                     if (node["Mailgroup"] != null)
                                     {
-                                        if ((overwrite || DB.ExecuteDataset("SELECT Mailgroup FROM tsysreports WHERE Reportquery=@query", DB.NewDBParameter("@query", node["Reportquery"].InnerText)).Rows[0][0].ToString() == ""))
+                                        if ((overwrite || DB.ExecuteDataset("SELECT Mailgroup FROM tsysreports WHERE Reportquery=@query", DB.NewDBParameter("@query", node["Reportquery"].InnerText)).Rows.Cast<DataRow>().Any(r => r[0].ToString() == "")))
                                             DB.ExecuteNonQuery("UPDATE tsysreports SET Mailgroup=@grp WHERE Reportquery=@query", DB.NewDBParameter("@grp", node["Mailgroup"].InnerText), DB.NewDBParameter("@query", node["Reportquery"].InnerText));
                                     }
                                     if (node["Sendmail"] != null)
