@@ -41,7 +41,7 @@ namespace GARTATRO.CF
 
                         if (!nameSplit.Contains('\\'))
                         {
-                            var searchGroup = User.Current().WindowsGroups.Cast<string>().Where(n => n.Contains(@"\" + name)).ToArray();
+                            var searchGroup = User.Current().WindowsGroups.Cast<string>().Where(n => n.EndsWith(@"\" + name, StringComparison.Ordinal)).ToArray();
 
                             if (searchGroup.Length > 0)
                             {
