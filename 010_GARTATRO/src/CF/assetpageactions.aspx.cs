@@ -164,7 +164,7 @@ namespace GARTATRO.CF
                     }
                     selectIcons += "</select>";
                     string[] arr = new string[9];
-                    arr[0] = "<img width='16' height='16' src='" + General.PathPrefix() + "actions/" + Icon + "'>";
+                    arr[0] = "<img width='16' height='16' src='" + General.PathPrefix() + "actions/" + HttpUtility.HtmlAttributeEncode(Icon) + "'>";
                     arr[1] =description;
                     arr[2] = action;
                     arr[3] = selectIcons;
@@ -604,8 +604,8 @@ namespace GARTATRO.CF
               
                 string statename = context.Request["value"];
                 //check if the name is valid
-                string query = "SELECT State FROM tblState WHERE Statename=@st";
-                if (DB.ExecuteDataset(query, DB.NewDBParameter("@st", statename)).Rows.Count > 1)
+                string query = "SELECT State FROM tblState WHERE Statename=@st AND State<>@st1";
+                if (DB.ExecuteDataset(query, DB.NewDBParameter("@st", statename), DB.NewDBParameter("@st1", int.Parse(context.Request["State"].ToString()))).Rows.Count > 0)
                 {
                     throw new Exception("This State name already exists!");
                 }
