@@ -108,7 +108,7 @@ namespace GARTATRO.CF
             var rowCount = DB.ExecuteScalar("SELECT CARDINALITY FROM INFORMATION_SCHEMA.INDEXES WHERE PRIMARY_KEY = 1 AND TABLE_NAME = @tablename", pars);
             if (rowCount != null)
             {
-                return (long)rowCount;
+                return Convert.ToInt64(rowCount);
             }
             return -1;
         }
