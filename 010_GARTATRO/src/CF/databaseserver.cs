@@ -27,7 +27,8 @@ namespace GARTATRO.CF
             scanserver = context.Request["Server"];
             if (scanserver != null)
             {
-                scanserver = servers.Select("Servername='" + scanserver.Replace("'", "''") + "'")[0]["Servername"].ToString();
+                var matches = servers.Select("Servername='" + scanserver.Replace("'", "''") + "'");
+                scanserver = matches.Length > 0 ? matches[0]["Servername"].ToString() : null;
 
             }
             if (scanserver == null)
