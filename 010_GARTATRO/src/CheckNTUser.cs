@@ -182,7 +182,7 @@ namespace GARTATRO
                             bool domainAdmin = false;
                             bool groupAdmin = false;
                             //Create an admins group SID
-                            AllocateAndInitializeSid(ref NTAuthority, 2, 11, 0, 0, 0, 0, 0, 0, 0, out adminsGroup);
+                            AllocateAndInitializeSid(ref NTAuthority, 2, 32, 544, 0, 0, 0, 0, 0, 0, out adminsGroup);
 
                             // If a group entry cannot be read, the level becomes Unknown, but
                             // flags already set below still raise it to an admin level.
