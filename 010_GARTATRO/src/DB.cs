@@ -60,12 +60,14 @@ namespace GARTATRO
 			{
 				var theCommand = new System.Data.SqlClient.SqlCommand(strCommandText, (System.Data.SqlClient.SqlConnection)theConnection);
 				theCommand.CommandTimeout = 6000;
+				theCommand.CommandType = commandType;
 				return theCommand;
 			}
 			else
 			{
 				var theCommand = new SqlCeCommand(strCommandText, (SqlCeConnection)theConnection);
 				theCommand.CommandTimeout = 0;
+				theCommand.CommandType = commandType;
 				return theCommand;
 			}
 		}
@@ -189,12 +191,12 @@ namespace GARTATRO
 			if ((bool)System.Web.HttpContext.Current.Application["IsSqlServer"])
 			{
 				var theParam = new SqlParameter(parameterName, parameterValue);
-				((System.Data.SqlClient.SqlCommand)command).Parameters.Remove(theParam);
+				((System.Data.SqlClient.SqlCommand)command).Parameters.RemoveAt(parameterName);
 			}
 			else
 			{
 				var theParam = new SqlCeParameter(parameterName, parameterValue);
-				((SqlCeCommand)command).Parameters.Remove(theParam);
+				((SqlCeCommand)command).Parameters.RemoveAt(parameterName);
 			}
 		}
 
@@ -1005,6 +1007,11 @@ namespace GARTATRO
 							{
 								errorText = ex.Message;
 							}
+							// The stored total and lastrun are rewritten only after a successful count.
+							if (errorText == "")
+							{
+								UpdateReportTotal(reportquery, total);
+							}
 						}
 					}
 				}
@@ -1018,9 +1025,6 @@ namespace GARTATRO
 				}
 			}
 
-			// This runs on every path, including reuse and errors. The stored total is therefore
-			// rewritten (as -1 after a failure), and lastrun is reset to now each call.
-			UpdateReportTotal(reportquery, total);
 			return total;
 		}
 
@@ -1035,10 +1039,10 @@ namespace GARTATRO
 			{
 				thisCommand.ExecuteNonQuery();
 			}
-			catch
+			finally
 			{
+				thisCommand.Dispose();
 			}
-			thisCommand.Dispose();
 			thisCommand = null;
 		}
 
