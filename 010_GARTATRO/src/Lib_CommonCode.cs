@@ -117,7 +117,7 @@ namespace GARTATRO
 
             // Substitution has already run, so this fallback returns the trimmed source text with
             // its placeholders unreplaced.
-            if (TrOut == "")
+            if (string.IsNullOrEmpty(TrOut))
             {
                 TrOut = text;
             }
