@@ -64,7 +64,11 @@ namespace GARTATRO.WS
 
                         // A page tab goes after the highest existing Sortorder on the page. For
                         // example, a maximum of 4 gives 5.
-                        lastorder = (int.Parse(DB.ExecuteScalar("SELECT max(Sortorder) FROM tsyswebTabs WHERE PageID=@p1", DB.NewDBParameter("@p1", User.Current().PageID)).ToString())) + 1;
+                        object maxorder = DB.ExecuteScalar("SELECT max(Sortorder) FROM tsyswebTabs WHERE PageID=@p1", DB.NewDBParameter("@p1", User.Current().PageID));
+                        if (maxorder != null && maxorder != DBNull.Value)
+                        {
+                            lastorder = (int.Parse(maxorder.ToString())) + 1;
+                        }
 
                     }
 
