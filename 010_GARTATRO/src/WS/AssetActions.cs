@@ -170,7 +170,7 @@ namespace GARTATRO.WS
                     string filetypecheck = Path.GetExtension(fileup.FileName).ToLower();
 
                     if (txtdocname.Text != "")
-                        filename = txtdocname.Text + filetypecheck;
+                        filename = Path.GetFileName(txtdocname.Text) + filetypecheck;
 
                     bool Fileallowed = false;
 
@@ -434,7 +434,7 @@ namespace GARTATRO.WS
 
             else if (p.IsPostBack && context.Request["action"] == "labeldocs")
             {
-                p.Response.Write(context.Request["LabelDocSelect"]);
+                p.Response.Write(HttpUtility.HtmlEncode(context.Request["LabelDocSelect"]));
             }
 
             else if (p.IsPostBack && context.Request["action"] == "qrcodesingle")
@@ -1294,7 +1294,9 @@ namespace GARTATRO.WS
 
                     int typeSelect = int.Parse(context.Request["typeSelect"].ToString());
                     DateTime startDate = DateTime.Now;
-                    DateTime.TryParseExact(context.Request["startdate"], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate);
+                    DateTime parsedStartDate;
+                    if (DateTime.TryParseExact(context.Request["startdate"], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedStartDate))
+                        startDate = parsedStartDate;
 
                     if (context.Request["assetOrUser"].ToString() == "-1")
                     {
@@ -2016,7 +2018,7 @@ datestyle,
                 case "30": sql += "OrderNumber"; break;
                 case "51": sql += "tblAssetCustom.PreventCleanup"; break;
                 case "52": sql += "tblAssets.Scanserver"; break;
-                default: sql += "Custom" + (int.Parse(orderBy) - 29); break;
+                default: sql += "Custom" + (int.Parse(orderBy) - 30); break;
             }
             switch (order)
             {
