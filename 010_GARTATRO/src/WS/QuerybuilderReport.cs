@@ -52,7 +52,7 @@ namespace GARTATRO.WS
                         ((SqlConnection)HttpContext.Current.Application["sqlConn"]).ConnectionString = ConfigurationManager.ConnectionStrings["ralvorix"].ConnectionString;
                     }
                     MSSQLMetadataProvider metadataProvider = new MSSQLMetadataProvider();
-                    metadataProvider.Connection = (SqlConnection)HttpContext.Current.Application["sqlConn"];
+                    metadataProvider.Connection = new SqlConnection(ConfigurationManager.ConnectionStrings["ralvorix"].ConnectionString);
                     queryBuilder.MetadataProvider = metadataProvider;
                 }
                 else
