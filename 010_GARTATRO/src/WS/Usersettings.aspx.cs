@@ -57,7 +57,12 @@ namespace GARTATRO.WS
                 {
                     case("savetemplate"):
                         
-                        SaveTemplate(Convert.ToInt32(context.Request.QueryString["tabID"]),
+                        int tabID = Convert.ToInt32(context.Request.QueryString["tabID"]);
+                        if (DB.ExecuteDataset("SELECT TabID FROM tsysWebTabs WHERE TabID=@tid AND (PageID=@pid OR GlobalTabs = 1)",
+                            DB.NewDBParameter("@tid", tabID),
+                            DB.NewDBParameter("@pid", user.PageID)).Rows.Count == 0)
+                            throw new Exception("tab not found");
+                        SaveTemplate(tabID,
                         Convert.ToInt32(context.Request.QueryString["template"]));
                         break;
                     case("disablebrowsercheck"):
