@@ -26,7 +26,7 @@ namespace GARTATRO.WS
             string strUserID = ((WebUser)context.Session["Webuser"]).PageID.ToString(System.Globalization.CultureInfo.InvariantCulture);
            
                
-                DB.ExecuteNonQuery("delete from tsyswebtabs where tabid=@tabid", DB.NewDBParameter("@tabid", strTabID));
+                DB.ExecuteNonQuery("delete from tsyswebtabs where tabid=@tabid AND PageID=@pageid", DB.NewDBParameter("@tabid", strTabID), DB.NewDBParameter("@pageid", strUserID));
                 DataTable tabsDataTable = DB.ExecuteDataset("SELECT * FROM tsysWebTabs where PageID=@pageid OR GlobalTabs = 1 ORDER BY Sortorder", DB.NewDBParameter("@pageid", strUserID));
                 if (tabsDataTable.Rows.Count > 0) 
                 {
@@ -59,7 +59,8 @@ namespace GARTATRO.WS
         public static void DeleteWidgets(HttpContext context)
         {
             string strTabID = context.Request.QueryString["ID"];
-            DB.ExecuteNonQuery("delete from tsysWebTabControls where TabControlID=@tabid", DB.NewDBParameter("@tabid", strTabID));
+            string strUserID = ((WebUser)context.Session["Webuser"]).PageID.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            DB.ExecuteNonQuery("delete from tsysWebTabControls where TabControlID=@tabid AND TabID IN (SELECT TabID FROM tsysWebTabs WHERE PageID=@pageid OR GlobalTabs = 1)", DB.NewDBParameter("@tabid", strTabID), DB.NewDBParameter("@pageid", strUserID));
 
         }
 
@@ -92,12 +93,14 @@ namespace GARTATRO.WS
             string strConID = context.Request.QueryString["ID"];
             string strRowID = context.Request.QueryString["row"];
             string strColID = context.Request.QueryString["column"];
+            string strUserID = ((WebUser)context.Session["Webuser"]).PageID.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-            thisString.Append("update tsysWebTabControls set RowID=@row , ColumnID=@col where TabControlID=@conid");
+            thisString.Append("update tsysWebTabControls set RowID=@row , ColumnID=@col where TabControlID=@conid AND TabID IN (SELECT TabID FROM tsysWebTabs WHERE PageID=@pageid OR GlobalTabs = 1)");
             DB.ExecuteNonQuery(thisString.ToString(),
                 DB.NewDBParameter("@row", strRowID),
                 DB.NewDBParameter("@col", strColID),
-                DB.NewDBParameter("@conid", strConID));
+                DB.NewDBParameter("@conid", strConID),
+                DB.NewDBParameter("@pageid", strUserID));
         }
 
 
