@@ -483,13 +483,13 @@ WHERE     (COALESCE (tblAssets.Mac, '') <> '') AND (tblAssets.AssetID = @assetid
               );
 
           // rid picks one relation whose stored position is returned as "posX;posY", for example
-          // "120;45". If the relation ID is unknown, ExecuteScalar's result makes ToString throw.
+          // "120;45". If the relation ID is unknown, the offset is left empty.
           if (context.Request["rid"] != null)
           {
             relationoffset =
-                    DB.ExecuteScalar(
+                    Convert.ToString(DB.ExecuteScalar(
                         "SELECT convert(nvarchar(10),posX) + ';' + convert(nvarchar(10),posY) AS [offset] FROM tblAssetRelations WHERE RelationID=@p1",
-                        DB.NewDBParameter("@p1", context.Request["rid"])).ToString();
+                        DB.NewDBParameter("@p1", context.Request["rid"])));
           }
 
           // Parent, child and user relations are merged into one list. isuser marks user rows,
