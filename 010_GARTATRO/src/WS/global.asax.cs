@@ -383,10 +383,12 @@ namespace GARTATRO.WS
 
       context.Response.Write(sb.ToString());
       sb.Clear();
-      // The session is abandoned after every error, so the user gets a new session on the next
-      // request.
-      context.Session.Clear();
-      context.Session.Abandon();
+      // The session, when there is one, is abandoned after every error, so the user gets a new
+      // session on the next request.
+      if (context.Session != null) {
+        context.Session.Clear();
+        context.Session.Abandon();
+      }
       context.Server.ClearError();
 
 
