@@ -104,7 +104,18 @@ namespace GARTATRO.Widgets
                     chkdatatable.Checked = showdata;
                     drplegendposition.SelectedValue = legendposition;
 
-                    DataRow chartrow = reports.Select("Reportquery='" + chartreport.Replace("'", "''") + "'")[0];
+                    DataRow[] chartrows = reports.Select("Reportquery='" + chartreport.Replace("'", "''") + "'");
+                    if (chartrows.Length == 0)
+                    {
+                        error = "Please select a report to show.";
+                        report.DataSource = reports;
+                        report.DataTextField = "Reporttitle";
+                        report.DataValueField = "Reportquery";
+                        report.DataBind();
+                        return;
+                    }
+
+                    DataRow chartrow = chartrows[0];
                     data = DB.ExecuteReport(chartrow["Reportquery"].ToString(), out error);
                     title = chartrow["Reporttitle"].ToString().Remove(0, 6);
 
