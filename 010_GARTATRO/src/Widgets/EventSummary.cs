@@ -32,12 +32,13 @@ namespace GARTATRO.Widgets
 
             WidgetForm.Action = bc.FormAction;
 
-            if (bc.IsSaveState())
+            int parsedDays;
+            if (bc.IsSaveState() && int.TryParse(days.Text, out parsedDays))
             {
                 bc.State = new XElement("state", "");
                 bc.State.Add(new XElement("domain", txtdomain.Text));
                 bc.State.Add(new XElement("domainrole", domainrole.SelectedValue));
-                bc.State.Add(new XElement("days", int.Parse(days.Text).ToString()));
+                bc.State.Add(new XElement("days", parsedDays.ToString()));
                 bc.SaveState();
 
                 LoadEvents(ref dayss, ref displaydomainrole, ref domain, ref result, ref thedomainrole, ref txtdomain, ref days, ref domainrole);
