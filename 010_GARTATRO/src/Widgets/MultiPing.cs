@@ -20,6 +20,7 @@ namespace GARTATRO.Widgets
                 (context.Request["action"] == "getIPstatus"))
             {
                 PingIP(context.Request["IP"], int.Parse(context.Request["timeout"]));
+                context.Response.End();
                 return;
             }
 
