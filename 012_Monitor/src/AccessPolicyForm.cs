@@ -423,6 +423,7 @@ public sealed class AccessPolicyForm : Form
         {
             MessageBox.Show(ex.Message, "APP_DESCRIPTION", 
                 MessageBoxButtons.OK, MessageBoxIcon.Error);
+            lstvComputerInformation.Items.Clear();
             this.Enabled = true;
             return false;
         }
