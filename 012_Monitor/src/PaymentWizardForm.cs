@@ -138,6 +138,8 @@ public sealed class PaymentWizardForm : Form
 
     private int currentPage = 1;
 
+    private bool invoiceDetailsLoaded;
+
     private string butFunctionPreviousText = string.Empty;
 
     public PaymentWizardForm(bool createNew, string newUsername, SecureString newPassword,
@@ -238,7 +240,11 @@ public sealed class PaymentWizardForm : Form
             tabControl.SelectedTab = TabPage5;
             butFunction.Text = Language.GetText("NEXT");
             enableDateSelection();
-            updateForm();
+            if (!invoiceDetailsLoaded)
+            {
+                updateForm();
+                invoiceDetailsLoaded = true;
+            }
         }
         else if (currentPage == 3)
         {
