@@ -309,7 +309,7 @@ namespace MonitorAgent.Framework.Utils
 
 		public static string CalculateMD5(string fileName)
 		{
-			FileStream file = new FileStream(fileName, FileMode.Open);
+			FileStream file = new FileStream(fileName, FileMode.Open, FileAccess.Read);
 			MD5 md5 = new MD5CryptoServiceProvider();
 			byte[] retVal = md5.ComputeHash(file);
 			file.Close();
