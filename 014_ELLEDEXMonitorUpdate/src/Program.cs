@@ -207,7 +207,8 @@ namespace ELLEDEX.Monitor.Update
 					if (service != null)
 					{
 						log.Write("Stopping PC Monitor service...");
-						service.Stop();
+						if (service.Status != ServiceControllerStatus.Stopped)
+							service.Stop();
 						
 						
 						log.Write("Waiting for PC Monitor service to stop...");
