@@ -71,6 +71,19 @@ namespace Jalderia.Common
             System.Runtime.Serialization.StreamingContext context )
             : base( info, context )
         {
+            errorId = (JalderiaErrorId)info.GetValue( "ErrorId", typeof( JalderiaErrorId ) );
+        }
+
+        /// <summary>
+        /// Stores the exception data, including the JALDERIA error Id, into the SerializationInfo
+        /// </summary>
+        /// <param name="info">The SerializationInfo that holds the serialized object data</param>
+        /// <param name="context">The contextual information about the source or destination</param>
+        public override void GetObjectData( System.Runtime.Serialization.SerializationInfo info,
+            System.Runtime.Serialization.StreamingContext context )
+        {
+            base.GetObjectData( info, context );
+            info.AddValue( "ErrorId", errorId );
         }
 
         private static string FormatMessage( JalderiaErrorId errorID, params Object[] parameters )
