@@ -95,7 +95,7 @@ namespace Jalderia.VmwareEsx
 					// DeviceInfo DynamicData
 					// Backing info VimApi.VirtualDeviceBackingInfo
 
-					VirtualDiskFlatVer2BackingInfo backing = (VirtualDiskFlatVer2BackingInfo)(devices[i].backing);
+					VirtualDiskFlatVer2BackingInfo backing = devices[i].backing as VirtualDiskFlatVer2BackingInfo;
 
 					if (backing != null) {
 						string c = backing.changeId;
@@ -195,9 +195,9 @@ namespace Jalderia.VmwareEsx
 					existsnap._refreshOk = true;
 				}
 				VirtualMachineSnapshotTree[] children = node.childSnapshotList;
-				// Children are handed to traverseSnapshotTree, not updateSnapshotTree, so nodes
-				// below this level are built as new snapshots and get _refreshOk = false.
-				traverseSnapshotTree(children, existsnap);
+				// Children go through updateSnapshotTree as well, so snapshots already in the
+				// tree are matched and not built again.
+				updateSnapshotTree(children, existsnap);
 			}
 		}
 
