@@ -60,13 +60,26 @@ namespace ELLEDEX.Monitor.PowerShellWrapper
 					throw new Exception(string.Format("LogonUser failed with error code : {0}", Marshal.GetLastWin32Error()));
 				}
 
-				WindowsIdentity _newIdentity = new WindowsIdentity(_token);
-				_impersonateContext = _newIdentity.Impersonate();
+				try
+				{
+					using (WindowsIdentity _newIdentity = new WindowsIdentity(_token))
+					{
+						_impersonateContext = _newIdentity.Impersonate();
+					}
+				}
+				finally
+				{
+					CloseHandle(_token);
+					_token = IntPtr.Zero;
+				}
 			}	
 		}
 
 		[DllImport("advapi32.dll", EntryPoint = "LogonUser", SetLastError = true)]
 		public extern static bool LogonUser(string lpszUsername, string lpszDomain, string lpszPassword, int dwLogonType, int dwLogonProvider, ref IntPtr phToken);
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		private extern static bool CloseHandle(IntPtr handle);
 		/// <summary>
 		/// Undo always runs before the context is released, even if Undo throws, and the context is
 		/// cleared so repeat calls do nothing.
