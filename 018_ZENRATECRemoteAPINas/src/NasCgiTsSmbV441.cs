@@ -800,11 +800,11 @@ namespace ZENRATEC.RemoteAPI.Nas
                                     switch (subReaderNode.Name)
                                     {
                                         case "TargetGroupIndex":
-                                            groupInfo.index = int.Parse(reader.ReadString());
+                                            groupInfo.index = int.Parse(subReaderNode.ReadString());
                                             break;
 
                                         case "TargetGroupName":
-                                            groupInfo.name = reader.ReadString();
+                                            groupInfo.name = subReaderNode.ReadString();
                                             break;
 
                                         case "TargetGroupTargetList":
@@ -823,11 +823,11 @@ namespace ZENRATEC.RemoteAPI.Nas
                                                         switch (targetReaderNode.Name)
                                                         {
                                                             case "TargetIndex":
-                                                                targetInfo.index = int.Parse(reader.ReadString());
+                                                                targetInfo.index = int.Parse(targetReaderNode.ReadString());
                                                                 break;
 
                                                             case "TargetWWPN":
-                                                                targetInfo.wwpn = reader.ReadString();
+                                                                targetInfo.wwpn = targetReaderNode.ReadString();
                                                                 break;
                                                         }
                                                     }
@@ -954,10 +954,12 @@ namespace ZENRATEC.RemoteAPI.Nas
                             return null;
                         }
 
-                        // Only the subtree of the first AdptInfo element is read. Port entries are
-                        // collected from inside it.
+                        // The subtree of each AdptInfo element is read in turn. Port entries are
+                        // collected from inside them.
                         reader.ReadToFollowing("AdptInfo");
                         retPortInfos = new List<NAS.FcAdapterPortInfo>();
+                        do
+                        {
                         var xmlSubReader = reader.ReadSubtree();
                         // Every AdptPortInfo becomes one FcAdapterPortInfo, so a card with two
                         // ports yields two entries.
@@ -974,25 +976,25 @@ namespace ZENRATEC.RemoteAPI.Nas
                                     switch (portInfoReader.Name)
                                     {
                                         case "AdptHBA":
-                                            portInfo.Hba = int.Parse(reader.ReadString());
+                                            portInfo.Hba = int.Parse(portInfoReader.ReadString());
                                             break;
                                         case "AdptPort":
-                                            portInfo.Port = int.Parse(reader.ReadString());
+                                            portInfo.Port = int.Parse(portInfoReader.ReadString());
                                             break;
                                         case "AdptPortStatus":
                                             // Status is kept as the raw number the appliance
                                             // sends, for example 33, and is not mapped to any
                                             // named state here.
-                                            portInfo.Status = int.Parse(reader.ReadString());
+                                            portInfo.Status = int.Parse(portInfoReader.ReadString());
                                             break;
                                         case "AdptWWPN":
-                                            portInfo.Wwpn = reader.ReadString();
+                                            portInfo.Wwpn = portInfoReader.ReadString();
                                             break;
                                         case "AdptFabricWWPN":
                                             // Each AdptFabricWWPN element adds to ConnectedWwpns,
                                             // so a port that reports several fabric WWPNs keeps
                                             // all of them.
-                                            portInfo.ConnectedWwpns.Add(reader.ReadString());
+                                            portInfo.ConnectedWwpns.Add(portInfoReader.ReadString());
                                             break;
                                     }
                                 }
@@ -1003,8 +1005,11 @@ namespace ZENRATEC.RemoteAPI.Nas
                             portInfoReader.Close();
                         }
                         xmlSubReader.Close();
+                        reader.Read();
+                        } while (reader.MoveToContent() == XmlNodeType.Element && reader.Name == "AdptInfo");
 
-                        reader.ReadToFollowing("result");
+                        if (reader.NodeType != XmlNodeType.Element || reader.Name != "result")
+                            reader.ReadToFollowing("result");
                         if (int.Parse(reader.ReadString()) == 0)
                         {
                             _resultCode = 0;
