@@ -971,7 +971,10 @@ namespace ZENRATEC.SnapAgent
                                 vmInfo.vmFolder = vm.VmFolder;
                                 // nDs.vmList is a plain List that the parallel VM delegates all
                                 // add to.
-                                nDs.vmList.Add(vmInfo);
+                                lock (nDs.vmList)
+                                {
+                                    nDs.vmList.Add(vmInfo);
+                                }
 
                                 // A VM is powered off before it is unregistered. Unregistering
                                 // keeps the VMX path so the VM can be registered again from the
@@ -996,7 +999,10 @@ namespace ZENRATEC.SnapAgent
 
                         // nDs is stored for post-revert before the datastore is removed from the
                         // hosts. If removal throws, the entry is still there.
-                        nfsDSLists.Add(nDs);
+                        lock (nfsDSLists)
+                        {
+                            nfsDSLists.Add(nDs);
+                        }
                         // Short pause between unregistering the VMs and unmounting the datastore
                         // from each host.
                         Thread.Sleep(1000);
@@ -1083,6 +1089,13 @@ namespace ZENRATEC.SnapAgent
                     // path: the failure is recorded in the task status, not in taskResult.
                     return true;
                 });
+
+                if (!taskResult)
+                {
+                    taskMgr.UpdateTaskStatus(taskId, taskLunNaaList, TaskManager.TaskState.Error, 100, TaskManager.SnapAction.revertSnapshot, -13, "Fail to power off virtual machine.");
+                    RemoveNasCGI(clientIp);
+                    return -1;
+                }
 
                 foreach (VsDatastore ds in listDs)
                 {
@@ -1490,11 +1503,12 @@ namespace ZENRATEC.SnapAgent
                             return result;
                         }))
                         {
-                            // After a VM failure the error status is written, but the method still
-                            // falls through to the Done status and returns 0 below.
+                            // After a VM failure the error status is written and the method
+                            // returns -1.
                             taskMgr.UpdateTaskStatus(taskId, taskLunNaaList, TaskManager.TaskState.Error, 100, TaskManager.SnapAction.revertSnapshot, -17, "Fail to revert/remove virtual machine snapshot.");
                             RemoveNasCGI(clientIp);
                             _log.Error("Fail to revert/remove virtual machine snapshot.");
+                            return -1;
                         }
                     }
                 }
@@ -1502,6 +1516,7 @@ namespace ZENRATEC.SnapAgent
                 {
                     _log.Error(ex.ToString());
                     _log.Error(ex.StackTrace);
+                    throw;
                 }
             }
             catch (Exception ex)
@@ -1599,10 +1614,9 @@ namespace ZENRATEC.SnapAgent
                                         string errMsg = "Fail to get lun list info";
                                         taskMgr.UpdateTaskStatus(taskId, taskLunNaaList, TaskManager.TaskState.Error, 100, TaskManager.SnapAction.revertSnapshot, -13, errMsg);
                                         // The exceptions thrown in this branch are caught by the
-                                        // per-datastore catch below. That catch returns true, so
-                                        // the datastore step does not fail taskResult, and the
-                                        // error reaches the user only through the task status
-                                        // already written.
+                                        // per-datastore catch below. That catch returns false, so
+                                        // the datastore step fails taskResult and the method
+                                        // reports the error.
                                         throw new InvalidOperationException(errMsg);
                                     }
 
@@ -1926,15 +1940,22 @@ namespace ZENRATEC.SnapAgent
                     }
                     catch (Exception ex)
                     {
+                        taskMgr.UpdateTaskStatus(taskId, taskLunNaaList, TaskManager.TaskState.Error, 100, TaskManager.SnapAction.revertSnapshot, -1, ex.Message);
                         _log.Error(ex.ToString());
                         _log.Error(ex.StackTrace);
+                        return false;
                     }
 
-                    // Every exception in this datastore is logged and turned into true. Only the
-                    // explicit false returns above fail the parallel step, and even then the
-                    // method goes on to report Done.
+                    // Every exception in this datastore is logged and fails the parallel step, as
+                    // do the explicit false returns above, and the method then returns -1.
                     return true;
                 });
+
+                if (!taskResult)
+                {
+                    RemoveNasCGI(clientIp);
+                    return -1;
+                }
             }
             catch (Exception ex)
             {
@@ -2414,6 +2435,8 @@ namespace ZENRATEC.SnapAgent
                 case ZENRATEC.Agent.Database.SnapAgentType.VMware:
                     {
                         VsUtil vsUtil = ConnectToVsUtil();
+                        if (vsUtil == null)
+                            return "";
                         return vsUtil.ApiType + " " + vsUtil.ApiVersion;
                     }
             }
