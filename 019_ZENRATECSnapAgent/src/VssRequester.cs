@@ -422,8 +422,7 @@ namespace ZENRATEC.SnapAgent
 
                                     tm.UpdateTaskStatusProgress(taskId, 70); _log.Debug("vssClient DoSnapshotSet. Task progress: 70");
                                     // The post-script runs whether DoSnapshotSet succeeds or
-                                    // throws. Scripts are started without waiting for them to
-                                    // finish, except ant.
+                                    // throws. Each script is waited on until it finishes.
                                     try
                                     {
                                         // An empty path means no script. A null path would pass
@@ -544,7 +543,7 @@ namespace ZENRATEC.SnapAgent
                         pStartInfo.FileName = execPath;
                         pStartInfo.Arguments = fileArg;
                         pStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        Process.Start(pStartInfo);
+                        using (Process p = Process.Start(pStartInfo)) { if (p != null) p.WaitForExit(); }
                         break;
 
                     case ".py":  //execute python script
@@ -555,7 +554,7 @@ namespace ZENRATEC.SnapAgent
                         pStartInfo.FileName = execPath;
                         pStartInfo.Arguments = fileArg;
                         pStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        Process.Start(pStartInfo);
+                        using (Process p = Process.Start(pStartInfo)) { if (p != null) p.WaitForExit(); }
                         break;
 
                     case ".pyw":  //execute python script without python command window
@@ -565,7 +564,7 @@ namespace ZENRATEC.SnapAgent
                         pStartInfo.FileName = execPath;
                         pStartInfo.Arguments = fileArg;
                         pStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        Process.Start(pStartInfo);
+                        using (Process p = Process.Start(pStartInfo)) { if (p != null) p.WaitForExit(); }
                         break;
 
                     case ".pl":  //execute perl script
@@ -576,7 +575,7 @@ namespace ZENRATEC.SnapAgent
                         pStartInfo.FileName = execPath;
                         pStartInfo.Arguments = fileArg;
                         pStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        Process.Start(pStartInfo);
+                        using (Process p = Process.Start(pStartInfo)) { if (p != null) p.WaitForExit(); }
                         break;
 
                     case ".bat":  //execute windows command script
@@ -587,7 +586,7 @@ namespace ZENRATEC.SnapAgent
                         // through cmd.exe with arguments.
                         pStartInfo.FileName = execName;
                         pStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        Process.Start(pStartInfo);
+                        using (Process p = Process.Start(pStartInfo)) { if (p != null) p.WaitForExit(); }
                         break;
 
                     case ".xml":  //execute ant script 
@@ -728,6 +727,7 @@ namespace ZENRATEC.SnapAgent
                 winCmd.StandardInput.WriteLine("\"" + antPath + "\"");
                 winCmd.StandardInput.WriteLine("exit");
 
+                _log.Debug(winCmd.StandardOutput.ReadToEnd());
                 winCmd.WaitForExit();
                 winCmd.Close();
             }
