@@ -584,13 +584,13 @@ namespace ConnectionTester
                     myResource.DisplayType = ResourceDisplaytype.Share;
                     myResource.RemoteName = remoteRootPath;
 
-                    var credParts = login.Split('\\');
-                    var domainName = credParts[0];
-                    var personName = credParts[1];
+                    var credParts = (login ?? "").Split('\\');
+                    var domainName = credParts.Length > 1 ? credParts[0] : null;
+                    var personName = credParts.Length > 1 ? credParts[1] : login;
                     // "." means a local account on the target, so the target host name is used as
                     // the domain.
                     if (domainName == ".") domainName = hostname;
-                    var userName = domainName + "\\" + personName;
+                    var userName = domainName == null ? personName : domainName + "\\" + personName;
 
                     // Flags 0 means the connection is not remembered. The call returns 0 on
                     // success or a Win32 error code, which FailErrorMsg turns into text.
@@ -684,9 +684,9 @@ namespace ConnectionTester
                     // xpTask stays true unless the version query finds a major version above 5. It
                     // picks the legacy scheduler interface when the TaskService is opened.
                     bool xpTask = true;
-                    var credParts = login.Split('\\');
-                    string personName = credParts[1];
-                    string domainName = credParts[0];
+                    var credParts = (login ?? "").Split('\\');
+                    string personName = credParts.Length > 1 ? credParts[1] : login;
+                    string domainName = credParts.Length > 1 ? credParts[0] : null;
                     if (domainName == ".") domainName = hostname;
 
                     
@@ -717,11 +717,10 @@ namespace ConnectionTester
                     {
                         //Set XP flag
                         int operMajorVer;
-                        // Only the first character of the version string is parsed, so "5.1.2600"
+                        // The major version before the first dot is parsed, so "5.1.2600"
                         // gives 5 and keeps the XP-style scheduler, while "6.1.7601" gives 6 and
-                        // turns it off. A two-digit major version such as "10.0" parses as 1 and
-                        // is also treated as XP.
-                        if (Int32.TryParse(mo["version"].ToString().Substring(0, 1), out operMajorVer) && operMajorVer > 5)
+                        // turns it off.
+                        if (Int32.TryParse(mo["version"].ToString().Split('.')[0], out operMajorVer) && operMajorVer > 5)
                         {
                             xpTask = false;
                         }
@@ -747,8 +746,8 @@ namespace ConnectionTester
                                 var useUserTask = m_objTask.HighestSupportedVersion >= new Version(1, 2);
 
                                 // The task appends the environment to a file under the target's
-                                // SystemRoot. This path is then read and deleted through File, so
-                                // it is resolved on the machine running the tester.
+                                // SystemRoot. The file is then checked and deleted through the
+                                // target's administrative share.
                                 td.Actions.Add(new ExecAction("cmd", "/c set >> " + rootPath + "\\DeployTest.txt"));
                                 td.Settings.DisallowStartIfOnBatteries = false;
                                 td.Settings.StopIfGoingOnBatteries = false;
@@ -767,7 +766,8 @@ namespace ConnectionTester
                                     // from an earlier run. The password logon lets the task run
                                     // while the user is not logged on.
                                     m_objTask.RootFolder.RegisterTaskDefinition("Deployment Connectiontester", td, TaskCreation.CreateOrUpdate,
-                                        domainName + "\\" + personName, password, TaskLogonType.Password);
+                                        domainName == null ? personName : domainName + "\\" + personName, password,
+                                        personName == null ? TaskLogonType.InteractiveToken : TaskLogonType.Password);
 
                                     print("Successfully registered the task.", 1, "green");
 
@@ -804,8 +804,9 @@ namespace ConnectionTester
 
                                         try
                                         {
-                                            if (File.Exists(rootPath + "\\DeployTest.txt"))
-                                            { File.Delete(rootPath + "\\DeployTest.txt"); }
+                                            var remoteTestFile = @"\\" + hostname + @"\" + rootPath.Replace(':', '$') + "\\DeployTest.txt";
+                                            if (File.Exists(remoteTestFile))
+                                            { File.Delete(remoteTestFile); }
                                         }
                                         catch { }
                                         // The task is removed only on this path, where it ran and
@@ -881,12 +882,14 @@ namespace ConnectionTester
                                 print("", 0);
                             }
 
-                            // This puts back the LogLevel value saved before the remote calls. It
-                            // runs only on this branch, so if port 135 was closed or no RPC or
-                            // access error occurred, LogLevel stays at 1.
-                            ScanningMethods.setRegistryValue(@"SYSTEM\CurrentControlSet\Control\Lsa\Kerberos\Parameters", "LogLevel", errNumber);
                         }
                     }
+                }
+
+                // This puts back the LogLevel value saved before the remote calls.
+                if (errNumber >= 0)
+                {
+                    ScanningMethods.setRegistryValue(@"SYSTEM\CurrentControlSet\Control\Lsa\Kerberos\Parameters", "LogLevel", errNumber);
                 }
 
                 if (!isServiceP || !isVersionP)
