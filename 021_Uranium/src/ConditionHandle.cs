@@ -136,7 +136,14 @@ public sealed class ConditionHandle : IDisposable
                 hr = enumerator.Next(1, ref pcelt, ref fetched);
                 if (hr == ComResult.Ok && fetched == 1)
                 {
-                    conditions.Add(new ConditionHandle((ComObject)Marshal.GetObjectForIUnknown(pcelt)));
+                    try
+                    {
+                        conditions.Add(new ConditionHandle((ComObject)Marshal.GetObjectForIUnknown(pcelt)));
+                    }
+                    finally
+                    {
+                        Marshal.Release(pcelt);
+                    }
                 }
             }
         }
