@@ -245,11 +245,10 @@ internal abstract class ElementBase : NodeBase, IDateTimeSource, IGeometryNode, 
     private T FindOverload<T>(String name, Func<String, IEnumerable<T>> lookup, Func<IEnumerable<T>, T> combine) where T : class, IKeyed
     {
         int index = name.IndexOf('(');
-        // A '(' needs a later ')'; without one the length below is negative and Substring throws
-        // ArgumentOutOfRangeException.
+        // A '(' needs a later ')'; without one there is no signature and null is returned.
         int lastIndex = name.LastIndexOf(')');
 
-        if (index < 0)
+        if (index < 0 || lastIndex < index)
         {
             return null;
         }
