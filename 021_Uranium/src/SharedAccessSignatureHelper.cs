@@ -71,7 +71,7 @@ internal static class SharedAccessSignatureHelper
 
         // Converted to UTC before formatting, so local and UTC values for the same instant give
         // the same text.
-        return value.Value.ToUniversalTime().ToString(StringDecoder.GetString(-681995399));
+        return value.Value.ToUniversalTime().ToString(StringDecoder.GetString(-681995399), CultureInfo.InvariantCulture);
     }
 
     internal static void AddIfNotNull(NameValueBuilder builder, string name, string value)
