@@ -260,6 +260,7 @@ internal static class TaskbarThumbnails
             thumbnail.OnBitmapRequested();
 
             IntPtr hBitmap = IntPtr.Zero;
+            bool cropped = false;
             // 200 by 200 stays in use when the preview has neither a window handle nor a control.
             Size sourceSize = new Size(200, 200);
 
@@ -314,6 +315,7 @@ internal static class TaskbarThumbnails
                 }
 
                 hBitmap = bitmap.GetHbitmap();
+                cropped = true;
                 bitmap.Dispose();
             }
             else
@@ -330,8 +332,8 @@ internal static class TaskbarThumbnails
                 // Scaled to the requested size, keeping the aspect ratio, before it goes to the
                 // taskbar.
                 Bitmap resized = BitmapHelper.ResizeKeepingAspect(hBitmap, requestedSize.Width, requestedSize.Height, true);
-                // Only a grabbed bitmap is deleted; a supplied one stays owned by the preview.
-                if (thumbnail.GetCurrentHBitmap() == IntPtr.Zero)
+                // Only a bitmap made here is deleted; a supplied one stays owned by the preview.
+                if (cropped || thumbnail.GetCurrentHBitmap() == IntPtr.Zero)
                 {
                     ShellHResults.DeleteObject(hBitmap);
                 }
@@ -340,7 +342,7 @@ internal static class TaskbarThumbnails
                 resized.Dispose();
             }
 
-            if (thumbnail.GetCurrentHBitmap() == IntPtr.Zero)
+            if (hBitmap != IntPtr.Zero)
             {
                 ShellHResults.DeleteObject(hBitmap);
             }
@@ -528,7 +530,7 @@ internal static class TaskbarThumbnails
 
         if (window.GetEnableTabbedThumbnails())
         {
-            if (window.GetTabbedThumbnail() == null || window.GetTabbedThumbnail().GetRemovedFromTaskbar())
+            if (window.GetTabbedThumbnail() == null || (window.GetTabbedThumbnail().GetRemovedFromTaskbar() && m.Msg != 130))
             {
                 return false;
             }
