@@ -532,7 +532,28 @@ public sealed class ShellThumbnail
     {
         get
         {
-            return Icon.FromHandle(this.GetBitmap().GetHicon());
+            return CreateOwnedIcon(this.GetBitmap());
+        }
+    }
+    [DllImport("user32.dll")]
+    [return: MarshalAs(UnmanagedType.Bool)]
+    private static extern bool DestroyIcon(IntPtr handle);
+    private static Icon CreateOwnedIcon(Bitmap bitmap)
+    {
+        using (bitmap)
+        {
+            IntPtr hicon = bitmap.GetHicon();
+            try
+            {
+                using (Icon icon = Icon.FromHandle(hicon))
+                {
+                    return (Icon)icon.Clone();
+                }
+            }
+            finally
+            {
+                DestroyIcon(hicon);
+            }
         }
     }
     public Bitmap GetSmallBitmap()
@@ -545,7 +566,7 @@ public sealed class ShellThumbnail
     }
     public Icon GetSmallIcon()
     {
-        return Icon.FromHandle(this.GetSmallBitmap().GetHicon());
+        return CreateOwnedIcon(this.GetSmallBitmap());
     }
     public Bitmap GetMediumBitmap()
     {
@@ -557,7 +578,7 @@ public sealed class ShellThumbnail
     }
     public Icon GetMediumIcon()
     {
-        return Icon.FromHandle(this.GetMediumBitmap().GetHicon());
+        return CreateOwnedIcon(this.GetMediumBitmap());
     }
     public Bitmap GetLargeBitmap()
     {
@@ -569,7 +590,7 @@ public sealed class ShellThumbnail
     }
     public Icon GetLargeIcon()
     {
-        return Icon.FromHandle(this.GetLargeBitmap().GetHicon());
+        return CreateOwnedIcon(this.GetLargeBitmap());
     }
     public Bitmap GetExtraLargeBitmap()
     {
@@ -581,7 +602,7 @@ public sealed class ShellThumbnail
     }
     public Icon GetExtraLargeIcon()
     {
-        return Icon.FromHandle(this.GetExtraLargeBitmap().GetHicon());
+        return CreateOwnedIcon(this.GetExtraLargeBitmap());
     }
     public ThumbnailFormat GetFormat()
     {
