@@ -31,13 +31,12 @@ public sealed class DatastoreUrlBuilder
     {
         string str2 = DatastoreUrlBuilder.EscapeComponent(prefix.Substring(prefix.IndexOf("[") + 1, prefix.IndexOf("]") - 1));
         string str3 = DatastoreUrlBuilder.EscapeComponent(prefix.Substring(prefix.IndexOf("]") + 2));
-        // Turns "%3d" back into "/" in the path part; the uppercase "%3D" produced by escaping is
-        // not matched.
-        str3 = str3.Replace("%3d", "/");
+        // Turns the "%2F" produced by escaping back into "/" in the path part.
+        str3 = str3.Replace("%2F", "/");
         string str4 = DatastoreUrlBuilder.EscapeComponent(arguments);
-        // Builds the host's "/folder" file-access URL from the service URL. The query keeps the
-        // dsName argument and appends the escaped datastore name as a bare parameter.
-        string[] strArrays = new string[] { Program.Session.Service.ServiceUrl.Replace("/sdk/vimService.wsdl", "/folder"), "/", str3, "?dsName=", str4, "&", str2 };
+        // Builds the host's "/folder" file-access URL from the service URL. The query passes the
+        // escaped arguments as dcPath and the escaped datastore name as dsName.
+        string[] strArrays = new string[] { Program.Session.Service.ServiceUrl.Replace("/sdk/vimService.wsdl", "/folder"), "/", str3, "?dcPath=", str4, "&dsName=", str2 };
         return string.Concat(strArrays);
     }
 }
@@ -74,8 +73,8 @@ public sealed class VirtualMachine
 
     public string GetConfigPath()
     {
-        // Reads the current snapshot reference as a string, not a file path.
-        return Conversions.ToString(Program.Session.Accessor.GetProperty(this._vmmor, "snapshot.currentSnapshot"));
+        // Reads the configuration file path of the machine.
+        return Conversions.ToString(Program.Session.Accessor.GetProperty(this._vmmor, "summary.config.vmPathName"));
     }
 
     public long GetProvisionedKB()
@@ -146,8 +145,15 @@ public sealed class VirtualMachine
             return;
         }
         ReportLog.LogMessage("Shutting down Virtual Machine:" + this._vmName);
-        Program.Session.Service.GetService().ShutdownGuest(this._vmmor);
         int num = 300000;
+        try
+        {
+            Program.Session.Service.GetService().ShutdownGuest(this._vmmor);
+        }
+        catch (Exception)
+        {
+            num = -1;
+        }
         while (!(this.GetPowerState() == 0 || num < 0))
         {
             Thread.Sleep(5000);
@@ -270,7 +276,7 @@ public sealed class VirtualMachine
     }
 
     /// <summary>
-    /// Returns configuration and nvram file names from the extended layout, which is used when the
+    /// Returns disk descriptor and data file names from the extended layout, which is used when the
     /// host API major version is 4 or above.
     /// </summary>
     private string[] retrieveVMFiles_new()
@@ -284,7 +290,7 @@ public sealed class VirtualMachine
             {
                 VirtualMachineFileLayoutExFileInfo current = (VirtualMachineFileLayoutExFileInfo)enumerator.Current;
                 string type = current.type;
-                if (Operators.CompareString(type, "config", false) == 0 || Operators.CompareString(type, "nvram", false) == 0)
+                if (Operators.CompareString(type, "diskDescriptor", false) == 0 || Operators.CompareString(type, "diskExtent", false) == 0)
                 {
                     arrayLists.Add(current.name);
                 }
@@ -322,7 +328,7 @@ public sealed class VirtualMachine
                 string relativePath = DatastoreUrlBuilder.EscapeComponent(diskPath.Substring(diskPath.IndexOf("]") + 2));
                 string inventoryPath = DatastoreUrlBuilder.EscapeComponent(InventoryLocator.GetInventoryPath(this._vmmor));
                 string fileName = diskPath.Substring(diskPath.LastIndexOf("/") + 1);
-                string downloadUrl = string.Concat(new string[] { Program.Session.Service.ServiceUrl.Replace("/sdk/vimService.wsdl", "/folder"), "/", relativePath, "?dsName=", inventoryPath, "&", datastoreName });
+                string downloadUrl = string.Concat(new string[] { Program.Session.Service.ServiceUrl.Replace("/sdk/vimService.wsdl", "/folder"), "/", relativePath, "?dcPath=", inventoryPath, "&dsName=", datastoreName });
                 string localPath = AppDomain.CurrentDomain.BaseDirectory + "/" + fileName;
                 using (WebClient webClient = new WebClient())
                 {
