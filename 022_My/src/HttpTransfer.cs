@@ -196,7 +196,7 @@ public sealed class HttpTransfer {
                 }
             }
             // The upload is not committed until the response is read.
-            request.GetResponse();
+            request.GetResponse().Close();
         }
         timer.Dispose();
     }
