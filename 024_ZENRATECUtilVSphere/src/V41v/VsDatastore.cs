@@ -94,7 +94,7 @@ namespace ZENRATEC.Util.VSphere.V41v
         /// <returns></returns>
         protected string GetNfsUidFromUrl(string url)
         {
-            MatchCollection matches = Regex.Matches(url, "^netfs://(?<remoteHost>.+)/(?<remoteShare>.+)/$");
+            MatchCollection matches = Regex.Matches(url, "^netfs://(?<remoteHost>[^/]+)/(?<remoteShare>.+)/$");
             if (matches.Count == 0) return null;
 
             return matches[0].Groups["remoteHost"].Value + ":" + matches[0].Groups["remoteShare"].Value;
