@@ -137,10 +137,13 @@ namespace ZENRATEC.Util.VSphere.V51v {
             }
             // List from disconnected host. Disconnected host also can provide remote VMFS information ----------------------------
             foreach(ZENRATEC.Util.VSphere.VsHostSystem host in this.UnmountedHostList) {
-                // Unlike the mounted loop, this one does not guard against a null list from
+                // Like the mounted loop, this one skips a null list from
                 // GetRemoteIscsiByNaa.
                 foreach(string scsiDiskName in this.ScsiDiskNames) {
                     List<VsRemoteVMFS> remoteVMFSList = host.GetRemoteIscsiByNaa(scsiDiskName);
+                    if(remoteVMFSList == null) {
+                        continue;
+                    }
                     foreach(VsRemoteVMFS remoteVMFS in remoteVMFSList) {
                         if(remoteVMFS != null) {
                             _remoteNasList.Add(remoteVMFS);
