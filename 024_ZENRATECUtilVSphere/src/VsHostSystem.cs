@@ -375,7 +375,7 @@ namespace ZENRATEC.Util.VSphere
                 var refreshHs = _vsUtil.CreateHostSystem(VimMor);
                 foreach (var naa in reFreshDs.ScsiDiskNames)
                 {
-                    var removeTargetList = new List<HostInternetScsiHbaStaticTarget>();
+                    var removeTargetList = new Dictionary<string, List<HostInternetScsiHbaStaticTarget>>();
                     HostInternetScsiHba iscsiHba = null;
                     foreach (VsRemoteIscsi remoteIscsi in refreshHs.GetRemoteIscsiByNaa(naa))
                     {
@@ -387,14 +387,17 @@ namespace ZENRATEC.Util.VSphere
                         // call never names one that is absent.
                         if (IsExistedInHbaConfiguredStaticTarget(iscsiHba, removeTarget))
                         {
-                            removeTargetList.Add(removeTarget);
+                            if (!removeTargetList.ContainsKey(iscsiHba.device))
+                            {
+                                removeTargetList[iscsiHba.device] = new List<HostInternetScsiHbaStaticTarget>();
+                            }
+                            removeTargetList[iscsiHba.device].Add(removeTarget);
                         }
                     }
-                    if (removeTargetList.Count > 0)
+                    foreach (var entry in removeTargetList)
                     {
-                        // Uses the adapter of the last remote seen for this disk; targets found on
-                        // other adapters are sent to it too.
-                        _vsUtil.VimSvc.RemoveInternetScsiStaticTargets(StorageSystemMor, iscsiHba.device, removeTargetList.ToArray());
+                        // Each adapter gets only the targets that were found on it.
+                        _vsUtil.VimSvc.RemoveInternetScsiStaticTargets(StorageSystemMor, entry.Key, entry.Value.ToArray());
                     }
                 }
             }
