@@ -78,6 +78,16 @@ public class JalderiaCommonTests
     }
 
     [Fact]
+    public void ExceptionKeepsItsErrorIdWhenMarshalled()
+    {
+        var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        var stream = new System.IO.MemoryStream();
+        formatter.Serialize(stream, new JalderiaException(JalderiaErrorId.StorageNotFound));
+        stream.Position = 0;
+        Assert.Equal(JalderiaErrorId.StorageNotFound, ((JalderiaException)formatter.Deserialize(stream)).ErrorId);
+    }
+
+    [Fact]
     public void GetsComponentManagerOverTcpRemoting()
     {
         ExampleComponentManager.Host(9161);
