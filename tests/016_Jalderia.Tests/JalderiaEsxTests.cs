@@ -97,6 +97,21 @@ public class JalderiaEsxTests : IDisposable
         Assert.False(vm.DeleteVM());
     }
 
+    [Fact]
+    public void RefreshAfterSnapshotKeepsNestedSnapshotsOnce()
+    {
+        JalderiaEsxVirtualMachine vm = esx.FindVirtualMachineByName("web01");
+        Assert.True(vm.CreateSnapshot("s1", "test"));
+        // the stand-in's change versions are times to the second
+        System.Threading.Thread.Sleep(1100);
+        Assert.True(vm.CreateSnapshot("s2", "test"));
+        vm = Fresh().FindVirtualMachineByName("web01");
+        Assert.True(vm.CreateSnapshot("s3", "test"));
+        vm.RefreshVMAfterSnapshot("s3");
+        Assert.Single(vm.FindSnapshotByName("s1").Items.OfType<JalderiaEsxVirtualMachineSnapshot>());
+        Assert.Equal("s3", Assert.Single(vm.FindSnapshotByName("s2").Items.OfType<JalderiaEsxVirtualMachineSnapshot>()).Name);
+    }
+
     [Theory]
     [InlineData("unregister")]
     [InlineData("unregister and destroy")]
