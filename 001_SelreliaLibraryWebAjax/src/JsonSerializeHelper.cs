@@ -87,7 +87,6 @@ namespace Selrelia.Library.Web.Ajax
 		{
 			try
 			{
-				T t = default(T);
 				byte[] byteObj = encoding.GetBytes(serializeString);
 				
 				using (MemoryStream stream = new MemoryStream(byteObj))
