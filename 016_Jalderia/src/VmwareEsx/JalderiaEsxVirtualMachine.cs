@@ -101,7 +101,7 @@ namespace Jalderia.VmwareEsx
 						string c = backing.changeId;
 						VirtualDiskFlatVer2BackingInfo par = backing.parent;
 						if (par != null) {
-							VirtualDeviceFileBackingInfo parbacking = (VirtualDeviceFileBackingInfo)par;
+							VirtualDeviceFileBackingInfo parbacking = par;
 							if (parbacking != null) {
 								vd.SetParentDiskInfo(parbacking.fileName);
 							}

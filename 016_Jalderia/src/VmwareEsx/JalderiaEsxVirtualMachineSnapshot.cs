@@ -189,7 +189,7 @@ namespace Jalderia.VmwareEsx
             get
             {
                 JalderiaEsxEnumerable enumsnaps = new JalderiaEsxEnumerable(this);
-                return (IEnumerable<IJalderiaBackupItem>)enumsnaps ;
+                return enumsnaps ;
             }
         }
         public int ItemCount
