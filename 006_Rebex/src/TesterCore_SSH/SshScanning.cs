@@ -101,6 +101,10 @@ namespace TesterCore_SSH
             {
                 res["Error"] = ex.Message;
             }
+            finally
+            {
+                MyShell.Dispose();
+            }
             if (debugMode)
             {
                 res["Debug log"] = logger.Total;
@@ -158,6 +162,10 @@ namespace TesterCore_SSH
             {
                 return "Error: " + err1.Message;
             }
+            finally
+            {
+                MyShell.Dispose();
+            }
         }
 
         /// <summary>
@@ -208,12 +216,12 @@ namespace TesterCore_SSH
             int timeout)
         {
             Dictionary<string, string> res = new Dictionary<string, string>();
+            Ssh MyShell = new Ssh();
 
             try
             {
                 res["Alghorithms"] = algorithms == null ? "default" : string.Join(", ", algorithms);
 
-                Ssh MyShell = new Ssh();
                 // A null list leaves the library's default encryption algorithms in place.
                 MyShell.Settings.SshParameters.SetEncryptionAlgorithms(algorithms == null ? null : algorithms.ToArray());
 
@@ -235,6 +243,10 @@ namespace TesterCore_SSH
             catch (Exception err)
             {
                 res["Error"] = err.Message;
+            }
+            finally
+            {
+                MyShell.Dispose();
             }
 
 
