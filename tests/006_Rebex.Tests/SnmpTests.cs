@@ -78,5 +78,11 @@ namespace Rebex.Tests
             Assert.Contains(info.AllInterfaces, d => d.Descr == "lo" && d.IpAddress == "127.0.0.1");
             Assert.Contains("Starting interface scan", lines);
         }
+
+        [Fact]
+        public void OlderSwitchScanWithEmptyCommunityFindsNoInterfaces()
+        {
+            Assert.Empty(new SNMPInfo.Snmp().GetInfo(Host, "", (t, i) => { }, 100).AllInterfaces);
+        }
     }
 }

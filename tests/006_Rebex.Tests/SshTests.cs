@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.NetworkInformation;
 using TesterCore_SSH;
 using Xunit;
 
@@ -60,6 +61,21 @@ namespace Rebex.Tests
         {
             var res = MacScanning.scanMac(Host, "SPHardwareDataType", "mac", Pwd, 10000);
             Assert.Equal(System.Environment.MachineName, res[0]["name"]);
+        }
+
+        [Fact]
+        public void ScansCloseTheirConnections()
+        {
+            int before = OpenSshConnections();
+            MacScanning.scanMac(Host, "SPHardwareDataType", "mac", Pwd, 10000);
+            SshScanning.testAlgorithms(null, Host, "tester", Pwd, 10000);
+            SshScanning.scanSsh(Host, new Dictionary<string, string> { { "who", "whoami" } }, "tester", Pwd, 9150, 10000);
+            Assert.Equal(before, OpenSshConnections());
+        }
+
+        static int OpenSshConnections()
+        {
+            return IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections().Count(c => c.State == TcpState.Established && (c.RemoteEndPoint.Port == 22 || c.RemoteEndPoint.Port == 9150));
         }
     }
 }
