@@ -246,7 +246,7 @@ namespace TesterCore_SNMP_51
             // Interfaces come from the walk order of ifIndex; every later column is matched to
             // them by position, not by index.
             List<string> tabIndex = readTable("1.3.6.1.2.1.2.2.1.1", 20);
-            List<InterfaceInfo> interfaces = tabIndex.Select(ip1 => new InterfaceInfo { Index = ip1 }).ToList();
+            List<InterfaceInfo> interfaces = tabIndex.Select(index => new InterfaceInfo { Index = index }).ToList();
 
             int nb = interfaces.Count;
             // When the table walk yields nothing, a single Get of the physical address column
@@ -261,15 +261,15 @@ namespace TesterCore_SNMP_51
                 return interfaces;
             }
 
-            List<string> names = readTable("1.3.6.1.2.1.2.2.1.2", nb);
-            for (int i = 0; i < names.Count; i++)
+            List<string> descriptions = readTable("1.3.6.1.2.1.2.2.1.2", nb);
+            for (int i = 0; i < descriptions.Count; i++)
             {
                 // The guard drops extra rows when a column returns more values than the ifIndex
                 // walk did.
                 if (i < interfaces.Count)
                 {
                     //Description
-                    interfaces[i].Descr = names[i];
+                    interfaces[i].Descr = descriptions[i];
                 }
             }
 
@@ -351,14 +351,14 @@ namespace TesterCore_SNMP_51
 
 
 
-            List<string> valSpeedExt = readTable("1.3.6.1.2.1.31.1.1.1.1", nb);
-            for (int i = 0; i < valSpeedExt.Count; i++)
+            List<string> names = readTable("1.3.6.1.2.1.31.1.1.1.1", nb);
+            for (int i = 0; i < names.Count; i++)
             {
 
                 if (i < interfaces.Count)
                 {
                     //Name
-                    interfaces[i].Name = valSpeedExt[i];
+                    interfaces[i].Name = names[i];
                 }
 
             }
