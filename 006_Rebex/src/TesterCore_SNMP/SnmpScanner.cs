@@ -146,8 +146,8 @@ namespace TesterCore_SNMP
                     request.VbList.Clear();
                     request.VbList.Add("1.3.6.1.2.1.1.2.0");
                     version = SnmpVersion.Ver1;
-                    Dictionary<Oid, AsnType> return1namespace = snmp.Get(version, request);
-                    if(return1namespace != null && return1namespace.Count > 0)
+                    Dictionary<Oid, AsnType> v1Result = snmp.Get(version, request);
+                    if(v1Result != null && v1Result.Count > 0)
                     {
                         // Version 1 has no per-variable error markers, so each OID is asked for
                         // separately and one missing object does not hide the others.
@@ -156,10 +156,10 @@ namespace TesterCore_SNMP
                         {
                             request.VbList.Clear();
                             request.VbList.Add(queryOid);
-                            return1namespace = snmp.Get(version, request);
-                            if (return1namespace != null)
+                            v1Result = snmp.Get(version, request);
+                            if (v1Result != null)
                             {
-                                foreach(KeyValuePair<Oid, AsnType> r in return1namespace)
+                                foreach(KeyValuePair<Oid, AsnType> r in v1Result)
                                 {
                                     // The indexer overwrites keys, so a repeated OID in the
                                     // answers cannot throw.
