@@ -150,12 +150,12 @@ namespace ConnectionTester
 
                 // Check if the Ralvorix Service is there, 
                 print("Scanning Ralvorix Service (on this machine)..", 0, "");
-                bool isServiceP;
-                string status = ScanningMethods.detectLanswweperService(out isServiceP);
-                print("Status: " + status, 1, isServiceP ? "green" : "red");
-                bool isVersionP;
-                string version = ScanningMethods.detectLanswweperVersion(out isVersionP);
-                print("Version: " + version, 1, isVersionP ? "" : "red");
+                bool serviceRunning;
+                string status = ScanningMethods.detectLanswweperService(out serviceRunning);
+                print("Status: " + status, 1, serviceRunning ? "green" : "red");
+                bool versionFound;
+                string version = ScanningMethods.detectLanswweperVersion(out versionFound);
+                print("Version: " + version, 1, versionFound ? "" : "red");
                 print("", 0, "");
 
 
@@ -377,7 +377,7 @@ namespace ConnectionTester
                 // Check WMI Service 
 
                 DateTime errorSearchFrom = DateTime.Now.AddSeconds(-1);
-                bool rpcSeverFailed = false;
+                bool rpcServerFailed = false;
 
                 // Kerberos LogLevel is raised to 1 so that failed remote calls leave events in the
                 // log. The returned number is kept: a negative value means the change failed, and
@@ -462,7 +462,7 @@ namespace ConnectionTester
                 {
                     bool isRpcOrAccessDenied;
                     handleWmiException(ex, out isRpcOrAccessDenied);
-                    rpcSeverFailed |= isRpcOrAccessDenied;
+                    rpcServerFailed |= isRpcOrAccessDenied;
                 }
 
                 print("", 0, "");
@@ -516,7 +516,7 @@ namespace ConnectionTester
                 {
                     bool isRpcOrAccessDenied;
                     handleWmiException(ex, out isRpcOrAccessDenied);
-                    rpcSeverFailed |= isRpcOrAccessDenied;
+                    rpcServerFailed |= isRpcOrAccessDenied;
                 }
 
 
@@ -563,7 +563,7 @@ namespace ConnectionTester
                 {
                     bool isRpcOrAccessDenied;
                     handleWmiException(ex, out isRpcOrAccessDenied);
-                    rpcSeverFailed |= isRpcOrAccessDenied;
+                    rpcServerFailed |= isRpcOrAccessDenied;
                 }
                 print("", 0, "");
 
@@ -836,7 +836,7 @@ namespace ConnectionTester
 
                     bool isRpcOrAccessDenied;
                     handleWmiException(ex, out isRpcOrAccessDenied);
-                    rpcSeverFailed |= isRpcOrAccessDenied;
+                    rpcServerFailed |= isRpcOrAccessDenied;
 
                 }
                 print("", 0, "");
@@ -851,7 +851,7 @@ namespace ConnectionTester
                 // KeyNotFoundException.
                 if (results[135] == true)
                 {
-                    if (rpcSeverFailed)
+                    if (rpcServerFailed)
                     {
 
                         if (errNumber < 0)
@@ -892,7 +892,7 @@ namespace ConnectionTester
                     ScanningMethods.setRegistryValue(@"SYSTEM\CurrentControlSet\Control\Lsa\Kerberos\Parameters", "LogLevel", errNumber);
                 }
 
-                if (!isServiceP || !isVersionP)
+                if (!serviceRunning || !versionFound)
                 {
                     print("Warning: Ralvorix service not found!", 0, "red");
 
