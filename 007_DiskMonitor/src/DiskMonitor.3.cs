@@ -358,7 +358,7 @@ namespace Disk_Monitor
 					if (i < FullFolderCount)
 					{
 						lineareaCoords = lineareaCoords + "<area shape='rect' coords='" + getRelativeWidth(8) + "," + lineAreaY + "," + (getRelativeWidth(8) + pieTable.getWidth()) + "," +
-						(lineAreaY + pieTable.getRowHeight(i)) + "' href='clickable' title='" + folderDataObj.FOLDERINFO_FOLDERNAMES[i] + " (" + unitConvert[i] + " " + unitDeterm[i] + ")'/>";
+						(lineAreaY + pieTable.getRowHeight(i)) + "' href='clickable' title=\"" + folderDataObj.FOLDERINFO_FOLDERNAMES[i] + " (" + unitConvert[i] + " " + unitDeterm[i] + ")\"/>";
 						lineAreaY = lineAreaY + pieTable.getRowHeight(i);
 					}
 					if (i < FullFileCount)
@@ -450,7 +450,7 @@ namespace Disk_Monitor
 			{
 				// Slice hotspots from the chart are combined with the table-row rectangles built
 				// above. With no folders there is no map, so the placeholder is not clickable.
-				folderChartViewer.ImageMap = c.getHTMLImageMap("clickable", "", "title='{label} ({percent} %)'") + lineareaCoords;
+				folderChartViewer.ImageMap = c.getHTMLImageMap("clickable", "", "title=\"{label} ({percent} %)\"") + lineareaCoords;
 			}
 			else
 			{
@@ -458,7 +458,7 @@ namespace Disk_Monitor
 			}
 			if (FullFileCount != 0)
 			{
-				fileChartViewer.ImageMap = fileSizeChart.getHTMLImageMap("clickable", "", "title='{label}'") + lineareaCoordsFile;
+				fileChartViewer.ImageMap = fileSizeChart.getHTMLImageMap("clickable", "", "title=\"{label}\"") + lineareaCoordsFile;
 			}
 			else
 			{
