@@ -428,7 +428,7 @@ namespace Disk_Monitor
         {
             // The old labels are disposed before Clear, since removing controls from a panel does
             // not dispose them.
-            foreach (Control c in circlesPanel.Controls)
+            foreach (Control c in circlesPanel.Controls.Cast<Control>().ToList())
             {
                 c.Dispose();
             }

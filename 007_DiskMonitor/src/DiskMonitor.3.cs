@@ -23,7 +23,7 @@ namespace Disk_Monitor
 			// Child controls are disposed as well as removed, because the size labels are added to
 			// folderChartViewer again on every call further down.
 			folderChartPanel.Controls.Clear();
-			foreach (var control in folderChartViewer.Controls)
+			foreach (var control in folderChartViewer.Controls.Cast<Control>().ToList())
 			{
 				((Control)control).Dispose();
 			}
