@@ -266,6 +266,52 @@ public class DiskMonitorTests : IDisposable
         Assert.Equal(dir + "\\", local.DISKDATAOBJ.CURRENTPATH);
     }
 
+    /// <summary>Opens the window with localhost as a server whose folder view shows dir, as the folder scan leaves it.</summary>
+    private diskInfoClass ScanLocalFolder(string dir)
+    {
+        Open();
+        Get<Hashtable>(form, "connectionDetailsHash")["localhost"] = new connectionDetails { FIRST_TIME = true, SELECTED_TAB = 5 };
+        diskInfoClass local = new diskInfoClass();
+        local.DISKDATAOBJ.LOCALHOST = true;
+        local.updateStatusEvent += form.updateStatusMethod;
+        local.DISKDATAOBJ.DISK_SERVERNAME = "localhost";
+        Get<Hashtable>(form, "diskInfoObjHash")["localhost"] = local;
+        TreeView tree = Get<TreeView>(form, "serverNamesTree");
+        tree.SelectedNode = tree.Nodes.Add("localhost");
+        tree.SelectedNode.Tag = "localhost";
+        local.DISKDATAOBJ.SELECTEDDRIVE = dir;
+        local.DISKDATAOBJ.CURRENTPATH = dir + "\\";
+        Thread scan = new Thread(() => Call(form, "getLocalFolderInfo", "localhost"));
+        form.GetType().GetField("localFolderFileInfoThread", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, scan);
+        scan.Start();
+        Assert.True(Pump(() => local.STOREDFOLDERDATA.ContainsKey(dir + "\\") && !scan.IsAlive && (bool)Get<Panel>(form, "currentPathPanel").Tag));
+        return local;
+    }
+
+    /// <summary>Clicks the middle of the first table row of a chart viewer of the folder view.</summary>
+    private static void ClickFirstRow(ChartDirector.WinChartViewer viewer)
+    {
+        int[] c = System.Text.RegularExpressions.Regex.Match(viewer.ImageMap, "shape='rect' coords='([^']*)'").Groups[1].Value.Split(',').Select(int.Parse).ToArray();
+        viewer.GetType().GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (c[0] + c[2]) / 2, (c[1] + c[3]) / 2, 0) });
+    }
+
+    [Fact]
+    public void RowsOfNamesWithAnApostropheAreClicked()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "dm-apostrophe");
+        Directory.CreateDirectory(Path.Combine(dir, "Bob's", "deep"));
+        File.WriteAllBytes(Path.Combine(dir, "Bob's", "b.bin"), new byte[500]);
+        File.WriteAllBytes(Path.Combine(dir, "it's.bin"), new byte[200]);
+        diskInfoClass local = ScanLocalFolder(dir);
+        ChartDirector.WinChartViewer[] viewers = Get<Panel>(form, "folderChartPanel").Controls.OfType<ChartDirector.WinChartViewer>().ToArray();
+
+        ClickFirstRow(viewers[1]);
+        Assert.Equal(0, Get<int>(form, "explodedFileSector"));
+        ClickFirstRow(viewers[0]);
+        Assert.True(Pump(() => local.STOREDFOLDERDATA.ContainsKey(dir + "\\Bob's\\")));
+        Assert.Equal("deep", local.STOREDFOLDERDATA[dir + "\\Bob's\\"].FOLDERINFO_FOLDERNAMES.Single());
+    }
+
     [Fact]
     public void ReportIsMailedAsPdfToTheSmtpServer()
     {
