@@ -24,9 +24,9 @@ namespace Disk_Monitor
         /// </summary>
         private void sendConnectionThreads(string serverNameWithDomain)
         {
-            Thread thread;
-            Thread thread2;
-            Thread thread3;
+            Thread diskInfoThread;
+            Thread hyperVThread;
+            Thread vmWareThread;
             try
             {
                 // The Tag flags on these controls are reset to false before a new fetch begins for
@@ -42,31 +42,31 @@ namespace Disk_Monitor
                     this.diskInfoThreadHash[serverNameWithDomain] = null;
                     this.diskInfoThreadHash.Remove(serverNameWithDomain);
                 }
-                thread = new Thread(() => this.getDiskInfo(serverNameWithDomain)) {
+                diskInfoThread = new Thread(() => this.getDiskInfo(serverNameWithDomain)) {
                     Name = "diskInfoThread"
                 };
-                this.diskInfoThreadHash.Add(serverNameWithDomain, thread);
-                thread.Start();
+                this.diskInfoThreadHash.Add(serverNameWithDomain, diskInfoThread);
+                diskInfoThread.Start();
                 if (this.hyperVThreadHash.ContainsKey(serverNameWithDomain))
                 {
                     this.hyperVThreadHash[serverNameWithDomain] = null;
                     this.hyperVThreadHash.Remove(serverNameWithDomain);
                 }
-                thread2 = new Thread(() => this.checkHyperV(serverNameWithDomain)) {
+                hyperVThread = new Thread(() => this.checkHyperV(serverNameWithDomain)) {
                     Name = "hyperVThread"
                 };
-                this.hyperVThreadHash.Add(serverNameWithDomain, thread2);
-                thread2.Start();
+                this.hyperVThreadHash.Add(serverNameWithDomain, hyperVThread);
+                hyperVThread.Start();
                 if (this.vmWareThreadHash.ContainsKey(serverNameWithDomain))
                 {
                     this.vmWareThreadHash[serverNameWithDomain] = null;
                     this.vmWareThreadHash.Remove(serverNameWithDomain);
                 }
-                thread3 = new Thread(() => this.checkVMWare(serverNameWithDomain)) {
+                vmWareThread = new Thread(() => this.checkVMWare(serverNameWithDomain)) {
                     Name = "VMWareThread"
                 };
-                this.vmWareThreadHash.Add(serverNameWithDomain, thread3);
-                thread3.Start();
+                this.vmWareThreadHash.Add(serverNameWithDomain, vmWareThread);
+                vmWareThread.Start();
             }
             catch (Exception)
             {
@@ -130,8 +130,8 @@ namespace Disk_Monitor
                     serverName = serverNameWithDomain.Split(new char[] { '\\' })[1];
                 }
                 this.updateStatusMethod("Trying to connect to " + serverName + "...");
-                diskInfoClass class2 = new diskInfoClass();
-                class2.updateStatusEvent += new diskInfoClass.updateStatus(this.updateStatusMethod);
+                diskInfoClass diskInfoObj = new diskInfoClass();
+                diskInfoObj.updateStatusEvent += new diskInfoClass.updateStatus(this.updateStatusMethod);
                 // For a local server, the drive, path and folder data from the previous fetch are
                 // carried into the new object, so a refresh keeps the user's place in the folder
                 // view.
@@ -139,15 +139,15 @@ namespace Disk_Monitor
                 {
                     selecteddrive = ((diskInfoClass) this.diskInfoObjHash[serverNameWithDomain]).DISKDATAOBJ.SELECTEDDRIVE;
                     currentpath = ((diskInfoClass) this.diskInfoObjHash[serverNameWithDomain]).DISKDATAOBJ.CURRENTPATH;
-                    class2.DISKDATAOBJ.FOLDERINFO_PATHLABELS = ((diskInfoClass) this.diskInfoObjHash[serverNameWithDomain]).DISKDATAOBJ.FOLDERINFO_PATHLABELS;
-                    class2.STOREDFOLDERDATA = ((diskInfoClass) this.diskInfoObjHash[serverNameWithDomain]).STOREDFOLDERDATA;
+                    diskInfoObj.DISKDATAOBJ.FOLDERINFO_PATHLABELS = ((diskInfoClass) this.diskInfoObjHash[serverNameWithDomain]).DISKDATAOBJ.FOLDERINFO_PATHLABELS;
+                    diskInfoObj.STOREDFOLDERDATA = ((diskInfoClass) this.diskInfoObjHash[serverNameWithDomain]).STOREDFOLDERDATA;
                 }
-                class2.DISKDATAOBJ.DISK_SERVERWITHDOMAIN = serverNameWithDomain;
-                class2.DISKDATAOBJ.DISK_SERVERNAME = serverName;
-                class2.DISKDATAOBJ.DISK_USERNAME = ((connectionDetails) this.connectionDetailsHash[serverNameWithDomain]).USERNAME;
-                class2.DISKDATAOBJ.DISK_PASSWORD = ((connectionDetails) this.connectionDetailsHash[serverNameWithDomain]).PASSWORD;
-                class2.setErrorMessage += new diskInfoClass.setError(this.diskInfoObj_setErrorMessage);
-                if (class2.Connect())
+                diskInfoObj.DISKDATAOBJ.DISK_SERVERWITHDOMAIN = serverNameWithDomain;
+                diskInfoObj.DISKDATAOBJ.DISK_SERVERNAME = serverName;
+                diskInfoObj.DISKDATAOBJ.DISK_USERNAME = ((connectionDetails) this.connectionDetailsHash[serverNameWithDomain]).USERNAME;
+                diskInfoObj.DISKDATAOBJ.DISK_PASSWORD = ((connectionDetails) this.connectionDetailsHash[serverNameWithDomain]).PASSWORD;
+                diskInfoObj.setErrorMessage += new diskInfoClass.setError(this.diskInfoObj_setErrorMessage);
+                if (diskInfoObj.Connect())
                 {
                     if (((connectionDetails) this.connectionDetailsHash[serverNameWithDomain]).FIRST_TIME)
                     {
@@ -159,8 +159,8 @@ namespace Disk_Monitor
                     }
                     // The new object is stored before getDriveDetails runs, so the code below
                     // reads its results through the table.
-                    this.diskInfoObjHash[serverNameWithDomain] = class2;
-                    class2.getDriveDetails();
+                    this.diskInfoObjHash[serverNameWithDomain] = diskInfoObj;
+                    diskInfoObj.getDriveDetails();
                     // The first drive becomes the default only when nothing was carried over. For
                     // example, with "C:" first, the current path becomes "C:\".
                     if ((((diskInfoClass) this.diskInfoObjHash[serverNameWithDomain]).DISKDATAOBJ.DISK_DRIVENAMES.Count != 0) && selecteddrive.Equals(""))
@@ -328,17 +328,17 @@ namespace Disk_Monitor
                 if (!this.checkNodeGUI(o.ToString()))
                 {
                     string tag = o.ToString();
-                    string str2 = tag;
+                    string serverName = tag;
                     if (tag.Contains('\\'))
                     {
-                        str2 = tag.Split(new char[] { '\\' })[1];
+                        serverName = tag.Split(new char[] { '\\' })[1];
                     }
-                    this.serverNamesTree.Nodes.Add(str2);
+                    this.serverNamesTree.Nodes.Add(serverName);
                     // Nodes are matched by their display text, so two keys with the same server
                     // name after the backslash would share a tag here.
                     foreach (TreeNode node in this.serverNamesTree.Nodes)
                     {
-                        if ((node != null) && node.Text.Equals(str2))
+                        if ((node != null) && node.Text.Equals(serverName))
                         {
                             node.Tag = tag;
                             // Servers loaded from file take the selection only when nothing is
