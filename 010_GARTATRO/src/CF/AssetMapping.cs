@@ -68,7 +68,7 @@ namespace GARTATRO.CF
                 {
                     if (col.ColumnName.ToLower() == "assettypename")
                     {
-                        sb.Append( string.Format("{0},", (JSONHelper.ToJSON("<select class='SLassetType'><option>" + row[col.ColumnName] + "</option></select>"))));
+                        sb.Append( string.Format("{0},", (JSONHelper.ToJSON("<select class='SLassetType'><option>" + HttpUtility.HtmlEncode(row[col.ColumnName].ToString()) + "</option></select>"))));
                         continue;
                     }
                     sb.Append( string.Format("{0},", (JSONHelper.ToJSON(row[col.ColumnName].ToString()))));
