@@ -1106,7 +1106,7 @@ namespace GARTATRO.CF
 
             var iTotal = iFilteredTotal;
             var iTotalDisplayRecords = iFilteredTotal;
-            foreach (DataRow rrr in dt.AsEnumerable().Skip(startRow - 1).Take(pageSize))
+            foreach (DataRow rrr in dt.AsEnumerable().Skip(startRow).Take(pageSize))
             {
 
                 jsonObj.Append("{");
@@ -1375,7 +1375,7 @@ namespace GARTATRO.CF
 
             var iTotal = iFilteredTotal;
             var iTotalDisplayRecords = iFilteredTotal;
-            foreach (DataRow rrr in dt.AsEnumerable().Skip(startRow - 1).Take(pageSize))
+            foreach (DataRow rrr in dt.AsEnumerable().Skip(startRow).Take(pageSize))
             {
 
                 jsonObj.Append("{");
