@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace GARTATRO.Tests
@@ -29,6 +30,15 @@ namespace GARTATRO.Tests
             Assert.Equal(2L, SiteFixture.Sql("SELECT COUNT(*) FROM tsysPackageScheduleAsset a JOIN tsysPackageSchedule s ON s.PackageScheduleID = a.ScheduleID WHERE s.PackageID = " + package));
             Post("Deployment/PackageShares2.aspx?action=editshare", "share=" + WebUtility.UrlEncode(@"\\fs\pkgs") + "&name=deploy&password=pw", session);
             Assert.Equal("pw", Password.DecryptPassword((string)SiteFixture.Sql("SELECT DefaultSharePassword FROM tsysConfig")));
+        }
+
+        [Fact]
+        public void DeploymentAssetList_PagesFromTheStartOffset()
+        {
+            var session = ConfigurationTests.Session();
+            const string url = "Configuration/Deployment/DeploymentSchedules.aspx?action=getassetslist&sEcho=1&iDisplayLength=1&iDisplayStart=";
+            string first = Regex.Match(SiteFixture.Send(url + "0", null, session).Body, "asset_\\d+").Value;
+            Assert.NotEqual(first, Regex.Match(SiteFixture.Send(url + "1", null, session).Body, "asset_\\d+").Value);
         }
 
         [Fact]
@@ -111,6 +121,17 @@ namespace GARTATRO.Tests
             Assert.Contains("\"Backs up\",\"Backed up by\",\"200\"", Post(relations + "addrelationtype", "name=Backs+up&reversename=Backed+up+by&icon10=&icon16=&chksm=" + ConfigurationTests.Sum("Backs upBacked up by"), session).Body);
             Assert.Contains("This item is locked!!!", SiteFixture.Send("Configuration/" + relations + "relationtypestable&RelationType=1&value=x", null, session).Body);
             Assert.Contains("'ping.png':'ping.png'", SiteFixture.Send("Configuration/AssetMapping/GetIcons.aspx", null, session).Body);
+        }
+
+        [Fact]
+        public void InlineEdit_OfAKeyCell_KeepsTheRowsOtherColumns()
+        {
+            var session = ConfigurationTests.Session();
+            SiteFixture.Sql("INSERT INTO tblSafeguids (guid, Remark) VALUES ('{0001}', 'viewer'); INSERT INTO TsysSerials (Product, Regkey, Value) VALUES ('Office', 'HKLM\\Office', 'DigitalProductID')");
+            SiteFixture.Send("Configuration/Scanner/ActiveX_ActivexActions.aspx?action=edittblSafeguid&originalvalue=%7B0001%7D&value=%7B0002%7D", null, session);
+            Assert.Equal("viewer", SiteFixture.Sql("SELECT Remark FROM tblSafeguids WHERE guid = '{0002}'"));
+            SiteFixture.Send("Configuration/LicenseTracking/ProductKeysActions.aspx?action=editTsysSerials&originalvalue=Office&value=Office+2010", null, session);
+            Assert.Equal("HKLM\\Office DigitalProductID", SiteFixture.Sql("SELECT Regkey || ' ' || Value FROM TsysSerials WHERE Product = 'Office 2010'"));
         }
 
         [Fact]

@@ -38,6 +38,17 @@ namespace GARTATRO.Tests
         }
 
         [Fact]
+        public void Credential_WithABlankPassword_IsNoLongerBlankOnceGivenOne()
+        {
+            var session = Session();
+            const string url = "Configuration/Credentials/Credentialsactions.aspx?action=";
+            SiteFixture.Send(url + "addcred", "__VIEWSTATE=&login=backup&name=nopass&password=&type=3", session);
+            object id = SiteFixture.Sql("SELECT CredID FROM tsysCredentials WHERE Credname = 'nopass'");
+            SiteFixture.Send(url + "editcred&id=" + id, "__VIEWSTATE=&login=backup&name=nopass&password=pw&credtype=3", session);
+            Assert.False((bool)SiteFixture.Sql("SELECT Blank FROM tsysCredentials WHERE CredID = " + id));
+        }
+
+        [Fact]
         public void LicenceKey_IsRefused_AndTheTrialStays()
         {
             var session = Session();
