@@ -730,50 +730,50 @@ namespace GARTATRO.CF
             if (General.ValidChecksum(current.Request["chksm"], current.Request["chkr"]))
             {
                 object[] parms;
-                string str5;
-                string str6;
-                string str = current.Request["servername"];
-                string str2 = current.Request["SMTPFROM"];
-                string str3 = current.Request["SMTPFROMDISPLAY"];
-                string str4 = current.Request["SMTPUsername"] ?? "";
-                string str10 = current.Request["SMTPserver"];
-                int num = int.Parse(current.Request["SMTPport"]);
-                str6 = current.Request["SMTPPassword"] ?? "";
-                if ((str6 != "*****") && !(str6 == ""))
+                string query;
+                string smtpPassword;
+                string serverName = current.Request["servername"];
+                string smtpFrom = current.Request["SMTPFROM"];
+                string smtpFromDisplay = current.Request["SMTPFROMDISPLAY"];
+                string smtpUsername = current.Request["SMTPUsername"] ?? "";
+                string smtpServer = current.Request["SMTPserver"];
+                int smtpPort = int.Parse(current.Request["SMTPport"]);
+                smtpPassword = current.Request["SMTPPassword"] ?? "";
+                if ((smtpPassword != "*****") && !(smtpPassword == ""))
                 {
-                    str6 = Password.Encrypt(current.Request["SMTPPassword"]);
+                    smtpPassword = Password.Encrypt(current.Request["SMTPPassword"]);
                 }
-                int num2 = (current.Request["SendEventalerts"] == "on") ? 1 : 0;
-                int num3 = (current.Request["SMTPAuthenticate"] == "on") ? 1 : 0;
-                int num4 = (current.Request["SendAlertreports"] == "on") ? 1 : 0;
-                int num5 = (current.Request["SMTPUseSSL"] == "on") ? 1 : 0;
-                int num6 = (current.Request["chFri"] == "on") ? 1 : 0;
-                int num7 = (current.Request["chMon"] == "on") ? 1 : 0;
-                int num8 = (current.Request["chSat"] == "on") ? 1 : 0;
-                int num9 = (current.Request["chSun"] == "on") ? 1 : 0;
-                int num10 = (current.Request["chThu"] == "on") ? 1 : 0;
-                int num11 = (current.Request["chTue"] == "on") ? 1 : 0;
-                int num12 = (current.Request["chWed"] == "on") ? 1 : 0;
-                string num13 = current.Request["txtFri"];
-                string num14 = current.Request["txtMon"];
-                string num15 = current.Request["txtSat"];
-                string num16 = current.Request["txtSun"];
-                string num17 = current.Request["txtThu"];
-                string num18 = current.Request["txtTue"];
-                string num19 = current.Request["txtWed"];
-                str5 = "UPDATE tsysASServers SET SMTPUseSSL=@p25,SMTPFROM=@p2,SMTPFROMDISPLAY=@p3,SMTPserver=@p5,SMTPport=@p6,SendEventalerts=@p7,SMTPAuthenticate=@p8 ";
-                str5 = str5 + ",Day1rep=@p9,Day2rep=@p10,Day3rep=@p11,Day4rep=@p12,Day5rep=@p13,Day6rep=@p14,Day7rep=@p15 ";
-                str5 = str5 + ",Day1timerep=@p16,Day2timerep=@p17,Day3timerep=@p18,Day4timerep=@p19,Day5timerep=@p20,Day6timerep=@p21,Day7timerep=@p22,SendAlertreports=@p24 ";
-                if ((str6 != "") && (str6 != "*****"))
+                int sendEventAlerts = (current.Request["SendEventalerts"] == "on") ? 1 : 0;
+                int smtpAuthenticate = (current.Request["SMTPAuthenticate"] == "on") ? 1 : 0;
+                int sendAlertReports = (current.Request["SendAlertreports"] == "on") ? 1 : 0;
+                int smtpUseSsl = (current.Request["SMTPUseSSL"] == "on") ? 1 : 0;
+                int friday = (current.Request["chFri"] == "on") ? 1 : 0;
+                int monday = (current.Request["chMon"] == "on") ? 1 : 0;
+                int saturday = (current.Request["chSat"] == "on") ? 1 : 0;
+                int sunday = (current.Request["chSun"] == "on") ? 1 : 0;
+                int thursday = (current.Request["chThu"] == "on") ? 1 : 0;
+                int tuesday = (current.Request["chTue"] == "on") ? 1 : 0;
+                int wednesday = (current.Request["chWed"] == "on") ? 1 : 0;
+                string fridayTime = current.Request["txtFri"];
+                string mondayTime = current.Request["txtMon"];
+                string saturdayTime = current.Request["txtSat"];
+                string sundayTime = current.Request["txtSun"];
+                string thursdayTime = current.Request["txtThu"];
+                string tuesdayTime = current.Request["txtTue"];
+                string wednesdayTime = current.Request["txtWed"];
+                query = "UPDATE tsysASServers SET SMTPUseSSL=@p25,SMTPFROM=@p2,SMTPFROMDISPLAY=@p3,SMTPserver=@p5,SMTPport=@p6,SendEventalerts=@p7,SMTPAuthenticate=@p8 ";
+                query = query + ",Day1rep=@p9,Day2rep=@p10,Day3rep=@p11,Day4rep=@p12,Day5rep=@p13,Day6rep=@p14,Day7rep=@p15 ";
+                query = query + ",Day1timerep=@p16,Day2timerep=@p17,Day3timerep=@p18,Day4timerep=@p19,Day5timerep=@p20,Day6timerep=@p21,Day7timerep=@p22,SendAlertreports=@p24 ";
+                if ((smtpPassword != "") && (smtpPassword != "*****"))
                 {
-                    str5 = str5 + ",SMTPPassword=@p23 ";
+                    query = query + ",SMTPPassword=@p23 ";
                 }
-                if (str4 != "")
+                if (smtpUsername != "")
                 {
-                    str5 = str5 + ",SMTPUsername=@p4 ";
+                    query = query + ",SMTPUsername=@p4 ";
                 }
-                parms = new object[] { DB.NewDBParameter("@p1", str), DB.NewDBParameter("@p2", str2), DB.NewDBParameter("@p3", str3), DB.NewDBParameter("@p4", str4), DB.NewDBParameter("@p5", str10), DB.NewDBParameter("@p6", num), DB.NewDBParameter("@p7", num2), DB.NewDBParameter("@p8", num3), DB.NewDBParameter("@p9", num7), DB.NewDBParameter("@p10", num11), DB.NewDBParameter("@p11", num12), DB.NewDBParameter("@p12", num10), DB.NewDBParameter("@p13", num6), DB.NewDBParameter("@p14", num8), DB.NewDBParameter("@p15", num9), DB.NewDBParameter("@p16", num14), DB.NewDBParameter("@p17", num18), DB.NewDBParameter("@p18", num19), DB.NewDBParameter("@p19", num17), DB.NewDBParameter("@p20", num13), DB.NewDBParameter("@p21", num15), DB.NewDBParameter("@p22", num16), DB.NewDBParameter("@p24", num4), DB.NewDBParameter("@p25", num5), DB.NewDBParameter("@p23", str6) };
-                DB.ExecuteNonQuery(str5 + "WHERE Servername=@p1", parms);
+                parms = new object[] { DB.NewDBParameter("@p1", serverName), DB.NewDBParameter("@p2", smtpFrom), DB.NewDBParameter("@p3", smtpFromDisplay), DB.NewDBParameter("@p4", smtpUsername), DB.NewDBParameter("@p5", smtpServer), DB.NewDBParameter("@p6", smtpPort), DB.NewDBParameter("@p7", sendEventAlerts), DB.NewDBParameter("@p8", smtpAuthenticate), DB.NewDBParameter("@p9", monday), DB.NewDBParameter("@p10", tuesday), DB.NewDBParameter("@p11", wednesday), DB.NewDBParameter("@p12", thursday), DB.NewDBParameter("@p13", friday), DB.NewDBParameter("@p14", saturday), DB.NewDBParameter("@p15", sunday), DB.NewDBParameter("@p16", mondayTime), DB.NewDBParameter("@p17", tuesdayTime), DB.NewDBParameter("@p18", wednesdayTime), DB.NewDBParameter("@p19", thursdayTime), DB.NewDBParameter("@p20", fridayTime), DB.NewDBParameter("@p21", saturdayTime), DB.NewDBParameter("@p22", sundayTime), DB.NewDBParameter("@p24", sendAlertReports), DB.NewDBParameter("@p25", smtpUseSsl), DB.NewDBParameter("@p23", smtpPassword) };
+                DB.ExecuteNonQuery(query + "WHERE Servername=@p1", parms);
                 DB.ExecuteNonQuery("UPDATE tsysupdate SET Mail=getdate() WHERE Config='1'", new object[0]);
                 DB.ExecuteDataset("UPDATE tsysupdate SET AsServers=getdate() WHERE Config=1", new object[0]);
             }
