@@ -74,13 +74,13 @@ namespace GARTATRO.CF
                 // Named fields win; otherwise the inline editor's value and originalvalue
                 // parameters are used.
                 string remark = context.Request["Remark"] ?? (context.Request["guid"] != null ? context.Request["value"] : null);
-                string __origGUID = context.Request["guid"] ?? context.Request["originalvalue"];
-                string __newGUID = context.Request["guid"] ?? context.Request["value"];
+                string origGUID = context.Request["guid"] ?? context.Request["originalvalue"];
+                string newGUID = context.Request["guid"] ?? context.Request["value"];
 
                 if (remark == null)
-                    DB.ExecuteNonQuery("UPDATE tblSafeguids SET guid=@p2 WHERE guid=@p1", DB.NewDBParameter("@p1", __origGUID), DB.NewDBParameter("@p2", __newGUID));
+                    DB.ExecuteNonQuery("UPDATE tblSafeguids SET guid=@p2 WHERE guid=@p1", DB.NewDBParameter("@p1", origGUID), DB.NewDBParameter("@p2", newGUID));
                 else
-                    DB.ExecuteNonQuery("UPDATE tblSafeguids SET guid=@p2, Remark=@p3 WHERE guid=@p1", DB.NewDBParameter("@p1", __origGUID), DB.NewDBParameter("@p2", __newGUID), DB.NewDBParameter("@p3", remark));
+                    DB.ExecuteNonQuery("UPDATE tblSafeguids SET guid=@p2, Remark=@p3 WHERE guid=@p1", DB.NewDBParameter("@p1", origGUID), DB.NewDBParameter("@p2", newGUID), DB.NewDBParameter("@p3", remark));
                 Data.AddedRows.Add(new string[] { context.Request["value"] });
             }
             catch (SqlException SQLe)

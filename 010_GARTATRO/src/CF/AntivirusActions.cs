@@ -57,10 +57,10 @@ namespace GARTATRO.CF
             try
             {
                 // Both values come from the inline grid editor.
-                string __origAntivirus = context.Request["originalvalue"];
-                string __newAntivirus = context.Request["value"];
-                DB.ExecuteNonQuery("UPDATE tsysantivirus SET Software=@p2 WHERE Software=@p1", DB.NewDBParameter("@p1", __origAntivirus), DB.NewDBParameter("@p2", __newAntivirus));
-                Data.AddedRows.Add(new string[] { __newAntivirus });
+                string origAntivirus = context.Request["originalvalue"];
+                string newAntivirus = context.Request["value"];
+                DB.ExecuteNonQuery("UPDATE tsysantivirus SET Software=@p2 WHERE Software=@p1", DB.NewDBParameter("@p1", origAntivirus), DB.NewDBParameter("@p2", newAntivirus));
+                Data.AddedRows.Add(new string[] { newAntivirus });
             }
             catch (SqlException SQLe)
             {
