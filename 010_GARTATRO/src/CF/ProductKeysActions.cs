@@ -72,19 +72,19 @@ namespace GARTATRO.CF
       var page = (Page)HttpContext.Current.Handler;
       var context = HttpContext.Current;
       string productname = HttpUtility.HtmlDecode(context.Request["Product"]);
-      string string_ = "";
+      string query = "";
       int bit = 0;
       if (context.Request["Variations"] != null)
       {
-        string_ = "UPDATE TsysSerials SET Variations=@p1 WHERE Product=@p2";
+        query = "UPDATE TsysSerials SET Variations=@p1 WHERE Product=@p2";
         bit = context.Request["Variations"] == "1" ? 1 : 0;
       }
       else if (context.Request["Enabled"] != null)
       {
-        string_ = "UPDATE TsysSerials SET Enabled=@p1 WHERE Product=@p2";
+        query = "UPDATE TsysSerials SET Enabled=@p1 WHERE Product=@p2";
         bit = context.Request["Enabled"] == "1" ? 1 : 0;
       }
-      DB.ExecuteNonQuery(string_, DB.NewDBParameter("@p1", bit), DB.NewDBParameter("@p2", productname));
+      DB.ExecuteNonQuery(query, DB.NewDBParameter("@p1", bit), DB.NewDBParameter("@p2", productname));
       DB.ExecuteNonQuery("UPDATE tsysupdate SET Productkeys=getdate() WHERE Config=1", new object[0]);
     }
 
