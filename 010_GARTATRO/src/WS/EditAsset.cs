@@ -185,7 +185,8 @@ namespace GARTATRO.WS
                         if (relationData.Length >= 4)
                         {
                             DateTime startDate = DateTime.Now;
-                            DateTime.TryParseExact(relationData[4], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate);
+                            if (!DateTime.TryParseExact(relationData[4], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate))
+                                startDate = DateTime.Now;
                             // An entry whose key is also in the remove list was added and then
                             // removed in the same form, so it is never written.
                             if (!removeAssetRelations.Contains(relationData[0]))
@@ -208,7 +209,8 @@ namespace GARTATRO.WS
                         if (relationData.Length >= 4)
                         {
                             DateTime startDate = DateTime.Now;
-                            DateTime.TryParseExact(relationData[4], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate);
+                            if (!DateTime.TryParseExact(relationData[4], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate))
+                                startDate = DateTime.Now;
 
                             if (!removeUserRelations.Contains(relationData[0]))
                             {
@@ -484,7 +486,8 @@ namespace GARTATRO.WS
                     if ((context.Request["startdateasset" + item["RelationID"]] != null) && (context.Request["startdateasset" + item["RelationID"]] != ""))
                     {
                         DateTime startDate = DateTime.Now;
-                        DateTime.TryParseExact(context.Request["startdateasset" + item["RelationID"]], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate);
+                        if (!DateTime.TryParseExact(context.Request["startdateasset" + item["RelationID"]], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate))
+                            startDate = DateTime.Now;
                         DB.ExecuteNonQuery("UPDATE tblAssetRelations SET StartDate=@comm WHERE RelationID=@rid", DB.NewDBParameter("@comm", startDate), DB.NewDBParameter("@rid", item["RelationID"]));
                     }
                 }
@@ -498,7 +501,8 @@ namespace GARTATRO.WS
                         if (relationData.Length >= 4)
                         {
                             DateTime startDate = DateTime.Now;
-                            DateTime.TryParseExact(relationData[4], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate);
+                            if (!DateTime.TryParseExact(relationData[4], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate))
+                                startDate = DateTime.Now;
                             if (!removeAssetRelations.Contains(relationData[0]))
                             {
                                 // The existence check matches every column. This keeps a
@@ -546,7 +550,8 @@ namespace GARTATRO.WS
                     if (context.Request["startdate" + item["RelationID"]] != null)
                     {
                         DateTime startDate = DateTime.Now;
-                        DateTime.TryParseExact(context.Request["startdate" + item["RelationID"]], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate);
+                        if (!DateTime.TryParseExact(context.Request["startdate" + item["RelationID"]], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate))
+                            startDate = DateTime.Now;
                         DB.ExecuteNonQuery("UPDATE tblAssetUserRelations SET StartDate=@comm WHERE RelationID=@rid", DB.NewDBParameter("@comm", startDate), DB.NewDBParameter("@rid", item["RelationID"]));
                     }
                 }
@@ -559,7 +564,8 @@ namespace GARTATRO.WS
                         if (relationData.Length >= 4)
                         {
                             DateTime startDate = DateTime.Now;
-                            DateTime.TryParseExact(relationData[4], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate);
+                            if (!DateTime.TryParseExact(relationData[4], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate))
+                                startDate = DateTime.Now;
 
                             if (!removeUserRelations.Contains(relationData[0]))
                             {
