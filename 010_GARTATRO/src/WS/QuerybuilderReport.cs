@@ -64,7 +64,7 @@ namespace GARTATRO.WS
                         ((SqlCeConnection)HttpContext.Current.Application["sqlceConnAQB"]).ConnectionString = ConfigurationManager.ConnectionStrings["ralvorix"].ConnectionString;
                     }
                     MSSQLCEMetadataProvider metadataProvider = new MSSQLCEMetadataProvider();
-                    metadataProvider.Connection = (SqlCeConnection)HttpContext.Current.Application["sqlceConnAQB"];
+                    metadataProvider.Connection = new SqlCeConnection(ConfigurationManager.ConnectionStrings["ralvorix"].ConnectionString);
                     queryBuilder.MetadataProvider = metadataProvider;
                 }
             }
