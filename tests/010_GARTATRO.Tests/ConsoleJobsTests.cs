@@ -22,6 +22,15 @@ namespace GARTATRO.Tests
         }
 
         [Fact]
+        public void AssetList_SortsByTheLastCustomField_AndAnAssetWithAnUnknownRelationIsShown()
+        {
+            var session = ConfigurationTests.Session();
+            string url = "AssetActions.aspx?action=getallassets&top=100&page=1&orderby=50&order=asc&s51=-1";
+            Assert.Contains("\"SRV01\"", SiteFixture.Send(url + string.Concat(Enumerable.Range(1, 52).Where(i => i != 51).Select(i => "&s" + i + "=")), null, session).Body);
+            Assert.Contains("<h1 id=\"assetname\">SRV01</h1>", SiteFixture.Send("asset.aspx?AssetID=1&rid=999", null, session).Body);
+        }
+
+        [Fact]
         public void DynamicGroup_ListsTheAssetsOfItsFilter()
         {
             var session = ConfigurationTests.Session();

@@ -56,6 +56,30 @@ namespace GARTATRO.Tests
         }
 
         [Fact]
+        public void FirstTab_OfAPageWithoutTabs_IsAdded()
+        {
+            SiteFixture.Sql("UPDATE TsysConfig SET Firstrun = 0");
+            var session = new CookieContainer();
+            SiteFixture.Send("default.aspx", null, session);
+            SiteFixture.Sql("UPDATE tsysWebTabs SET PageID = PageID + 1000");
+            try
+            {
+                SiteFixture.PostBack("addtabs.aspx", "txtTabs=First&chksm=520", session);
+                Assert.Equal(0, SiteFixture.Sql("SELECT Sortorder FROM tsysWebTabs WHERE TabName = 'First'"));
+            }
+            finally
+            {
+                SiteFixture.Sql("DELETE FROM tsysWebTabs WHERE PageID < 1000; UPDATE tsysWebTabs SET PageID = PageID - 1000");
+            }
+        }
+
+        [Fact]
+        public void MultiPing_AnswersAStatusAlone()
+        {
+            Assert.Matches("^[012]$", SiteFixture.Send("Widgets/MultiPing.aspx?action=getIPstatus&IP=127.0.0.1&timeout=500", null, new CookieContainer()).Body);
+        }
+
+        [Fact]
         public void Goto_SendsASearchToTheAssetFound()
         {
             Assert.Equal("/asset.aspx?AssetID=1", SiteFixture.Send("goto.aspx?t=asset&q=SRV01", null, null).Location);
