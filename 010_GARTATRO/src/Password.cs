@@ -31,8 +31,8 @@ namespace GARTATRO
                 iPass = oGen.Next(1 - 1, sString);
                 tmpPass += (char)(sString + iPass);
             }
-            GARTATRO.Encryption.XTea xteaRijndael = new GARTATRO.Encryption.XTea();
-            byte[] encrypted = xteaRijndael.Encrypt(password, tmpPass + AlterKey);
+            GARTATRO.Encryption.XTea xtea = new GARTATRO.Encryption.XTea();
+            byte[] encrypted = xtea.Encrypt(password, tmpPass + AlterKey);
             string extrachar = "";
             if ((password.Length % 2) == 0)
                 extrachar = "0";
@@ -44,7 +44,7 @@ namespace GARTATRO
             {
                 tmpa[i + 9] = encrypted[i];
             }
-            xteaRijndael = null;
+            xtea = null;
 
             return Convert.ToBase64String(tmpa);
         }
@@ -64,7 +64,7 @@ namespace GARTATRO
             string passwordpre = "";
             StringBuilder AlterKey;
             byte[] encrypted;
-            GARTATRO.Encryption.XTea xteaRijndael = new GARTATRO.Encryption.XTea();
+            GARTATRO.Encryption.XTea xtea = new GARTATRO.Encryption.XTea();
             if (String.IsNullOrWhiteSpace(encryptedPassword))
             {
                 passworddecrypt = "";
@@ -94,7 +94,7 @@ namespace GARTATRO
                         AlterKey.Append((char)(r + 15 + r));
                     }
                     string passphrase = AlterKey.ToString();
-                    passworddecrypt = xteaRijndael.Decrypt(encrypted, passwordpre + passphrase);
+                    passworddecrypt = xtea.Decrypt(encrypted, passwordpre + passphrase);
 
                     if (extrachar == "1")
                     {
