@@ -289,6 +289,8 @@ namespace ZENRATEC.RemoteAPI.Nas
 
                         xmlRead.ReadToFollowing("AdptInfo");
                         List<NAS.FcAdapterPortInfo> portInfos = new List<NAS.FcAdapterPortInfo>();
+                        do
+                        {
                         XmlReader xmlAdpt = xmlRead.ReadSubtree();
                         while ( xmlAdpt.ReadToFollowing("AdptPortInfo"))
                         {
@@ -333,9 +335,12 @@ namespace ZENRATEC.RemoteAPI.Nas
                         }
 
                         xmlAdpt.Close();
+                        xmlRead.Read();
+                        } while (xmlRead.MoveToContent() == XmlNodeType.Element && xmlRead.Name == "AdptInfo");
 
                         // A nonzero result discards the ports that were already parsed.
-                        xmlRead.ReadToFollowing("result");
+                        if (xmlRead.NodeType != XmlNodeType.Element || xmlRead.Name != "result")
+                            xmlRead.ReadToFollowing("result");
                         if (0 == int.Parse(xmlRead.ReadString()))
                         {
                             this._resultCode = 0;
