@@ -29,7 +29,7 @@ STATE = {
     "fc_ports": [
         {"index": 0, "hba": 0, "port": 0, "status": 33, "wwpn": "0x214c9802020230c0",
          "fabric": ["0x201e000533339d9d"]},
-        {"index": 1, "hba": 0, "port": 1, "status": 33, "wwpn": "0x214c9802020230c1", "fabric": []},
+        {"index": 1, "hba": 1, "port": 0, "status": 33, "wwpn": "0x214c9802020230c1", "fabric": []},
     ],
     "fc_groups": {"FC Port Group": {"index": 0, "targets": [0], "luns": [1], "status": 1}},
     "snapshots": [],  # {taskId, nasTaskId, naa, status}
@@ -83,14 +83,17 @@ def fc_group_list(p):
     return 0, "<TargetGroupList>%s</TargetGroupList>" % groups
 
 
+# One AdptInfo per FC adapter (hba), each with its ports.
 def fc_adapter_info(p):
-    ports = "".join("<AdptPortInfo><AdptHBA>%d</AdptHBA><AdptPort>%d</AdptPort><AdptPortStatus>%d</AdptPortStatus>"
-                    "<AdptWWPN>%s</AdptWWPN>%s</AdptPortInfo>"
-                    % (x["hba"], x["port"], x["status"], x["wwpn"],
-                       "".join("<AdptFabricWWPN>%s</AdptFabricWWPN>" % f for f in x["fabric"]))
-                    for x in STATE["fc_ports"])
-    return 0, "<AdptInfo><Adapter>0</Adapter><AdapterPortNum>%d</AdapterPortNum>%s</AdptInfo>" % (
-        len(STATE["fc_ports"]), ports)
+    adapters = ""
+    for hba in sorted({x["hba"] for x in STATE["fc_ports"]}):
+        ports = [x for x in STATE["fc_ports"] if x["hba"] == hba]
+        adapters += "<AdptInfo><Adapter>%d</Adapter><AdapterPortNum>%d</AdapterPortNum>%s</AdptInfo>" % (hba, len(ports), "".join(
+            "<AdptPortInfo><AdptHBA>%d</AdptHBA><AdptPort>%d</AdptPort><AdptPortStatus>%d</AdptPortStatus>"
+            "<AdptWWPN>%s</AdptWWPN>%s</AdptPortInfo>"
+            % (x["hba"], x["port"], x["status"], x["wwpn"],
+               "".join("<AdptFabricWWPN>%s</AdptFabricWWPN>" % f for f in x["fabric"])) for x in ports))
+    return 0, adapters
 
 
 def fc_target_list(p):

@@ -72,8 +72,11 @@ public class NasCgiTests : IClassFixture<NasFixture>
     [Fact]
     public void FcAdapterPorts()
     {
+        // The stand-in has two adapters with one port each.
         var ports = Connect(9192).GetFcAdapterList();
         Assert.Equal(2, ports.Count);
+        Assert.Equal(new[] { 0, 1 }, ports.Select(p => p.Hba));
+        Assert.Equal(new[] { 0, 1 }, Connect(9193).GetFcAdapterList().Select(p => p.Hba));
         Assert.Equal("0x201e000533339d9d", ports[0].ConnectedWwpns.Single());
     }
 
