@@ -191,7 +191,7 @@ public class SaRPCTests : IClassFixture<AgentFixture>
         Directory.CreateDirectory(dir);
         File.WriteAllText(Path.Combine(dir, "volumes.tsv"), "1\tZENRATEC\tiSCSI\tQ1\t" + VmfsLun + "\tE:\\\t127.0.0.1\t\\\\?\\Volume{e1}\\\n");
         Environment.SetEnvironmentVariable("QDLL_VOLUMES", Path.Combine(dir, "volumes.tsv"));
-        File.WriteAllText(Path.Combine(dir, "pre.py"), "open('" + dir + "/pre.txt', 'w').write('pre')\n");
+        File.WriteAllText(Path.Combine(dir, "pre.py"), "import time; time.sleep(2); open('" + dir + "/pre.txt', 'w').write('pre')\n");
         File.WriteAllText(Path.Combine(dir, "post.pl"), "open(F, '>" + dir + "/post.txt'); print F 'post';\n");
         AgentDatabase db = AgentDatabase.GetInstance();
         db.vssWriterSetting.PreScriptPath = Path.Combine(dir, "pre.py");
@@ -202,6 +202,8 @@ public class SaRPCTests : IClassFixture<AgentFixture>
         Assert.Equal("E:\\", rpc.GetSystemInfo(Ip, key).shareList.Single().volumePath);
         TaskManager.TaskStatus status = Run(true, VmfsLun, key);
         Assert.Equal((int)TaskManager.TaskState.Done, status.State);
+        // The snapshot waits for the pre-script to finish.
+        Assert.True(File.Exists(Path.Combine(dir, "pre.txt")));
         SaData.StructSnapshotTaskInfo task = rpc.GetSnapshotTaskInfo(VmfsLun);
         Assert.Equal(new[] { status.TaskId, VmfsLun }, new[] { task.taskId, task.masterLunNaa });
         rpc.GetSnapshotTaskInfo("unknown-set");
