@@ -167,12 +167,12 @@ namespace ZENRATEC.RemoteAPI.Nas
                         // document and the list comes back empty.
                         xmlRead.ReadToFollowing("TargetGroupList");
                         List<NAS.FcGroupInfo> grpInfos = new List<NAS.FcGroupInfo>();
-                        XmlReader xml1 = xmlRead.ReadSubtree();
+                        XmlReader xmlGs = xmlRead.ReadSubtree();
                         // Each TargetGroupInfo gets its own subtree reader, so element names
                         // cannot match anything in the group that follows.
-                        while (xml1.ReadToFollowing("TargetGroupInfo"))
+                        while (xmlGs.ReadToFollowing("TargetGroupInfo"))
                         {
-                            XmlReader xmlGroup = xml1.ReadSubtree();
+                            XmlReader xmlGroup = xmlGs.ReadSubtree();
                             NAS.FcGroupInfo gInfo = new NAS.FcGroupInfo();
                             while (xmlGroup.Read())
                             {
@@ -246,7 +246,7 @@ namespace ZENRATEC.RemoteAPI.Nas
                             xmlGroup.Close();
                         }// out group
 
-                        xml1.Close();
+                        xmlGs.Close();
 
                         // The result element sits after the group list. A nonzero value throws
                         // away the groups that were already parsed.
@@ -359,12 +359,12 @@ namespace ZENRATEC.RemoteAPI.Nas
             {
                 // generate urlString
                 string apiPath = "/cgi-bin/disk/fc_target.cgi";
-                string ds = "store=adapterList";
+                string store = "store=adapterList";
                 string command = "func=get_fc_adapter_info";
 
                 // The func value is sent as the POST body, and the store parameter goes in the
                 // query string.
-                using (HttpWebResponse response = base.GetResponseByPost(apiPath, ds, command, timeout))
+                using (HttpWebResponse response = base.GetResponseByPost(apiPath, store, command, timeout))
                 {
                     if (null == response)
                     {

@@ -151,10 +151,10 @@ namespace ZENRATEC.RemoteAPI.Nas
 
                         xmlRead.ReadToFollowing("TargetGroupList");
                         List<NAS.FcGroupInfo> grpInfos = new List<NAS.FcGroupInfo>();
-                        XmlReader xml1 = xmlRead.ReadSubtree();
-                        while (xml1.ReadToFollowing("TargetGroupInfo"))
+                        XmlReader xmlGs = xmlRead.ReadSubtree();
+                        while (xmlGs.ReadToFollowing("TargetGroupInfo"))
                         {
-                            XmlReader xmlGroup = xml1.ReadSubtree();
+                            XmlReader xmlGroup = xmlGs.ReadSubtree();
                             NAS.FcGroupInfo gInfo = new NAS.FcGroupInfo();
                             while (xmlGroup.Read())
                             {
@@ -220,7 +220,7 @@ namespace ZENRATEC.RemoteAPI.Nas
                             xmlGroup.Close();
                         }// out group
 
-                        xml1.Close();
+                        xmlGs.Close();
 
                         xmlRead.ReadToFollowing("result");
                         if (0 == int.Parse(xmlRead.ReadString()))
@@ -261,12 +261,12 @@ namespace ZENRATEC.RemoteAPI.Nas
             {
                 // generate urlString
                 string apiPath = "/cgi-bin/disk/fc_target.cgi";
-                string ds = "store=adapterList";
+                string store = "store=adapterList";
                 string command = "func=get_fc_adapter_info";
 
                 // The func value travels in the POST body, and the store parameter goes in the
                 // query string.
-                using (HttpWebResponse response = base.GetResponseByPost(apiPath, ds, command, timeout))
+                using (HttpWebResponse response = base.GetResponseByPost(apiPath, store, command, timeout))
                 {
                     if (null == response)
                     {
