@@ -198,8 +198,8 @@ public sealed class DeviceListForm : Form
             MobileDevice[] mobileDevices;
             ComputerQuery GrMgr = ComputerQuery.lr(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
             mobileDevices = GrMgr.bze();
-            // The placeholder row is cleared only on success; after an exception it stays in the
-            // list and the form is still re-enabled below.
+            // The placeholder row is cleared here on success and in the catch after an exception;
+            // the form is re-enabled below either way.
             this.lstDevices.Items.Clear();
             // A null result leaves the list empty rather than failing.
             if (mobileDevices != null)
@@ -213,6 +213,7 @@ public sealed class DeviceListForm : Form
         catch (Exception ex)
         {
             MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            this.lstDevices.Items.Clear();
         }
         // Runs after both success and a handled error, so the form never stays disabled unless an
         // exception escapes the catch.
