@@ -353,6 +353,21 @@ public partial class SettingsWindowTests
         }
     }
 
+    [Fact]
+    public void A_list_that_cannot_be_fetched_keeps_no_placeholder_row_to_select()
+    {
+        string unreachable = "http://127.0.0.1:1/Server.svc";
+        using (DeviceListForm devices = new DeviceListForm("alice1", null, false, null, true, unreachable))
+        using (AccessPolicyForm policy = new AccessPolicyForm(new MobileDevice { Name = "Phone", Identifier = "p1" }, "alice1", null, false, null, true, unreachable))
+        {
+            // Selection needs the lists' window handles.
+            Assert.True(Field<ListView>(devices, "lstDevices").Handle != IntPtr.Zero && Field<ListView>(policy, "lstvComputerInformation").Handle != IntPtr.Zero);
+            Assert.NotEmpty(AnswerMessageBoxes(DialogResult.OK, () => { Invoke(devices, "OnFormShown"); Invoke(policy, "AccessListForm_Shown"); }));
+            foreach (ListViewItem item in Field<ListView>(devices, "lstDevices").Items) item.Selected = true;
+            Invoke(policy, "selectAllToolStripMenuItem_Click");
+        }
+    }
+
     public class SamplePlugin : MonitorAgent.Monitor.Client.ClientPlugin
     {
         public override string Name { get { return "Sample"; } }
