@@ -323,12 +323,12 @@ public sealed class DeviceListForm : Form
     /// Returns false both when the server refuses and when an exception is shown to the user, so
     /// callers may show a second error box after the first.
     /// </summary>
-    private bool EnableDisableDeviceByGuid(MobileDevice device, bool enableDevice)
+    private bool EnableDisableDeviceByGuid(MobileDevice device, bool block)
     {
         try
         {
             ComputerQuery GrMgr = ComputerQuery.lr(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
-            return GrMgr.lr(device.Identifier, enableDevice);
+            return GrMgr.lr(device.Identifier, block);
         }
         catch (Exception ex)
         {
