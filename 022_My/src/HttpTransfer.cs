@@ -255,7 +255,7 @@ public sealed class HttpTransfer {
                 }
             }
         }
-        request.GetResponse();
+        request.GetResponse().Close();
         timer.Dispose();
     }
 
@@ -267,6 +267,6 @@ public sealed class HttpTransfer {
         request.UserAgent = StringTable.Get(-514701329);
         request.Method = StringTable.Get(-514701315);
         request.KeepAlive = false;
-        request.GetResponse();
+        request.GetResponse().Close();
     }
 }
