@@ -118,6 +118,21 @@ public class HostTests : HostSession, IClassFixture<EsxOn9176>
         Assert.Equal(0, vm.GetPowerState());
         vm.PowerOn();
         Assert.Equal(1, vm.GetPowerState());
+        // A suspended machine refuses the guest shutdown; the forced power-off still runs.
+        Program.Session.Service.GetService().SuspendVM_Task(Vm("db01"));
+        vm.PowerOff();
+        Assert.Equal(0, vm.GetPowerState());
+    }
+
+    [Fact]
+    public void DatastoreUrl_ReachesTheFile()
+    {
+        string url = DatastoreUrlBuilder.BuildDatastoreUrl("[datastore1] web01/web01.vmx", "ha-datacenter");
+        Assert.EndsWith("/folder/web01/web01.vmx?dcPath=ha-datacenter&dsName=datastore1", url);
+        using (WebClient client = new WebClient { Credentials = new NetworkCredential("root", "vmware") })
+        {
+            Assert.Contains("displayName", client.DownloadString(url));
+        }
     }
 
     [Fact]
