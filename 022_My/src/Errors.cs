@@ -40,7 +40,7 @@ public sealed class FaultException : Exception
 /// <summary>Set to stop the running transfers at their next block.</summary>
 public static class CancellationState
 {
-    public static bool aim;
+    public static bool Requested;
 }
 
 /// <summary>The owner a Ticket belongs to.</summary>

@@ -79,7 +79,7 @@ public sealed class HttpTransfer {
                                 ReportLog.ReportProgress(localPath, received, total);
                                 progressDue = false;
                             }
-                            if (CancellationState.aim) {
+                            if (CancellationState.Requested) {
                                 throw new ApiException();
                             }
                         } while (read > 0 && received < total);
@@ -133,7 +133,7 @@ public sealed class HttpTransfer {
                                     ReportLog.ReportProgress(zipPath, received, total);
                                     progressDue = false;
                                 }
-                                if (CancellationState.aim) {
+                                if (CancellationState.Requested) {
                                     throw new ApiException();
                                 }
                             } while (read > 0);
@@ -186,7 +186,7 @@ public sealed class HttpTransfer {
                         ReportLog.ReportProgress(localPath, sent, total);
                         progressDue = false;
                     }
-                    if (CancellationState.aim) {
+                    if (CancellationState.Requested) {
                         throw new ApiException();
                     }
                 } while (read > 0);
@@ -233,7 +233,7 @@ public sealed class HttpTransfer {
                             ReportLog.ReportProgress(zipPath, sent, total);
                             progressDue = false;
                         }
-                        if (CancellationState.aim) {
+                        if (CancellationState.Requested) {
                             try {
                                 // The stream is closed first so the partial body is abandoned
                                 // before cancelling; errors from closing are ignored.
