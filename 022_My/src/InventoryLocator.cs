@@ -6,7 +6,7 @@ public sealed class InventoryLocator {
         ReportLog.LogMessage(StringTable.Get(-514703176) + name);
         // Searches from the root by name. Failing to find the object is an error with code 3, not
         // a null return.
-        Vim25Api.ManagedObjectReference found = Program.Session.Accessor.abv((Vim25Api.ManagedObjectReference)null, StringTable.Get(-514701531), name);
+        Vim25Api.ManagedObjectReference found = Program.Session.Accessor.FindByName((Vim25Api.ManagedObjectReference)null, StringTable.Get(-514701531), name);
         if (found != null) {
             string value = Program.Session.Accessor.GetProperty(found, StringTable.Get(-514703153)).ToString();
             ReportLog.LogMessage(StringTable.Get(-514703144) + name + StringTable.Get(-514702184) + value);

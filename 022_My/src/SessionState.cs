@@ -84,9 +84,9 @@ public sealed class VimClient
     }
 
     /// <summary>The first object of the type below root (null: the root folder) with the given name, or null.</summary>
-    public ManagedObjectReference abv(ManagedObjectReference root, string type, string name)
+    public ManagedObjectReference FindByName(ManagedObjectReference root, string type, string name)
     {
-        foreach (object[] entry in anm(root, type))
+        foreach (object[] entry in FindAll(root, type))
         {
             if (name.Equals(entry[1]))
             {
@@ -97,7 +97,7 @@ public sealed class VimClient
     }
 
     /// <summary>Every object of the type below root (null: the root folder), each as { reference, name }.</summary>
-    public ArrayList anm(ManagedObjectReference root, string type)
+    public ArrayList FindAll(ManagedObjectReference root, string type)
     {
         ObjectSpec spec = new ObjectSpec { obj = root ?? session.GetServiceContent().rootFolder, selectSet = InventoryTraversal() };
         ArrayList found = new ArrayList();

@@ -37,7 +37,7 @@ public sealed class VmOperation
 
     public void TakeSnapshot()
     {
-        ManagedObjectReference mor = Program.Session.Accessor.abv(null, "VirtualMachine", vmName);
+        ManagedObjectReference mor = Program.Session.Accessor.FindByName(null, "VirtualMachine", vmName);
         if (mor == null)
         {
             throw new OperationException(3, vmName);

@@ -93,7 +93,7 @@ public void WriteVmDiskReport()
 	ReportLog.LogMessage("Start of getChkPntdetails() in Vm_list.cs");
 	// Each entry is indexed below as a pair: element 0 is the VM reference, element 1 is its
 	// display value.
-	VMarr = Program.Session.Accessor.anm((ManagedObjectReference)null, StringTable.Get(-514703074));
+	VMarr = Program.Session.Accessor.FindAll((ManagedObjectReference)null, StringTable.Get(-514703074));
 	foreach (object TmpVM in VMarr) {
 		// ChkPtLists is filled in the same order as VMarr, so index i in the second loop pairs
 		// each VM with its own list.
@@ -168,7 +168,7 @@ public void WriteSnapshotReport()
 	ArrayList ChkVmMor = new ArrayList();
 
 	ReportLog.LogMessage("Start of getVMdetails() in Vm_list.cs");
-	vms = (ArrayList)Program.Session.Accessor.anm((ManagedObjectReference)null, StringTable.Get(-514703074));
+	vms = (ArrayList)Program.Session.Accessor.FindAll((ManagedObjectReference)null, StringTable.Get(-514703074));
 	foreach (object TmpVM in vms) {
 		TmpMOR = (ManagedObjectReference[])Program.Session.Accessor.GetProperty((ManagedObjectReference)NewLateBinding.LateIndexGet(TmpVM, new object[] { 0 }, null), "collector");
 		foreach (ManagedObjectReference row in TmpMOR) {

@@ -36,7 +36,7 @@ public sealed class VmwareClient
     public void Submit(RequestSpec spec)
     {
         ReportLog.LogMessage(spec.SourcePath + "|" + spec.TargetName + "|" + spec.PrimaryName + "|" + spec.SecondaryName);
-        ManagedObjectReference vm = Program.Session.Accessor.abv(null, "VirtualMachine", vmName);
+        ManagedObjectReference vm = Program.Session.Accessor.FindByName(null, "VirtualMachine", vmName);
         if (vm == null)
         {
             throw new FaultException(3, vmName);

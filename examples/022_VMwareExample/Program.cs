@@ -103,7 +103,7 @@ static class ExampleProgram
                 Console.WriteLine("report " + IniFile.iniFilePath + ": " + (File.Exists(IniFile.iniFilePath) ? File.ReadAllText(IniFile.iniFilePath) : "(nothing written)"));
                 break;
             case "vm": // <vm> : power state, snapshots and files through VirtualMachine
-                Vim25Api.ManagedObjectReference mor = Program.Session.Accessor.abv(null, "VirtualMachine", a[1]);
+                Vim25Api.ManagedObjectReference mor = Program.Session.Accessor.FindByName(null, "VirtualMachine", a[1]);
                 VirtualMachine machine = new VirtualMachine(a[1], mor);
                 Show("power", () => machine.GetPowerState().ToString());
                 Show("snapshot files", () => string.Join(",", machine.GetSnapshotFileNames()));
@@ -111,7 +111,7 @@ static class ExampleProgram
                 Show("disk pairs", () => string.Join(",", machine.GetFilteredDiskPairs(new List<string>())) + " (" + machine.GetProvisionedKB() + " KB)");
                 break;
             case "power": // <vm> on|off
-                VirtualMachine target = new VirtualMachine(a[1], Program.Session.Accessor.abv(null, "VirtualMachine", a[1]));
+                VirtualMachine target = new VirtualMachine(a[1], Program.Session.Accessor.FindByName(null, "VirtualMachine", a[1]));
                 if (a[2] == "on")
                     target.PowerOn();
                 else
@@ -119,7 +119,7 @@ static class ExampleProgram
                 Console.WriteLine("power " + target.GetPowerState());
                 break;
             case "snaphelpers": // <vm> <name>: create, list, remove by name through VirtualMachine
-                VirtualMachine helper = new VirtualMachine(a[1], Program.Session.Accessor.abv(null, "VirtualMachine", a[1]));
+                VirtualMachine helper = new VirtualMachine(a[1], Program.Session.Accessor.FindByName(null, "VirtualMachine", a[1]));
                 helper.LoadSnapshots();
                 helper.CreateSnapshot(a[2], "example", false, false);
                 helper.RemoveSnapshot(a[2]);

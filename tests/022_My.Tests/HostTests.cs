@@ -25,7 +25,7 @@ public abstract class HostSession : IDisposable
 
     protected static ManagedObjectReference Vm(string name)
     {
-        return Program.Session.Accessor.abv(null, "VirtualMachine", name);
+        return Program.Session.Accessor.FindByName(null, "VirtualMachine", name);
     }
 }
 
@@ -53,8 +53,8 @@ public class SubmitTests : HostSession, IClassFixture<EsxOn9177>
     [Fact]
     public void Submit_CopiesAndRelocates()
     {
-        ManagedObjectReference ds1 = Program.Session.Accessor.abv(null, "Datastore", "datastore1");
-        ManagedObjectReference host = Program.Session.Accessor.abv(null, "HostSystem", "esx01.local");
+        ManagedObjectReference ds1 = Program.Session.Accessor.FindByName(null, "Datastore", "datastore1");
+        ManagedObjectReference host = Program.Session.Accessor.FindByName(null, "HostSystem", "esx01.local");
         RequestSpec spec = new RequestSpec { TargetName = "db01", SourcePath = "/vm/db01" };
         spec.PrimaryRef.type = ds1.type;
         spec.PrimaryRef.Value = ds1.Value;
