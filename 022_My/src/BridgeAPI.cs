@@ -27,17 +27,16 @@ public sealed class DatastoreUrlBuilder
         return Uri.EscapeDataString(URI);
     }
 
-    public static string BuildDatastoreUrl(string prefix, string arguments)
+    public static string BuildDatastoreUrl(string prefix, string datacenterPath)
     {
-        string str2 = DatastoreUrlBuilder.EscapeComponent(prefix.Substring(prefix.IndexOf("[") + 1, prefix.IndexOf("]") - 1));
-        string str3 = DatastoreUrlBuilder.EscapeComponent(prefix.Substring(prefix.IndexOf("]") + 2));
+        string datastoreName = DatastoreUrlBuilder.EscapeComponent(prefix.Substring(prefix.IndexOf("[") + 1, prefix.IndexOf("]") - 1));
+        string relativePath = DatastoreUrlBuilder.EscapeComponent(prefix.Substring(prefix.IndexOf("]") + 2));
         // Turns the "%2F" produced by escaping back into "/" in the path part.
-        str3 = str3.Replace("%2F", "/");
-        string str4 = DatastoreUrlBuilder.EscapeComponent(arguments);
+        relativePath = relativePath.Replace("%2F", "/");
+        string escapedDatacenter = DatastoreUrlBuilder.EscapeComponent(datacenterPath);
         // Builds the host's "/folder" file-access URL from the service URL. The query passes the
-        // escaped arguments as dcPath and the escaped datastore name as dsName.
-        string[] strArrays = new string[] { Program.Session.Service.ServiceUrl.Replace("/sdk/vimService.wsdl", "/folder"), "/", str3, "?dcPath=", str4, "&dsName=", str2 };
-        return string.Concat(strArrays);
+        // escaped datacenter path as dcPath and the escaped datastore name as dsName.
+        return string.Concat(new string[] { Program.Session.Service.ServiceUrl.Replace("/sdk/vimService.wsdl", "/folder"), "/", relativePath, "?dcPath=", escapedDatacenter, "&dsName=", datastoreName });
     }
 }
 

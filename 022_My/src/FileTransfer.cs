@@ -6,7 +6,7 @@ public sealed class FileTransfer {
     public FileTransfer() {
     }
 
-    public static void DownloadFiles(string[] remoteFiles, string localFolder, string datastoreName, bool compress, bool secondaryMode) {
+    public static void DownloadFiles(string[] remoteFiles, string localFolder, string datacenterPath, bool compress, bool secondaryMode) {
         string url = string.Empty;
         string fileList = string.Empty;
         foreach (string remoteFile in remoteFiles) {
@@ -18,7 +18,7 @@ public sealed class FileTransfer {
         ReportLog.LogMessage((secondaryMode ? StringTable.Get(-514701990) : StringTable.Get(-514702000)) + StringTable.Get(-514702184) + remoteFiles.Length + StringTable.Get(-514702184) + fileList);
         try {
             foreach (string remoteFile in remoteFiles) {
-                url = DatastoreUrlBuilder.BuildDatastoreUrl(remoteFile, datastoreName);
+                url = DatastoreUrlBuilder.BuildDatastoreUrl(remoteFile, datacenterPath);
                 string fileName = remoteFile.Substring(remoteFile.LastIndexOf(StringTable.Get(-514701849)) + 1);
                 HttpTransfer transfer = new HttpTransfer();
                 if (compress) {

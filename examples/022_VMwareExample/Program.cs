@@ -139,7 +139,7 @@ static class ExampleProgram
                     new HttpTransfer().UploadFile(a[1], a[2]);
                 Console.WriteLine("uploaded");
                 break;
-            case "getfiles": // <"[ds] file"> <datastore> <localFolder> [zip]
+            case "getfiles": // <"[ds] file"> <datacenter> <localFolder> [zip]
                 FileTransfer.DownloadFiles(new[] { a[1] }, a[3], a[2], a.Length > 4, false);
                 break;
             case "putfiles": // <localFile> <datastore> <remoteFolder> <datacenter> [zip]
