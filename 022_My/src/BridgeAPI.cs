@@ -246,28 +246,25 @@ public sealed class VirtualMachine
     public string[] GetSnapshotFileNames()
     {
         ArrayList arrayLists = new ArrayList();
-        string[] str = (string[])Program.Session.Accessor.GetProperty(this._vmmor, "layout.snapshot");
+        string[] snapshotNames = (string[])Program.Session.Accessor.GetProperty(this._vmmor, "layout.snapshot");
         string fullPath = Conversions.ToString(Program.Session.Accessor.GetProperty(this._vmmor, "summary.config.vmPathName"));
         // Cuts at the last '/', so "[ds1] vm/vm.vmx" gives the folder "[ds1] vm".
         string folderPath = fullPath.Substring(0, fullPath.LastIndexOf('/'));
         arrayLists.Add(fullPath);
-        string[] strArrays = str;
-        for (int i = 0; i < (int)strArrays.Length; i++)
+        for (int i = 0; i < snapshotNames.Length; i++)
         {
-            string str1 = strArrays[i];
-            arrayLists.Add(string.Concat(folderPath, "/", str1));
+            arrayLists.Add(string.Concat(folderPath, "/", snapshotNames[i]));
         }
-        VirtualMachineFileLayoutSnapshotLayout[] virtualMachineFileLayoutSnapshotLayoutArray = (VirtualMachineFileLayoutSnapshotLayout[])Program.Session.Accessor.GetProperty(this._vmmor, "layout.snapshotLayout");
-        VirtualMachineFileLayoutSnapshotLayout[] virtualMachineFileLayoutSnapshotLayoutArray1 = virtualMachineFileLayoutSnapshotLayoutArray;
-        for (int j = 0; j < (int)virtualMachineFileLayoutSnapshotLayoutArray1.Length; j++)
+        VirtualMachineFileLayoutSnapshotLayout[] snapshotLayouts = (VirtualMachineFileLayoutSnapshotLayout[])Program.Session.Accessor.GetProperty(this._vmmor, "layout.snapshotLayout");
+        for (int j = 0; j < snapshotLayouts.Length; j++)
         {
-            string[] snapshotFile = (virtualMachineFileLayoutSnapshotLayoutArray1[j]).snapshotFile;
-            for (int k = 0; k < (int)snapshotFile.Length; k++)
+            string[] snapshotFile = snapshotLayouts[j].snapshotFile;
+            for (int k = 0; k < snapshotFile.Length; k++)
             {
-                string str2 = snapshotFile[k];
-                if (str2.EndsWith("vmsn"))
+                string fileName = snapshotFile[k];
+                if (fileName.EndsWith("vmsn"))
                 {
-                    arrayLists.Add(str2);
+                    arrayLists.Add(fileName);
                 }
             }
         }
