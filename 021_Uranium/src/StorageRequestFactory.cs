@@ -24,7 +24,7 @@ public class StorageRequestFactory
     this.key = key;
   }
 
-  public HttpWebRequest agln(string method, string resource, byte[] body, SortedList<string, string> headers, string ifMatch, string md5)
+  public HttpWebRequest CreateSignedRequest(string method, string resource, byte[] body, SortedList<string, string> headers, string ifMatch, string md5)
   {
     string endpoint = BlobEndpoint ?? "https://" + this.account + ".blob.core.windows.net";
     HttpWebRequest request = (HttpWebRequest) WebRequest.Create(endpoint.TrimEnd('/') + "/" + resource);
@@ -72,7 +72,7 @@ public class StorageRequestFactory
     if (upload.aborted)
       throw new OperationCanceledException();
     blockIDs[blockIndex] = Convert.ToBase64String(Encoding.UTF8.GetBytes(blockIndex.ToString("d6", CultureInfo.InvariantCulture)));
-    this.agln("PUT", remotePath + "?comp=block&blockid=" + Uri.EscapeDataString(blockIDs[blockIndex]), block, null, string.Empty, string.Empty).GetResponse().Close();
+    this.CreateSignedRequest("PUT", remotePath + "?comp=block&blockid=" + Uri.EscapeDataString(blockIDs[blockIndex]), block, null, string.Empty, string.Empty).GetResponse().Close();
     upload.byteLong = offset + (long) block.Length;
     upload.byteDone = FileDetails.GetFriendlySize(upload.byteLong);
     upload.progress = upload.fileLenght != 0L ? (int) (upload.byteLong * 100L / upload.fileLenght) : 100;
@@ -83,6 +83,6 @@ public class StorageRequestFactory
   {
     string list = "<?xml version=\"1.0\" encoding=\"utf-8\"?><BlockList>" + string.Concat(blockIDs.Select(id => "<Latest>" + id + "</Latest>")) + "</BlockList>";
     SortedList<string, string> headers = new SortedList<string, string>() { { "x-ms-meta-filedate", fileDate } };
-    this.agln("PUT", remotePath + "?comp=blocklist", Encoding.UTF8.GetBytes(list), headers, string.Empty, string.Empty).GetResponse().Close();
+    this.CreateSignedRequest("PUT", remotePath + "?comp=blocklist", Encoding.UTF8.GetBytes(list), headers, string.Empty, string.Empty).GetResponse().Close();
   }
 }

@@ -108,7 +108,7 @@ public sealed class AzureBlobCloud : CloudClass
       {
         // A single request is sent at connect time so that bad account credentials fail here, not
         // on the first listing.
-        HttpWebResponse response = new StorageRequestFactory(this.login, this.password).agln(StringDecoder.GetString(-681989140), StringDecoder.GetString(-681878444), null, null, string.Empty, string.Empty).GetResponse() as HttpWebResponse;
+        HttpWebResponse response = new StorageRequestFactory(this.login, this.password).CreateSignedRequest(StringDecoder.GetString(-681989140), StringDecoder.GetString(-681878444), null, null, string.Empty, string.Empty).GetResponse() as HttpWebResponse;
         response.Close();
       }
       catch (Exception)
