@@ -13,15 +13,12 @@ public class StorageAccount
 {
   internal CloudStorageAccount account;
 
-  public static StorageAccount ivw(string connectionString)
+  public static StorageAccount Parse(string connectionString)
   {
     return new StorageAccount() { account = CloudStorageAccount.Parse(connectionString) };
   }
 
-  public AccountCredentials ivu()
-  {
-    return new AccountCredentials(this.account.Credentials.AccountName);
-  }
+  public AccountCredentials Credentials => new AccountCredentials(this.account.Credentials.AccountName);
 }
 
 public class AccountCredentials
@@ -33,15 +30,12 @@ public class AccountCredentials
     this.accountName = accountName;
   }
 
-  public string __n98730b76deefc02954278314()
-  {
-    return this.accountName;
-  }
+  public string AccountName => this.accountName;
 }
 
 public static class BlobServiceFactory
 {
-  public static BlobServiceClient wsc(StorageAccount account)
+  public static BlobServiceClient CreateCloudBlobClient(StorageAccount account)
   {
     return new BlobServiceClient(account.account.CreateCloudBlobClient());
   }

@@ -23,8 +23,8 @@ namespace AzureBlobExample
             long length = new FileInfo(file).Length;
             var cloud = new AzureBlobCloud();
             // connect() and addContainer stop at the code's hidden strings (emulator process name, connection strings, container name rule), so the account, client and container are set up as the tests do, and Upload's account-key requests go to azurite too.
-            cloud.storageAccount = StorageAccount.ivw("DefaultEndpointsProtocol=http;AccountName=" + Account + ";AccountKey=" + Key + ";BlobEndpoint=" + endpoint);
-            cloud.blobClient = BlobServiceFactory.wsc(cloud.storageAccount);
+            cloud.storageAccount = StorageAccount.Parse("DefaultEndpointsProtocol=http;AccountName=" + Account + ";AccountKey=" + Key + ";BlobEndpoint=" + endpoint);
+            cloud.blobClient = BlobServiceFactory.CreateCloudBlobClient(cloud.storageAccount);
             cloud.blobClient.agrl("example").rdr();
             StorageRequestFactory.BlobEndpoint = endpoint;
             cloud.setLoginParameters(Account, Key);

@@ -62,7 +62,7 @@ public sealed class AzureBlobCloud : CloudClass
 
   public override string getAccount()
   {
-    return this.storageAccount.ivu().__n98730b76deefc02954278314();
+    return this.storageAccount.Credentials.AccountName;
   }
 
   public override string getCloudServiceName()
@@ -98,12 +98,12 @@ public sealed class AzureBlobCloud : CloudClass
       if (!this.IsStorageEmulatorRunning())
         throw new Exception(StringDecoder.GetString(-681880938));
       this.useDevelopmentStorage = true;
-      this.storageAccount = StorageAccount.ivw(StringDecoder.GetString(-681880744));
+      this.storageAccount = StorageAccount.Parse(StringDecoder.GetString(-681880744));
     }
     else
     {
       this.useDevelopmentStorage = false;
-      this.storageAccount = StorageAccount.ivw(StringDecoder.GetString(-681880769) + this.login + StringDecoder.GetString(-681880595) + this.password);
+      this.storageAccount = StorageAccount.Parse(StringDecoder.GetString(-681880769) + this.login + StringDecoder.GetString(-681880595) + this.password);
       try
       {
         // A single request is sent at connect time so that bad account credentials fail here, not
@@ -116,7 +116,7 @@ public sealed class AzureBlobCloud : CloudClass
         throw;
       }
     }
-    this.blobClient = BlobServiceFactory.wsc(this.storageAccount);
+    this.blobClient = BlobServiceFactory.CreateCloudBlobClient(this.storageAccount);
     transferDetails transfer = new transferDetails();
     long bytesDelta = 0;
     // Only the emulator path installs the progress hook; account-key uploads report progress
