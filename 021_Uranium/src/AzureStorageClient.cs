@@ -226,7 +226,7 @@ public class BlobServiceClient
     this.client = client;
   }
 
-  public void agpz(EventHandler<ProgressEventArgs> handler)
+  public void AddResponseReceived(EventHandler<ProgressEventArgs> handler)
   {
     this.context.ResponseReceived += (sender, e) =>
     {
@@ -237,28 +237,28 @@ public class BlobServiceClient
     };
   }
 
-  public void agqg(TimeSpan timeout)
+  public void SetTimeout(TimeSpan timeout)
   {
     this.client.DefaultRequestOptions.MaximumExecutionTime = timeout;
   }
 
-  public BlobReference agrj(string path)
+  public BlobReference GetBlobReference(string path)
   {
     return new BlobReference(path, this);
   }
 
-  public CloudContainer agrl(string containerName)
+  public CloudContainer GetContainerReference(string containerName)
   {
     return new CloudContainer(this.client.GetContainerReference(containerName), this);
   }
 
-  public IEnumerable<CloudContainer> agrn()
+  public IEnumerable<CloudContainer> ListContainers()
   {
     return StorageException.Run(() => this.client.ListContainers(null, ContainerListingDetails.None, null, this.context).Select(c => new CloudContainer(c, this)).ToList());
   }
 
   /// <summary>Blobs whose "container/name" starts with the prefix.</summary>
-  public IEnumerable<CloudItem> agrz(string prefix, RequestOptions options)
+  public IEnumerable<CloudItem> ListBlobs(string prefix, RequestOptions options)
   {
     return StorageException.Run(() => this.client.ListBlobs(prefix, options.useFlatBlobListing, options.ListingDetails, null, this.context).Select(i => CloudItem.Wrap(i, this)).ToList());
   }

@@ -126,7 +126,7 @@ public sealed class AzureBlobCloud : CloudClass
     // With the local storage emulator, upload progress comes from the client's request events. The
     // handler looks up the transfer by the decoded request path, so UploadWithProgress must
     // register that same decoded path in activeUploads.
-    this.blobClient.agpz(new EventHandler<ProgressEventArgs>((sender, args) =>
+    this.blobClient.AddResponseReceived(new EventHandler<ProgressEventArgs>((sender, args) =>
     {
       // Events can arrive on several threads. The lock keeps the delta parse and the lookup from
       // interleaving, while the transfer fields are changed on the UI dispatcher.
@@ -160,12 +160,12 @@ public sealed class AzureBlobCloud : CloudClass
 
   public BlobReference GetBlobReference(string path)
   {
-    return this.blobClient.agrj(path);
+    return this.blobClient.GetBlobReference(path);
   }
 
   public override IEnumerable<string> getContainers()
   {
-    foreach (CloudContainer currentContainer in this.blobClient.agrn())
+    foreach (CloudContainer currentContainer in this.blobClient.ListContainers())
       yield return currentContainer.Name;
   }
 
@@ -194,7 +194,7 @@ public sealed class AzureBlobCloud : CloudClass
       catch (Exception ex)
       {
       }
-      CloudContainer container = this.blobClient.agrl(containerName);
+      CloudContainer container = this.blobClient.GetContainerReference(containerName);
       if (fetchDetailsOption)
         requestOptions.inh(true);
       IEnumerable<CloudItem> itemSequence;
@@ -280,7 +280,7 @@ public sealed class AzureBlobCloud : CloudClass
       lock (this.asyncListedItems)
         this.asyncListedItems = new List<CloudItem>();
     }
-    CloudContainer container = this.blobClient.agrl(this.currentContainerName);
+    CloudContainer container = this.blobClient.GetContainerReference(this.currentContainerName);
     RequestOptions requestOptions = new RequestOptions();
     if (uri)
       requestOptions.inh(true);
@@ -507,7 +507,7 @@ public sealed class AzureBlobCloud : CloudClass
       throw new Exception(CommonLogic.Components.Translator.GetTrad(StringDecoder.GetString(-681880682)));
     try
     {
-      return this.blobClient.agrl(pathe).rdr();
+      return this.blobClient.GetContainerReference(pathe).rdr();
     }
     catch (Exception)
     {
@@ -519,7 +519,7 @@ public sealed class AzureBlobCloud : CloudClass
   {
     try
     {
-      this.blobClient.agrl(pathe).rdw();
+      this.blobClient.GetContainerReference(pathe).rdw();
       return true;
     }
     catch (Exception)
@@ -537,7 +537,7 @@ public sealed class AzureBlobCloud : CloudClass
       throw new Exception(StringDecoder.GetString(-681874224));
     // A folder is created as a blob whose name ends in the separator, and its own name is written
     // as its content.
-    this.blobClient.agrl(this.currentContainerName).rdc(path + StringDecoder.GetString(-681983609)).__n1a503ff1ab7606132d98ffdf(path + StringDecoder.GetString(-681983609));
+    this.blobClient.GetContainerReference(this.currentContainerName).rdc(path + StringDecoder.GetString(-681983609)).__n1a503ff1ab7606132d98ffdf(path + StringDecoder.GetString(-681983609));
     return true;
   }
 
@@ -569,18 +569,18 @@ public sealed class AzureBlobCloud : CloudClass
     pathe = HttpUtility.UrlDecode(pathe);
     // Deleting by prefix uses a longer client timeout, since a large prefix can mean many
     // sequential deletes.
-    this.blobClient.agqg(TimeHelper.msm(20, TimeSpan.Zero));
-    this.blobClient.agrl(this.currentContainerName);
+    this.blobClient.SetTimeout(TimeHelper.msm(20, TimeSpan.Zero));
+    this.blobClient.GetContainerReference(this.currentContainerName);
     RequestOptions theOptions = new RequestOptions();
     theOptions.inh(true);
     theOptions.inf(ListingDetails.All);
-    foreach (CloudItem item in this.blobClient.agrz(this.currentContainerName + StringDecoder.GetString(-681983609) + pathe, theOptions))
+    foreach (CloudItem item in this.blobClient.ListBlobs(this.currentContainerName + StringDecoder.GetString(-681983609) + pathe, theOptions))
       ((CloudFile) item).oze();
   }
 
   private void DeleteBlob(string pathe)
   {
-    CloudFile file = this.blobClient.agrl(this.currentContainerName).rdc(pathe);
+    CloudFile file = this.blobClient.GetContainerReference(this.currentContainerName).rdc(pathe);
     RequestOptions theOptions = new RequestOptions();
     // Snapshots are deleted together with the blob; the service rejects deleting a blob that has
     // snapshots unless this is specified.
@@ -1030,7 +1030,7 @@ public sealed class AzureBlobCloud : CloudClass
 
   public override bool containerExists(string remoteFolder)
   {
-    CloudContainer container = this.blobClient.agrl(remoteFolder);
+    CloudContainer container = this.blobClient.GetContainerReference(remoteFolder);
     try
     {
       // Any failure, including network errors, counts as "container does not exist".
