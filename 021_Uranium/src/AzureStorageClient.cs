@@ -44,7 +44,7 @@ public static class BlobServiceFactory
 public static class TimeHelper
 {
   /// <summary>A span of the given minutes added to a base span.</summary>
-  public static TimeSpan msm(int minutes, TimeSpan baseSpan)
+  public static TimeSpan AddMinutes(int minutes, TimeSpan baseSpan)
   {
     return baseSpan + TimeSpan.FromMinutes((double) minutes);
   }

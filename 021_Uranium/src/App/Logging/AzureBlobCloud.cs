@@ -569,7 +569,7 @@ public sealed class AzureBlobCloud : CloudClass
     pathe = HttpUtility.UrlDecode(pathe);
     // Deleting by prefix uses a longer client timeout, since a large prefix can mean many
     // sequential deletes.
-    this.blobClient.SetTimeout(TimeHelper.msm(20, TimeSpan.Zero));
+    this.blobClient.SetTimeout(TimeHelper.AddMinutes(20, TimeSpan.Zero));
     this.blobClient.GetContainerReference(this.currentContainerName);
     RequestOptions theOptions = new RequestOptions();
     theOptions.inh(true);
