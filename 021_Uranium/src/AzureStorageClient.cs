@@ -73,17 +73,17 @@ public class RequestOptions
   internal ListingDetails details;
   internal DeleteSnapshotsOption deleteSnapshots;
 
-  public void inh(bool useFlat)
+  public void SetUseFlatBlobListing(bool useFlat)
   {
     this.useFlatBlobListing = useFlat;
   }
 
-  public void inf(ListingDetails value)
+  public void SetBlobListingDetails(ListingDetails value)
   {
     this.details = value;
   }
 
-  public void ind(DeleteSnapshotsOption value)
+  public void SetDeleteSnapshotsOption(DeleteSnapshotsOption value)
   {
     this.deleteSnapshots = value;
   }

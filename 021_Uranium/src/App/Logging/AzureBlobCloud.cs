@@ -196,7 +196,7 @@ public sealed class AzureBlobCloud : CloudClass
       }
       CloudContainer container = this.blobClient.GetContainerReference(containerName);
       if (fetchDetailsOption)
-        requestOptions.inh(true);
+        requestOptions.SetUseFlatBlobListing(true);
       IEnumerable<CloudItem> itemSequence;
       if (subPath != string.Empty)
       {
@@ -283,7 +283,7 @@ public sealed class AzureBlobCloud : CloudClass
     CloudContainer container = this.blobClient.GetContainerReference(this.currentContainerName);
     RequestOptions requestOptions = new RequestOptions();
     if (uri)
-      requestOptions.inh(true);
+      requestOptions.SetUseFlatBlobListing(true);
     if (subPath != string.Empty)
     {
       CloudSubdirectory directory = container.rdd(subPath);
@@ -363,7 +363,7 @@ public sealed class AzureBlobCloud : CloudClass
     if (segment.law() != null)
     {
       RequestOptions theOptions = new RequestOptions();
-      theOptions.inh(true);
+      theOptions.SetUseFlatBlobListing(true);
       // Follow-up segments are requested through currentContainer, so a directory listing also
       // needs currentContainer set from an earlier call.
       this.currentContainer.rdk(5, segment.law(), theOptions, new AsyncCallback(this.OnDirectoryListed), (object) null);
@@ -383,7 +383,7 @@ public sealed class AzureBlobCloud : CloudClass
     if (segment.law() != null)
     {
       RequestOptions theOptions = new RequestOptions();
-      theOptions.inh(true);
+      theOptions.SetUseFlatBlobListing(true);
       this.currentContainer.rdk(5, segment.law(), theOptions, new AsyncCallback(this.OnContainerListed), (object) null);
     }
     else
@@ -401,7 +401,7 @@ public sealed class AzureBlobCloud : CloudClass
     if (segment.law() != null)
     {
       RequestOptions theOptions = new RequestOptions();
-      theOptions.inh(true);
+      theOptions.SetUseFlatBlobListing(true);
       this.currentContainer.rdk(5, segment.law(), theOptions, new AsyncCallback(this.OnDirectoryListedAsync), (object) null);
     }
     else
@@ -419,7 +419,7 @@ public sealed class AzureBlobCloud : CloudClass
     if (segment.law() != null)
     {
       RequestOptions theOptions = new RequestOptions();
-      theOptions.inh(true);
+      theOptions.SetUseFlatBlobListing(true);
       this.currentContainer.rdk(5, segment.law(), theOptions, new AsyncCallback(this.OnContainerListedAsync), (object) null);
     }
     else
@@ -572,8 +572,8 @@ public sealed class AzureBlobCloud : CloudClass
     this.blobClient.SetTimeout(TimeHelper.AddMinutes(20, TimeSpan.Zero));
     this.blobClient.GetContainerReference(this.currentContainerName);
     RequestOptions theOptions = new RequestOptions();
-    theOptions.inh(true);
-    theOptions.inf(ListingDetails.All);
+    theOptions.SetUseFlatBlobListing(true);
+    theOptions.SetBlobListingDetails(ListingDetails.All);
     foreach (CloudItem item in this.blobClient.ListBlobs(this.currentContainerName + StringDecoder.GetString(-681983609) + pathe, theOptions))
       ((CloudFile) item).oze();
   }
@@ -584,8 +584,8 @@ public sealed class AzureBlobCloud : CloudClass
     RequestOptions theOptions = new RequestOptions();
     // Snapshots are deleted together with the blob; the service rejects deleting a blob that has
     // snapshots unless this is specified.
-    theOptions.ind(DeleteSnapshotsOption.IncludeSnapshots);
-    theOptions.inh(true);
+    theOptions.SetDeleteSnapshotsOption(DeleteSnapshotsOption.IncludeSnapshots);
+    theOptions.SetUseFlatBlobListing(true);
     file.ozf(theOptions);
   }
 
