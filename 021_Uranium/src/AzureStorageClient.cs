@@ -103,15 +103,9 @@ public class ResultSegment<T>
     this.token = token;
   }
 
-  public IEnumerable<T> las()
-  {
-    return this.results;
-  }
+  public IEnumerable<T> Results => this.results;
 
-  public BlobContinuationToken law()
-  {
-    return this.token;
-  }
+  public BlobContinuationToken ContinuationToken => this.token;
 }
 
 /// <summary>Sent to the client's response handlers after each request with a response.</summary>

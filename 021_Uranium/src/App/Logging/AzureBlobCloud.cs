@@ -355,18 +355,18 @@ public sealed class AzureBlobCloud : CloudClass
   private void OnDirectoryListed(IAsyncResult result)
   {
     ResultSegment<CloudItem> segment = this.currentDirectory.agkh(result);
-    foreach (CloudItem blobContent in segment.las())
+    foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.listedItems)
         this.listedItems.Add(blobContent);
     }
-    if (segment.law() != null)
+    if (segment.ContinuationToken != null)
     {
       RequestOptions theOptions = new RequestOptions();
       theOptions.SetUseFlatBlobListing(true);
       // Follow-up segments are requested through currentContainer, so a directory listing also
       // needs currentContainer set from an earlier call.
-      this.currentContainer.rdk(5, segment.law(), theOptions, new AsyncCallback(this.OnDirectoryListed), (object) null);
+      this.currentContainer.rdk(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnDirectoryListed), (object) null);
     }
     else
       this.listingDone.Set();
@@ -375,16 +375,16 @@ public sealed class AzureBlobCloud : CloudClass
   private void OnContainerListed(IAsyncResult result)
   {
     ResultSegment<CloudItem> segment = this.currentContainer.rdl(result);
-    foreach (CloudItem blobContent in segment.las())
+    foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.listedItems)
         this.listedItems.Add(blobContent);
     }
-    if (segment.law() != null)
+    if (segment.ContinuationToken != null)
     {
       RequestOptions theOptions = new RequestOptions();
       theOptions.SetUseFlatBlobListing(true);
-      this.currentContainer.rdk(5, segment.law(), theOptions, new AsyncCallback(this.OnContainerListed), (object) null);
+      this.currentContainer.rdk(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnContainerListed), (object) null);
     }
     else
       this.listingDone.Set();
@@ -393,16 +393,16 @@ public sealed class AzureBlobCloud : CloudClass
   private void OnDirectoryListedAsync(IAsyncResult result)
   {
     ResultSegment<CloudItem> segment = this.currentDirectory.agkh(result);
-    foreach (CloudItem blobContent in segment.las())
+    foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.asyncListedItems)
         this.asyncListedItems.Add(blobContent);
     }
-    if (segment.law() != null)
+    if (segment.ContinuationToken != null)
     {
       RequestOptions theOptions = new RequestOptions();
       theOptions.SetUseFlatBlobListing(true);
-      this.currentContainer.rdk(5, segment.law(), theOptions, new AsyncCallback(this.OnDirectoryListedAsync), (object) null);
+      this.currentContainer.rdk(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnDirectoryListedAsync), (object) null);
     }
     else
       this.asyncListingDone.Set();
@@ -411,16 +411,16 @@ public sealed class AzureBlobCloud : CloudClass
   private void OnContainerListedAsync(IAsyncResult result)
   {
     ResultSegment<CloudItem> segment = this.currentContainer.rdl(result);
-    foreach (CloudItem blobContent in segment.las())
+    foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.asyncListedItems)
         this.asyncListedItems.Add(blobContent);
     }
-    if (segment.law() != null)
+    if (segment.ContinuationToken != null)
     {
       RequestOptions theOptions = new RequestOptions();
       theOptions.SetUseFlatBlobListing(true);
-      this.currentContainer.rdk(5, segment.law(), theOptions, new AsyncCallback(this.OnContainerListedAsync), (object) null);
+      this.currentContainer.rdk(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnContainerListedAsync), (object) null);
     }
     else
       this.asyncListingDone.Set();
