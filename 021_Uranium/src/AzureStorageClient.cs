@@ -182,10 +182,7 @@ public class StorageException : Exception
     this.code = (inner.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound ? Microsoft.WindowsAzure.StorageClient.StorageErrorCode.ResourceNotFound : Microsoft.WindowsAzure.StorageClient.StorageErrorCode.None;
   }
 
-  public Microsoft.WindowsAzure.StorageClient.StorageErrorCode qqm()
-  {
-    return this.code;
-  }
+  public Microsoft.WindowsAzure.StorageClient.StorageErrorCode ErrorCode => this.code;
 
   internal static T Run<T>(Func<T> call)
   {

@@ -1006,7 +1006,7 @@ public sealed class AzureBlobCloud : CloudClass
     catch (StorageException ex)
     {
       // Only a "not found" answer means the file is absent; any other storage error is rethrown.
-      if (ex.qqm() == Microsoft.WindowsAzure.StorageClient.StorageErrorCode.ResourceNotFound)
+      if (ex.ErrorCode == Microsoft.WindowsAzure.StorageClient.StorageErrorCode.ResourceNotFound)
         return false;
       throw;
     }
