@@ -119,47 +119,41 @@ public class ProgressEventArgs : EventArgs
   private string statusDescription;
   private Exception error;
 
-  public void pza(string value)
+  public void SetResponseBody(string value)
   {
     this.responseBody = value;
   }
 
-  public WebHeaderCollection pzb()
-  {
-    return this.requestHeaders;
-  }
+  public WebHeaderCollection RequestHeaders => this.requestHeaders;
 
-  public void pzc(WebHeaderCollection value)
+  public void SetRequestHeaders(WebHeaderCollection value)
   {
     this.requestHeaders = value;
   }
 
-  public Uri pzd()
-  {
-    return this.requestUri;
-  }
+  public Uri RequestUri => this.requestUri;
 
-  public void pze(Uri value)
+  public void SetRequestUri(Uri value)
   {
     this.requestUri = value;
   }
 
-  public void pzg(WebHeaderCollection value)
+  public void SetResponseHeaders(WebHeaderCollection value)
   {
     this.responseHeaders = value;
   }
 
-  public void pzi(HttpStatusCode value)
+  public void SetStatusCode(HttpStatusCode value)
   {
     this.statusCode = value;
   }
 
-  public void pzk(string value)
+  public void SetStatusDescription(string value)
   {
     this.statusDescription = value;
   }
 
-  public void pzm(Exception value)
+  public void SetException(Exception value)
   {
     this.error = value;
   }
@@ -222,8 +216,8 @@ public class BlobServiceClient
     this.context.ResponseReceived += (sender, e) =>
     {
       ProgressEventArgs args = new ProgressEventArgs();
-      args.pzc(e.Request.Headers);
-      args.pze(e.Request.RequestUri);
+      args.SetRequestHeaders(e.Request.Headers);
+      args.SetRequestUri(e.Request.RequestUri);
       handler(this, args);
     };
   }

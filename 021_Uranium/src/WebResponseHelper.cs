@@ -66,13 +66,13 @@ internal static class WebResponseHelper
                 // again.
                 string body = ResponseReader.iba(httpResponse);
                 ProgressEventArgs args = new ProgressEventArgs();
-                args.pza(body);
-                args.pzc(request.Headers);
-                args.pze(request.RequestUri);
-                args.pzg(httpResponse.Headers);
-                args.pzi(httpResponse.StatusCode);
-                args.pzk(httpResponse.StatusDescription);
-                args.pzm(error);
+                args.SetResponseBody(body);
+                args.SetRequestHeaders(request.Headers);
+                args.SetRequestUri(request.RequestUri);
+                args.SetResponseHeaders(httpResponse.Headers);
+                args.SetStatusCode(httpResponse.StatusCode);
+                args.SetStatusDescription(httpResponse.StatusDescription);
+                args.SetException(error);
                 localHandler.Invoke(sender, args);
             }
         }

@@ -132,15 +132,15 @@ public sealed class AzureBlobCloud : CloudClass
       // interleaving, while the transfer fields are changed on the UI dispatcher.
       lock (this.progressLock)
       {
-        if (!args.pzd().ToString().Contains(StringDecoder.GetString(-681880870)))
+        if (!args.RequestUri.ToString().Contains(StringDecoder.GetString(-681880870)))
           return;
-        bytesDelta = long.Parse(args.pzb()[StringDecoder.GetString(-681985995)]);
+        bytesDelta = long.Parse(args.RequestHeaders[StringDecoder.GetString(-681985995)]);
         try
         {
           // A request whose path is not in activeUploads throws KeyNotFoundException here, which
           // is swallowed. So unrelated requests, and requests after an upload has been removed,
           // leave the progress alone.
-          transfer = this.activeUploads[HttpUtility.UrlDecode(args.pzd().AbsolutePath)];
+          transfer = this.activeUploads[HttpUtility.UrlDecode(args.RequestUri.AbsolutePath)];
           this.mainWindow.aktx.Dispatcher.Invoke((Action) (() =>
           {
             transfer.byteLong += bytesDelta;
