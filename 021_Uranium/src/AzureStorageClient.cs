@@ -285,49 +285,49 @@ public class CloudContainer
 
   public string Name => this.container.Name;
 
-  public CloudFile rdc(string blobName)
+  public CloudFile GetBlockBlobReference(string blobName)
   {
     return new CloudFile(this.container.GetBlockBlobReference(blobName), this.client);
   }
 
-  public CloudSubdirectory rdd(string path)
+  public CloudSubdirectory GetDirectoryReference(string path)
   {
     return new CloudSubdirectory(this.container.GetDirectoryReference(path), this.client);
   }
 
-  public IEnumerable<CloudItem> rdf(RequestOptions options)
+  public IEnumerable<CloudItem> ListBlobs(RequestOptions options)
   {
     return StorageException.Run(() => this.container.ListBlobs(null, options.useFlatBlobListing, options.ListingDetails, null, this.client.context).Select(i => CloudItem.Wrap(i, this.client)).ToList());
   }
 
-  public IAsyncResult rdj(RequestOptions options, AsyncCallback callback, object state)
+  public IAsyncResult BeginListBlobsSegmented(RequestOptions options, AsyncCallback callback, object state)
   {
-    return this.rdk(0, null, options, callback, state);
+    return this.BeginListBlobsSegmented(0, null, options, callback, state);
   }
 
   /// <summary>Starts fetching one page of at most maxResults entries (0: the service's page size).</summary>
-  public IAsyncResult rdk(int maxResults, BlobContinuationToken token, RequestOptions options, AsyncCallback callback, object state)
+  public IAsyncResult BeginListBlobsSegmented(int maxResults, BlobContinuationToken token, RequestOptions options, AsyncCallback callback, object state)
   {
     return this.container.BeginListBlobsSegmented(null, options.useFlatBlobListing, options.ListingDetails, maxResults > 0 ? (int?) maxResults : null, token, null, this.client.context, callback, state);
   }
 
-  public ResultSegment<CloudItem> rdl(IAsyncResult result)
+  public ResultSegment<CloudItem> EndListBlobsSegmented(IAsyncResult result)
   {
     BlobResultSegment segment = StorageException.Run(() => this.container.EndListBlobsSegmented(result));
     return new ResultSegment<CloudItem>(segment.Results.Select(i => CloudItem.Wrap(i, this.client)).ToList(), segment.ContinuationToken);
   }
 
-  public void rem()
+  public void FetchAttributes()
   {
     StorageException.Run(() => this.container.FetchAttributes(null, null, this.client.context));
   }
 
-  public bool rdr()
+  public bool CreateIfNotExists()
   {
     return StorageException.Run(() => this.container.CreateIfNotExists(null, this.client.context));
   }
 
-  public void rdw()
+  public void Delete()
   {
     StorageException.Run(() => this.container.Delete(null, null, this.client.context));
   }

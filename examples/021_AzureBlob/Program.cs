@@ -25,7 +25,7 @@ namespace AzureBlobExample
             // connect() and addContainer stop at the code's hidden strings (emulator process name, connection strings, container name rule), so the account, client and container are set up as the tests do, and Upload's account-key requests go to azurite too.
             cloud.storageAccount = StorageAccount.Parse("DefaultEndpointsProtocol=http;AccountName=" + Account + ";AccountKey=" + Key + ";BlobEndpoint=" + endpoint);
             cloud.blobClient = BlobServiceFactory.CreateCloudBlobClient(cloud.storageAccount);
-            cloud.blobClient.GetContainerReference("example").rdr();
+            cloud.blobClient.GetContainerReference("example").CreateIfNotExists();
             StorageRequestFactory.BlobEndpoint = endpoint;
             cloud.setLoginParameters(Account, Key);
 

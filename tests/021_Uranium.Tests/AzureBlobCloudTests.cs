@@ -45,8 +45,8 @@ public class AzureBlobCloudTests : IClassFixture<Azurite>
     var cloud = window ? new AzureBlobCloud(new dje_q9LYX3299PTFZWKWKTVWQQK9RNKND9KJRBZLSW2Q74BFVGBKCBK3H9T8SP6SH9VUZPSBJY9KH2U4VW_ejd()) : new AzureBlobCloud();
     cloud.storageAccount = StorageAccount.Parse("DefaultEndpointsProtocol=http;AccountName=" + Account + ";AccountKey=" + Key + ";BlobEndpoint=" + Endpoint);
     cloud.blobClient = BlobServiceFactory.CreateCloudBlobClient(cloud.storageAccount);
-    cloud.blobClient.GetContainerReference(container).rdr();
-    cloud.blobClient.GetContainerReference(container).rdc("docs/a.txt").__n1a503ff1ab7606132d98ffdf("hello");
+    cloud.blobClient.GetContainerReference(container).CreateIfNotExists();
+    cloud.blobClient.GetContainerReference(container).GetBlockBlobReference("docs/a.txt").__n1a503ff1ab7606132d98ffdf("hello");
     cloud.getFileList(container + "/", false, true).ToList(); // sets the current container
     return cloud;
   }

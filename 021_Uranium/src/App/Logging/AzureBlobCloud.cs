@@ -200,12 +200,12 @@ public sealed class AzureBlobCloud : CloudClass
       IEnumerable<CloudItem> itemSequence;
       if (subPath != string.Empty)
       {
-        CloudSubdirectory directory = container.rdd(subPath);
+        CloudSubdirectory directory = container.GetDirectoryReference(subPath);
         itemSequence = directory.agka(requestOptions);
       }
       else
       {
-        itemSequence = container.rdf(requestOptions);
+        itemSequence = container.ListBlobs(requestOptions);
       }
       foreach (CloudItem currentEntry in itemSequence)
       {
@@ -286,7 +286,7 @@ public sealed class AzureBlobCloud : CloudClass
       requestOptions.SetUseFlatBlobListing(true);
     if (subPath != string.Empty)
     {
-      CloudSubdirectory directory = container.rdd(subPath);
+      CloudSubdirectory directory = container.GetDirectoryReference(subPath);
       this.currentDirectory = directory;
       if (!isAsync)
         this.currentDirectory.agkf(requestOptions, new AsyncCallback(this.OnDirectoryListed), (object) null);
@@ -297,9 +297,9 @@ public sealed class AzureBlobCloud : CloudClass
     {
       this.currentContainer = container;
       if (!isAsync)
-        this.currentContainer.rdj(requestOptions, new AsyncCallback(this.OnContainerListed), (object) null);
+        this.currentContainer.BeginListBlobsSegmented(requestOptions, new AsyncCallback(this.OnContainerListed), (object) null);
       else
-        this.currentContainer.rdj(requestOptions, new AsyncCallback(this.OnContainerListedAsync), (object) null);
+        this.currentContainer.BeginListBlobsSegmented(requestOptions, new AsyncCallback(this.OnContainerListedAsync), (object) null);
     }
     // The begin-listing call returns at once. The callbacks keep fetching segments and signal the
     // event only after the last segment, so the items are complete once this wait ends.
@@ -366,7 +366,7 @@ public sealed class AzureBlobCloud : CloudClass
       theOptions.SetUseFlatBlobListing(true);
       // Follow-up segments are requested through currentContainer, so a directory listing also
       // needs currentContainer set from an earlier call.
-      this.currentContainer.rdk(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnDirectoryListed), (object) null);
+      this.currentContainer.BeginListBlobsSegmented(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnDirectoryListed), (object) null);
     }
     else
       this.listingDone.Set();
@@ -374,7 +374,7 @@ public sealed class AzureBlobCloud : CloudClass
 
   private void OnContainerListed(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment = this.currentContainer.rdl(result);
+    ResultSegment<CloudItem> segment = this.currentContainer.EndListBlobsSegmented(result);
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.listedItems)
@@ -384,7 +384,7 @@ public sealed class AzureBlobCloud : CloudClass
     {
       RequestOptions theOptions = new RequestOptions();
       theOptions.SetUseFlatBlobListing(true);
-      this.currentContainer.rdk(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnContainerListed), (object) null);
+      this.currentContainer.BeginListBlobsSegmented(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnContainerListed), (object) null);
     }
     else
       this.listingDone.Set();
@@ -402,7 +402,7 @@ public sealed class AzureBlobCloud : CloudClass
     {
       RequestOptions theOptions = new RequestOptions();
       theOptions.SetUseFlatBlobListing(true);
-      this.currentContainer.rdk(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnDirectoryListedAsync), (object) null);
+      this.currentContainer.BeginListBlobsSegmented(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnDirectoryListedAsync), (object) null);
     }
     else
       this.asyncListingDone.Set();
@@ -410,7 +410,7 @@ public sealed class AzureBlobCloud : CloudClass
 
   private void OnContainerListedAsync(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment = this.currentContainer.rdl(result);
+    ResultSegment<CloudItem> segment = this.currentContainer.EndListBlobsSegmented(result);
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.asyncListedItems)
@@ -420,7 +420,7 @@ public sealed class AzureBlobCloud : CloudClass
     {
       RequestOptions theOptions = new RequestOptions();
       theOptions.SetUseFlatBlobListing(true);
-      this.currentContainer.rdk(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnContainerListedAsync), (object) null);
+      this.currentContainer.BeginListBlobsSegmented(5, segment.ContinuationToken, theOptions, new AsyncCallback(this.OnContainerListedAsync), (object) null);
     }
     else
       this.asyncListingDone.Set();
@@ -507,7 +507,7 @@ public sealed class AzureBlobCloud : CloudClass
       throw new Exception(CommonLogic.Components.Translator.GetTrad(StringDecoder.GetString(-681880682)));
     try
     {
-      return this.blobClient.GetContainerReference(pathe).rdr();
+      return this.blobClient.GetContainerReference(pathe).CreateIfNotExists();
     }
     catch (Exception)
     {
@@ -519,7 +519,7 @@ public sealed class AzureBlobCloud : CloudClass
   {
     try
     {
-      this.blobClient.GetContainerReference(pathe).rdw();
+      this.blobClient.GetContainerReference(pathe).Delete();
       return true;
     }
     catch (Exception)
@@ -537,7 +537,7 @@ public sealed class AzureBlobCloud : CloudClass
       throw new Exception(StringDecoder.GetString(-681874224));
     // A folder is created as a blob whose name ends in the separator, and its own name is written
     // as its content.
-    this.blobClient.GetContainerReference(this.currentContainerName).rdc(path + StringDecoder.GetString(-681983609)).__n1a503ff1ab7606132d98ffdf(path + StringDecoder.GetString(-681983609));
+    this.blobClient.GetContainerReference(this.currentContainerName).GetBlockBlobReference(path + StringDecoder.GetString(-681983609)).__n1a503ff1ab7606132d98ffdf(path + StringDecoder.GetString(-681983609));
     return true;
   }
 
@@ -580,7 +580,7 @@ public sealed class AzureBlobCloud : CloudClass
 
   private void DeleteBlob(string pathe)
   {
-    CloudFile file = this.blobClient.GetContainerReference(this.currentContainerName).rdc(pathe);
+    CloudFile file = this.blobClient.GetContainerReference(this.currentContainerName).GetBlockBlobReference(pathe);
     RequestOptions theOptions = new RequestOptions();
     // Snapshots are deleted together with the blob; the service rejects deleting a blob that has
     // snapshots unless this is specified.
@@ -1034,7 +1034,7 @@ public sealed class AzureBlobCloud : CloudClass
     try
     {
       // Any failure, including network errors, counts as "container does not exist".
-      container.rem();
+      container.FetchAttributes();
       return true;
     }
     catch (Exception)
