@@ -344,27 +344,21 @@ public class CloudSubdirectory : CloudItem
     this.client = client;
   }
 
-  public Uri __ne85dd7d5fdd61203f8f22a8c()
-  {
-    return this.directory.Uri;
-  }
+  public Uri Uri => this.directory.Uri;
 
-  public CloudContainer __n9e37b2ec1eb2d5c6a12671ec()
-  {
-    return new CloudContainer(this.directory.Container, this.client);
-  }
+  public CloudContainer Container => new CloudContainer(this.directory.Container, this.client);
 
-  public IEnumerable<CloudItem> agka(RequestOptions options)
+  public IEnumerable<CloudItem> ListBlobs(RequestOptions options)
   {
     return StorageException.Run(() => this.directory.ListBlobs(options.useFlatBlobListing, options.ListingDetails, null, this.client.context).Select(i => CloudItem.Wrap(i, this.client)).ToList());
   }
 
-  public IAsyncResult agkf(RequestOptions options, AsyncCallback callback, object state)
+  public IAsyncResult BeginListBlobsSegmented(RequestOptions options, AsyncCallback callback, object state)
   {
     return this.directory.BeginListBlobsSegmented(options.useFlatBlobListing, options.ListingDetails, null, null, null, this.client.context, callback, state);
   }
 
-  public ResultSegment<CloudItem> agkh(IAsyncResult result)
+  public ResultSegment<CloudItem> EndListBlobsSegmented(IAsyncResult result)
   {
     BlobResultSegment segment = StorageException.Run(() => this.directory.EndListBlobsSegmented(result));
     return new ResultSegment<CloudItem>(segment.Results.Select(i => CloudItem.Wrap(i, this.client)).ToList(), segment.ContinuationToken);
@@ -411,10 +405,7 @@ public class BlobReference : CloudItem
 
   public string Name => this.blob.Name;
 
-  public CloudContainer __n9e37b2ec1eb2d5c6a12671ec()
-  {
-    return new CloudContainer(this.blob.Container, this.client);
-  }
+  public CloudContainer Container => new CloudContainer(this.blob.Container, this.client);
 
   public BlobPropertiesInfo oyf()
   {

@@ -201,7 +201,7 @@ public sealed class AzureBlobCloud : CloudClass
       if (subPath != string.Empty)
       {
         CloudSubdirectory directory = container.GetDirectoryReference(subPath);
-        itemSequence = directory.agka(requestOptions);
+        itemSequence = directory.ListBlobs(requestOptions);
       }
       else
       {
@@ -289,9 +289,9 @@ public sealed class AzureBlobCloud : CloudClass
       CloudSubdirectory directory = container.GetDirectoryReference(subPath);
       this.currentDirectory = directory;
       if (!isAsync)
-        this.currentDirectory.agkf(requestOptions, new AsyncCallback(this.OnDirectoryListed), (object) null);
+        this.currentDirectory.BeginListBlobsSegmented(requestOptions, new AsyncCallback(this.OnDirectoryListed), (object) null);
       else
-        this.currentDirectory.agkf(requestOptions, new AsyncCallback(this.OnDirectoryListedAsync), (object) null);
+        this.currentDirectory.BeginListBlobsSegmented(requestOptions, new AsyncCallback(this.OnDirectoryListedAsync), (object) null);
     }
     else
     {
@@ -354,7 +354,7 @@ public sealed class AzureBlobCloud : CloudClass
   /// </summary>
   private void OnDirectoryListed(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment = this.currentDirectory.agkh(result);
+    ResultSegment<CloudItem> segment = this.currentDirectory.EndListBlobsSegmented(result);
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.listedItems)
@@ -392,7 +392,7 @@ public sealed class AzureBlobCloud : CloudClass
 
   private void OnDirectoryListedAsync(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment = this.currentDirectory.agkh(result);
+    ResultSegment<CloudItem> segment = this.currentDirectory.EndListBlobsSegmented(result);
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.asyncListedItems)
@@ -436,14 +436,14 @@ public sealed class AzureBlobCloud : CloudClass
     if (item.GetType() == typeof (CloudSubdirectory))
     {
       CloudSubdirectory directory = (CloudSubdirectory) item;
-      string str1 = directory.__ne85dd7d5fdd61203f8f22a8c().ToString();
+      string str1 = directory.Uri.ToString();
       char[] chArray = new char[1]{ '/' };
       string[] strArray = str1.Split(chArray);
       // The directory address ends in "/", so Split leaves an empty last element and the directory
       // name is the second-to-last one. For example, ".../c/a/b/" splits to [..., "c", "a", "b",
       // ""], giving "b".
       fileDetails.fileName = strArray[strArray.Length - 2];
-      string name = directory.__n9e37b2ec1eb2d5c6a12671ec().Name;
+      string name = directory.Container.Name;
       int index1 = 0;
       // The scan finds the container name's position so that fullPath starts at the container;
       // empty segments are dropped when the path is rebuilt.
@@ -473,7 +473,7 @@ public sealed class AzureBlobCloud : CloudClass
       }
       else
         fileDetails.fileName = file.Name;
-      fileDetails.fullPath = file.__n9e37b2ec1eb2d5c6a12671ec().Name + StringDecoder.GetString(-681983609) + file.Name;
+      fileDetails.fullPath = file.Container.Name + StringDecoder.GetString(-681983609) + file.Name;
       fileDetails.lastEdit = file.oyf().acil();
       fileDetails.size = FileDetails.GetFriendlySize(file.oyf().acid());
       fileDetails.fileSize = file.oyf().acid();
