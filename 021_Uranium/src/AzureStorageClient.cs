@@ -375,15 +375,9 @@ public class BlobPropertiesInfo
     this.properties = properties;
   }
 
-  public long acid()
-  {
-    return this.properties.Length;
-  }
+  public long Length => this.properties.Length;
 
-  public DateTime acil()
-  {
-    return this.properties.LastModified.HasValue ? this.properties.LastModified.Value.UtcDateTime : DateTime.MinValue;
-  }
+  public DateTime LastModifiedUtc => this.properties.LastModified.HasValue ? this.properties.LastModified.Value.UtcDateTime : DateTime.MinValue;
 }
 
 /// <summary>A blob of any kind, named "container/name" or taken from a listing.</summary>
@@ -407,18 +401,15 @@ public class BlobReference : CloudItem
 
   public CloudContainer Container => new CloudContainer(this.blob.Container, this.client);
 
-  public BlobPropertiesInfo oyf()
-  {
-    return new BlobPropertiesInfo(this.blob.Properties);
-  }
+  public BlobPropertiesInfo Properties => new BlobPropertiesInfo(this.blob.Properties);
 
-  public void oyk()
+  public void FetchAttributes()
   {
     StorageException.Run(() => this.blob.FetchAttributes(null, null, this.client.context));
   }
 
   /// <summary>Sends the stream as a block blob.</summary>
-  public void __n16a11447726829169d9db081(Stream source)
+  public void UploadFromStream(Stream source)
   {
     CloudBlockBlob blockBlob = this.blob.Container.GetBlockBlobReference(this.blob.Name);
     StorageException.Run(() => blockBlob.UploadFromStream(source, null, null, this.client.context));
@@ -427,20 +418,20 @@ public class BlobReference : CloudItem
   /// <summary>Reads the blob's properties back after a change.</summary>
   public void oyu()
   {
-    this.oyk();
+    this.FetchAttributes();
   }
 
-  public void ozq(Stream target)
+  public void DownloadToStream(Stream target)
   {
     StorageException.Run(() => this.blob.DownloadToStream(target, null, null, this.client.context));
   }
 
-  public void oze()
+  public void Delete()
   {
     StorageException.Run(() => this.blob.Delete(Microsoft.WindowsAzure.Storage.Blob.DeleteSnapshotsOption.None, null, null, this.client.context));
   }
 
-  public void ozf(RequestOptions options)
+  public void Delete(RequestOptions options)
   {
     StorageException.Run(() => this.blob.Delete((Microsoft.WindowsAzure.Storage.Blob.DeleteSnapshotsOption) options.deleteSnapshots, null, null, this.client.context));
   }
@@ -459,7 +450,7 @@ public class CloudFile : BlobReference
   {
   }
 
-  public void __n1a503ff1ab7606132d98ffdf(string text)
+  public void UploadText(string text)
   {
     StorageException.Run(() => ((CloudBlockBlob) this.blob).UploadText(text, null, null, null, this.client.context));
   }

@@ -46,7 +46,7 @@ public class AzureBlobCloudTests : IClassFixture<Azurite>
     cloud.storageAccount = StorageAccount.Parse("DefaultEndpointsProtocol=http;AccountName=" + Account + ";AccountKey=" + Key + ";BlobEndpoint=" + Endpoint);
     cloud.blobClient = BlobServiceFactory.CreateCloudBlobClient(cloud.storageAccount);
     cloud.blobClient.GetContainerReference(container).CreateIfNotExists();
-    cloud.blobClient.GetContainerReference(container).GetBlockBlobReference("docs/a.txt").__n1a503ff1ab7606132d98ffdf("hello");
+    cloud.blobClient.GetContainerReference(container).GetBlockBlobReference("docs/a.txt").UploadText("hello");
     cloud.getFileList(container + "/", false, true).ToList(); // sets the current container
     return cloud;
   }

@@ -474,9 +474,9 @@ public sealed class AzureBlobCloud : CloudClass
       else
         fileDetails.fileName = file.Name;
       fileDetails.fullPath = file.Container.Name + StringDecoder.GetString(-681983609) + file.Name;
-      fileDetails.lastEdit = file.oyf().acil();
-      fileDetails.size = FileDetails.GetFriendlySize(file.oyf().acid());
-      fileDetails.fileSize = file.oyf().acid();
+      fileDetails.lastEdit = file.Properties.LastModifiedUtc;
+      fileDetails.size = FileDetails.GetFriendlySize(file.Properties.Length);
+      fileDetails.fileSize = file.Properties.Length;
       // Blob listings carry no creation time here, so DateTime.MinValue's date is used as the
       // "unknown" value.
       fileDetails.creationDate = new DateTime(1, 1, 1);
@@ -486,9 +486,9 @@ public sealed class AzureBlobCloud : CloudClass
       CloudFolder folder = (CloudFolder) item;
       fileDetails.fileName = folder.Name;
       fileDetails.fullPath = fileDetails.fileName;
-      fileDetails.lastEdit = folder.oyf().acil();
-      fileDetails.size = FileDetails.GetFriendlySize(folder.oyf().acid());
-      fileDetails.fileSize = folder.oyf().acid();
+      fileDetails.lastEdit = folder.Properties.LastModifiedUtc;
+      fileDetails.size = FileDetails.GetFriendlySize(folder.Properties.Length);
+      fileDetails.fileSize = folder.Properties.Length;
     }
     return fileDetails;
   }
@@ -537,7 +537,7 @@ public sealed class AzureBlobCloud : CloudClass
       throw new Exception(StringDecoder.GetString(-681874224));
     // A folder is created as a blob whose name ends in the separator, and its own name is written
     // as its content.
-    this.blobClient.GetContainerReference(this.currentContainerName).GetBlockBlobReference(path + StringDecoder.GetString(-681983609)).__n1a503ff1ab7606132d98ffdf(path + StringDecoder.GetString(-681983609));
+    this.blobClient.GetContainerReference(this.currentContainerName).GetBlockBlobReference(path + StringDecoder.GetString(-681983609)).UploadText(path + StringDecoder.GetString(-681983609));
     return true;
   }
 
@@ -575,7 +575,7 @@ public sealed class AzureBlobCloud : CloudClass
     theOptions.SetUseFlatBlobListing(true);
     theOptions.SetBlobListingDetails(ListingDetails.All);
     foreach (CloudItem item in this.blobClient.ListBlobs(this.currentContainerName + StringDecoder.GetString(-681983609) + pathe, theOptions))
-      ((CloudFile) item).oze();
+      ((CloudFile) item).Delete();
   }
 
   private void DeleteBlob(string pathe)
@@ -586,7 +586,7 @@ public sealed class AzureBlobCloud : CloudClass
     // snapshots unless this is specified.
     theOptions.SetDeleteSnapshotsOption(DeleteSnapshotsOption.IncludeSnapshots);
     theOptions.SetUseFlatBlobListing(true);
-    file.ozf(theOptions);
+    file.Delete(theOptions);
   }
 
   public override void Download(transferDetails download)
@@ -596,7 +596,7 @@ public sealed class AzureBlobCloud : CloudClass
     {
       // Fetching attributes first gives the blob length for the stream size. If it fails, the
       // method returns with the transfer status left unchanged.
-      blob.oyk();
+      blob.FetchAttributes();
     }
     catch (Exception)
     {
@@ -613,7 +613,7 @@ public sealed class AzureBlobCloud : CloudClass
       fileStream = new FileStream(download.localPath, FileMode.Create);
       progressStream = new ProgressStream((Stream) fileStream, download);
       progressStream.ProgressChanged += new EventHandler<ProgressChangedEventArgs>(this.OnProgressChanged);
-      ((Stream) progressStream).SetLength(blob.oyf().acid());
+      ((Stream) progressStream).SetLength(blob.Properties.Length);
     }
     catch (Exception ex)
     {
@@ -632,7 +632,7 @@ public sealed class AzureBlobCloud : CloudClass
     long num = 0;
     try
     {
-      blob.ozq(progressStream);
+      blob.DownloadToStream(progressStream);
       num = ((Stream) progressStream).Length;
       ((Stream) progressStream).Close();
       // The local write time is set to the remote last-edit time so that later comparisons by date
@@ -853,7 +853,7 @@ public sealed class AzureBlobCloud : CloudClass
     long num = 0;
     try
     {
-      fileBlobReference.__n16a11447726829169d9db081(progress);
+      fileBlobReference.UploadFromStream(progress);
       fileBlobReference.oyu();
       num = ((Stream) progress).Length;
       ((Stream) progress).Close();
@@ -1000,7 +1000,7 @@ public sealed class AzureBlobCloud : CloudClass
     CloudFile file = new CloudFile(pathe, this.blobClient);
     try
     {
-      file.oyk();
+      file.FetchAttributes();
       return true;
     }
     catch (StorageException ex)
@@ -1018,7 +1018,7 @@ public sealed class AzureBlobCloud : CloudClass
     {
       FileDetails fd = new FileDetails();
       CloudFile file = new CloudFile(pathe, this.blobClient);
-      file.oyk();
+      file.FetchAttributes();
       fd = this.ToFileDetails(file);
       return fd;
     }
