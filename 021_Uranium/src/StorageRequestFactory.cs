@@ -67,7 +67,7 @@ public class StorageRequestFactory
   /// Sends one block of an upload (its id goes into blockIDs at blockIndex) and moves the
   /// transfer's progress to the block's end; an aborted transfer stops before sending.
   /// </summary>
-  public void nal(string remotePath, int blockIndex, string[] blockIDs, byte[] block, transferDetails upload, long offset)
+  public void PutBlock(string remotePath, int blockIndex, string[] blockIDs, byte[] block, transferDetails upload, long offset)
   {
     if (upload.aborted)
       throw new OperationCanceledException();
@@ -79,7 +79,7 @@ public class StorageRequestFactory
   }
 
   /// <summary>Commits the sent blocks in order as the blob's content, keeping the file date as metadata.</summary>
-  public void nan(string remotePath, string[] blockIDs, string fileDate)
+  public void PutBlockList(string remotePath, string[] blockIDs, string fileDate)
   {
     string list = "<?xml version=\"1.0\" encoding=\"utf-8\"?><BlockList>" + string.Concat(blockIDs.Select(id => "<Latest>" + id + "</Latest>")) + "</BlockList>";
     SortedList<string, string> headers = new SortedList<string, string>() { { "x-ms-meta-filedate", fileDate } };

@@ -734,14 +734,14 @@ public sealed class AzureBlobCloud : CloudClass
           if (upload.fileLenght - num4 >= num2)
           {
             num4 += fileStream.Read(blockBuffer, 0, blockBuffer.Length);
-            requestFactory.nal(upload.remotePath, num3, blockIDs, blockBuffer, upload, num5);
+            requestFactory.PutBlock(upload.remotePath, num3, blockIDs, blockBuffer, upload, num5);
             ++num3;
           }
           else
           {
             byte[] buffer = new byte[upload.fileLenght - num4];
             num4 += fileStream.Read(buffer, 0, buffer.Length);
-            requestFactory.nal(upload.remotePath, num3, blockIDs, buffer, upload, num5);
+            requestFactory.PutBlock(upload.remotePath, num3, blockIDs, buffer, upload, num5);
             ++num3;
           }
           // num5 is the byte offset already sent before the next block; it is passed along with
@@ -752,7 +752,7 @@ public sealed class AzureBlobCloud : CloudClass
         // otherwise, so an aborted upload never counts as complete below.
         if (!upload.aborted)
         {
-          requestFactory.nan(upload.remotePath, blockIDs, str);
+          requestFactory.PutBlockList(upload.remotePath, blockIDs, str);
           num1 = fileStream.Length;
         }
         fileStream.Close();
