@@ -151,7 +151,7 @@ internal static class NativeMethods
 internal static class WebExceptionMapper
 {
     /// <summary>The storage error for a failed request: "not found" for a 404 answer.</summary>
-    public static System.Exception upm(System.Net.WebException ex)
+    public static System.Exception TranslateWebException(System.Net.WebException ex)
     {
         return new StorageException(ex);
     }
@@ -159,7 +159,7 @@ internal static class WebExceptionMapper
 
 internal static class ResponseReader
 {
-    public static string iba(System.Net.HttpWebResponse response)
+    public static string ReadResponseBody(System.Net.HttpWebResponse response)
     {
         using (System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
         {

@@ -19,7 +19,7 @@ internal static class WebResponseHelper
             // An error response can still carry a body and headers, so it is kept for the listener
             // before the mapped exception is thrown.
             response = webEx.Response;
-            error = WebExceptionMapper.upm(webEx);
+            error = WebExceptionMapper.TranslateWebException(webEx);
             throw error;
         }
         finally
@@ -43,7 +43,7 @@ internal static class WebResponseHelper
         catch (WebException webEx)
         {
             response = webEx.Response;
-            error = WebExceptionMapper.upm(webEx);
+            error = WebExceptionMapper.TranslateWebException(webEx);
             throw error;
         }
         finally
@@ -64,7 +64,7 @@ internal static class WebResponseHelper
             {
                 // Reading the body here consumes the response stream, so callers cannot read it
                 // again.
-                string body = ResponseReader.iba(httpResponse);
+                string body = ResponseReader.ReadResponseBody(httpResponse);
                 ProgressEventArgs args = new ProgressEventArgs();
                 args.SetResponseBody(body);
                 args.SetRequestHeaders(request.Headers);
