@@ -376,7 +376,7 @@ public sealed class AccessPolicyForm : Form
 
         try
         {
-            ComputerQuery _PCMMgr = ComputerQuery.lr(_uri, _ssw, 
+            ComputerQuery _PCMMgr = ComputerQuery.Connect(_uri, _ssw, 
                 string.Empty, _authenticationEnabled, _proxySettings, 
                 _useWebProxy, _access_domain);
             computersInformation = _PCMMgr.GetComputersInformation();
@@ -507,7 +507,7 @@ public sealed class AccessPolicyForm : Form
 
         try
         {
-            ComputerQuery _PCMMgr = ComputerQuery.lr(_uri, _ssw, 
+            ComputerQuery _PCMMgr = ComputerQuery.Connect(_uri, _ssw, 
                 string.Empty, _authenticationEnabled, _proxySettings, 
                 _useWebProxy, _access_domain);
             _PCMMgr.SetMobileDeviceAccessPolicy(_mobileDeviceAccessPolicy);
@@ -530,7 +530,7 @@ public sealed class AccessPolicyForm : Form
     {
         try
         {
-            ComputerQuery _PCMMgr = ComputerQuery.lr(_uri, _ssw, 
+            ComputerQuery _PCMMgr = ComputerQuery.Connect(_uri, _ssw, 
                 string.Empty, _authenticationEnabled, _proxySettings, 
                 _useWebProxy, _access_domain);
 

@@ -137,7 +137,7 @@ public sealed partial class AssociatedAccountForm : Form
         {
             MonitorAgent.Monitor.Types.ComputerInformation[] computers;
 
-            ComputerQuery server = ComputerQuery.lr(m_ServerUsername, m_Password, string.Empty, m_UseSecureWebServices, m_ProxySettings, m_UsernameIsCloudIdentifier, m_DistributionServer);
+            ComputerQuery server = ComputerQuery.Connect(m_ServerUsername, m_Password, string.Empty, m_UseSecureWebServices, m_ProxySettings, m_UsernameIsCloudIdentifier, m_DistributionServer);
             computers = server.GetComputersForAccount();
 
             m_List.CheckBoxes = true;

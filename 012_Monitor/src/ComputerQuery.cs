@@ -28,7 +28,7 @@ public class ComputerQuery
     /// <summary>
     /// Connects to the monitoring server at serverAddress, through the proxy if one is given.
     /// </summary>
-    public static ComputerQuery lr(string username, SecureString password, string computerIdentifier, bool useDefaultProxy, ProxySettings proxy, bool useCustomServer, string serverAddress)
+    public static ComputerQuery Connect(string username, SecureString password, string computerIdentifier, bool useDefaultProxy, ProxySettings proxy, bool useCustomServer, string serverAddress)
     {
         BasicHttpBinding binding = new BasicHttpBinding();
         binding.MaxReceivedMessageSize = int.MaxValue;

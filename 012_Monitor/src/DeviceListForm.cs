@@ -196,7 +196,7 @@ public sealed class DeviceListForm : Form
         try
         {
             MobileDevice[] mobileDevices;
-            ComputerQuery GrMgr = ComputerQuery.lr(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
+            ComputerQuery GrMgr = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
             mobileDevices = GrMgr.bze();
             // The placeholder row is cleared here on success and in the catch after an exception;
             // the form is re-enabled below either way.
@@ -327,7 +327,7 @@ public sealed class DeviceListForm : Form
     {
         try
         {
-            ComputerQuery GrMgr = ComputerQuery.lr(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
+            ComputerQuery GrMgr = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
             return GrMgr.lr(device.Identifier, block);
         }
         catch (Exception ex)
@@ -341,7 +341,7 @@ public sealed class DeviceListForm : Form
     {
         try
         {
-            ComputerQuery GrMgr = ComputerQuery.lr(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
+            ComputerQuery GrMgr = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
             return GrMgr.lu(device.Identifier);
         }
         catch (Exception ex)

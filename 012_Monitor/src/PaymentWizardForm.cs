@@ -343,7 +343,7 @@ public sealed class PaymentWizardForm : Form
             Application.DoEvents();
 
             // Query the status of that user
-            paymentContext = ComputerQuery.lr(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).GetPaymentContext();
+            paymentContext = ComputerQuery.Connect(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).GetPaymentContext();
             if ((paymentContext.Account.VATNumber != null) && paymentContext.Account.VATNumber.HasValue)
             {
                 correctVatNumber = paymentContext.Account.VATNumber;
@@ -1058,7 +1058,7 @@ public sealed class PaymentWizardForm : Form
 
         try
         {
-            PaymentConfirmation confirmation = ComputerQuery.lr(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).PayAccount(getResponse());
+            PaymentConfirmation confirmation = ComputerQuery.Connect(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).PayAccount(getResponse());
 
             if (confirmation.Successful)
             {
@@ -1094,7 +1094,7 @@ public sealed class PaymentWizardForm : Form
 
         try
         {
-            PaymentPreview response = ComputerQuery.lr(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).PreviewPayment(getResponse());
+            PaymentPreview response = ComputerQuery.Connect(username, password, string.Empty, proxyDefaultCredentials, proxy, useIntegratedWindowsAuthentication, proxyFileName).PreviewPayment(getResponse());
 
             string foo = string.Empty;
 

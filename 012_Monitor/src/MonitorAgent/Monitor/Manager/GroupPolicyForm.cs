@@ -66,7 +66,7 @@ namespace MonitorAgent.Monitor.Manager
                 {
                     GlobalDelegates.FireOperationStarted("Downloading Group Policy...");
 
-                    ComputerQuery admin = ComputerQuery.lr(m_server, m_password, string.Empty, m_useEncryption, m_proxySettings, m_activeDirectoryIntegration, m_domain);
+                    ComputerQuery admin = ComputerQuery.Connect(m_server, m_password, string.Empty, m_useEncryption, m_proxySettings, m_activeDirectoryIntegration, m_domain);
                     
                     m_groupPolicy = admin.GetGroupPolicy(m_groupPolicyInfo.Name);
                     
@@ -99,7 +99,7 @@ namespace MonitorAgent.Monitor.Manager
             {
                 GlobalDelegates.FireOperationStarted("Saving Group Policy...");
 
-                ComputerQuery admin = ComputerQuery.lr(m_server, m_password, string.Empty, m_useEncryption, m_proxySettings, m_activeDirectoryIntegration, m_domain);
+                ComputerQuery admin = ComputerQuery.Connect(m_server, m_password, string.Empty, m_useEncryption, m_proxySettings, m_activeDirectoryIntegration, m_domain);
                 
                 // The editor is marked unchanged only when the server reports success; otherwise
                 // Save stays enabled.
