@@ -70,7 +70,7 @@ public class ComputerQuery
     /// <summary>
     /// Checks the account; null when it is valid, else the server's reason.
     /// </summary>
-    public string bzd()
+    public string ValidateAccount()
     {
         return client.ValidateAccountWithErrorMessage(username, password);
     }
@@ -78,7 +78,7 @@ public class ComputerQuery
     /// <summary>
     /// The account's mobile devices.
     /// </summary>
-    public MobileDevice[] bze()
+    public MobileDevice[] GetMobileDevices()
     {
         return client.GetRegisteredMobileDevices(username, password);
     }
@@ -86,7 +86,7 @@ public class ComputerQuery
     /// <summary>
     /// Blocks (true) or unblocks (false) a mobile device.
     /// </summary>
-    public bool lr(string mobileDeviceIdentifier, bool block)
+    public bool BlockUnblockMobileDevice(string mobileDeviceIdentifier, bool block)
     {
         return client.BlockUnblockMobileDevice(username, password, mobileDeviceIdentifier, block);
     }
@@ -94,7 +94,7 @@ public class ComputerQuery
     /// <summary>
     /// Deletes a mobile device.
     /// </summary>
-    public bool lu(string mobileDeviceIdentifier)
+    public bool DeleteMobileDevice(string mobileDeviceIdentifier)
     {
         return client.DeleteMobileDevice(username, password, mobileDeviceIdentifier);
     }

@@ -197,7 +197,7 @@ public sealed class DeviceListForm : Form
         {
             MobileDevice[] mobileDevices;
             ComputerQuery GrMgr = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
-            mobileDevices = GrMgr.bze();
+            mobileDevices = GrMgr.GetMobileDevices();
             // The placeholder row is cleared here on success and in the catch after an exception;
             // the form is re-enabled below either way.
             this.lstDevices.Items.Clear();
@@ -328,7 +328,7 @@ public sealed class DeviceListForm : Form
         try
         {
             ComputerQuery GrMgr = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
-            return GrMgr.lr(device.Identifier, block);
+            return GrMgr.BlockUnblockMobileDevice(device.Identifier, block);
         }
         catch (Exception ex)
         {
@@ -342,7 +342,7 @@ public sealed class DeviceListForm : Form
         try
         {
             ComputerQuery GrMgr = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
-            return GrMgr.lu(device.Identifier);
+            return GrMgr.DeleteMobileDevice(device.Identifier);
         }
         catch (Exception ex)
         {

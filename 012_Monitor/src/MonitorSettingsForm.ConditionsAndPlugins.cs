@@ -990,7 +990,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
                 ComputerQuery query = ComputerQuery.Connect(dialog.GetName(), SecureTextBox.SetSecureString(dialog.GetPassword()), String.Empty, this.directConnectRadioButton.Checked,
                     this.useProxyRadioButton.Checked ? new MonitorAgent.Framework.Utils.Net.ProxySettings(this.proxyHostTextBox.Text, (int)this.proxyPortNumeric.Value, this.proxyUserTextBox.Text, SecureTextBox.GetSecureText(proxyPasswordBox.SecureText)) : null, 
                     secureConnectionCheckBox.Checked, this.agentTextBox.Text);
-                string message = query.bzd();
+                string message = query.ValidateAccount();
 
                 if (message != null)
                 {

@@ -120,7 +120,7 @@ namespace MonitorAgent.Monitor.Configuration
             string refused;
             try
             {
-                refused = ComputerQuery.Connect(this.usernameTextBox.Text, this.passwordBox.SecureText, string.Empty, false, null, RuntimeSettings.UseCustomServer, RuntimeSettings.CustomServerAddress).bzd();
+                refused = ComputerQuery.Connect(this.usernameTextBox.Text, this.passwordBox.SecureText, string.Empty, false, null, RuntimeSettings.UseCustomServer, RuntimeSettings.CustomServerAddress).ValidateAccount();
             }
             catch (Exception ex)
             {
@@ -160,7 +160,7 @@ namespace MonitorAgent.Monitor.Configuration
 
         public DeviceAssignmentDialog(List<MobileDevice> assigned, string username, SecureString password, bool useDefaultProxy, ProxySettings proxy, bool useCustomServer, string serverAddress, bool showAll)
         {
-            foreach (MobileDevice device in ComputerQuery.Connect(username, password, string.Empty, useDefaultProxy, proxy, useCustomServer, serverAddress).bze())
+            foreach (MobileDevice device in ComputerQuery.Connect(username, password, string.Empty, useDefaultProxy, proxy, useCustomServer, serverAddress).GetMobileDevices())
             {
                 if (!assigned.Exists(d => d.Identifier == device.Identifier))
                 {
