@@ -1022,7 +1022,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
                 secureConnectionCheckBox.Checked, this.agentTextBox.Text, true))
                 if (editDevices.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    foreach (MobileDevice device in editDevices.byi())
+                    foreach (MobileDevice device in editDevices.GetChosenDevices())
                     {
                         this.AddMobileDeviceItem(device);
                         // MarkChanged runs once per added device, so nothing is flagged when the dialog
@@ -1090,7 +1090,7 @@ public sealed partial class MonitorSettingsForm : System.Windows.Forms.Form
                 {
                     // add them to the list
                     Boolean added = false;
-                    foreach (PluginInfo plugin in addDialog.ccn())
+                    foreach (PluginInfo plugin in addDialog.GetChosenPlugins())
                     {
                         if (this.AddPlugin(plugin))
                         {

@@ -79,7 +79,7 @@ namespace MonitorAgent.Monitor.Configuration
         /// <summary>
         /// The plugins the user picked.
         /// </summary>
-        public List<PluginInfo> ccn()
+        public List<PluginInfo> GetChosenPlugins()
         {
             List<PluginInfo> chosen = new List<PluginInfo>();
             foreach (int index in this.pluginList.CheckedIndices)
@@ -175,7 +175,7 @@ namespace MonitorAgent.Monitor.Configuration
         /// <summary>
         /// The devices the user picked.
         /// </summary>
-        public List<MobileDevice> byi()
+        public List<MobileDevice> GetChosenDevices()
         {
             List<MobileDevice> chosen = new List<MobileDevice>();
             foreach (int index in this.deviceList.CheckedIndices)
