@@ -376,10 +376,10 @@ public sealed class AccessPolicyForm : Form
 
         try
         {
-            ComputerQuery _PCMMgr = ComputerQuery.Connect(_uri, _ssw, 
+            ComputerQuery query = ComputerQuery.Connect(_uri, _ssw, 
                 string.Empty, _authenticationEnabled, _proxySettings, 
                 _useWebProxy, _access_domain);
-            computersInformation = _PCMMgr.GetComputersInformation();
+            computersInformation = query.GetComputersInformation();
         
             lstvComputerInformation.Items.Clear();
             lstvComputerInformation.Groups.Clear();
@@ -507,10 +507,10 @@ public sealed class AccessPolicyForm : Form
 
         try
         {
-            ComputerQuery _PCMMgr = ComputerQuery.Connect(_uri, _ssw, 
+            ComputerQuery query = ComputerQuery.Connect(_uri, _ssw, 
                 string.Empty, _authenticationEnabled, _proxySettings, 
                 _useWebProxy, _access_domain);
-            _PCMMgr.SetMobileDeviceAccessPolicy(_mobileDeviceAccessPolicy);
+            query.SetMobileDeviceAccessPolicy(_mobileDeviceAccessPolicy);
         }
         catch (Exception ex)
         {
@@ -530,11 +530,11 @@ public sealed class AccessPolicyForm : Form
     {
         try
         {
-            ComputerQuery _PCMMgr = ComputerQuery.Connect(_uri, _ssw, 
+            ComputerQuery query = ComputerQuery.Connect(_uri, _ssw, 
                 string.Empty, _authenticationEnabled, _proxySettings, 
                 _useWebProxy, _access_domain);
 
-            _mobileDeviceAccessPolicy = _PCMMgr.GetMobileDeviceAccessPolicy(
+            _mobileDeviceAccessPolicy = query.GetMobileDeviceAccessPolicy(
                 _mobileDevice.Identifier);
 
             UpdateView(_mobileDeviceAccessPolicy);

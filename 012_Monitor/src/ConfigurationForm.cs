@@ -157,9 +157,9 @@ public sealed class ConfigurationForm : Form
             // Lets the progress window paint before the blocking remote call on the UI thread.
             Application.DoEvents();
 
-            ComputerQuery mm = ComputerQuery.Connect(m_username, m_password, string.Empty, m_PC2Login, m_proxy, m_useCompression, m_accessToken);
+            ComputerQuery query = ComputerQuery.Connect(m_username, m_password, string.Empty, m_PC2Login, m_proxy, m_useCompression, m_accessToken);
 
-            m_configurationControl.SetConfiguration(mm.GetConfiguration(m_pcInformation.Identifier));
+            m_configurationControl.SetConfiguration(query.GetConfiguration(m_pcInformation.Identifier));
 
             m_configurationControl.ReadOnly = false;
         }
@@ -220,9 +220,9 @@ public sealed class ConfigurationForm : Form
             // Same repaint step as in ReadConfiguration before the blocking save.
             Application.DoEvents();
 
-            ComputerQuery mm = ComputerQuery.Connect(m_username, m_password, string.Empty, m_PC2Login, m_proxy, m_useCompression, m_accessToken);
+            ComputerQuery query = ComputerQuery.Connect(m_username, m_password, string.Empty, m_PC2Login, m_proxy, m_useCompression, m_accessToken);
             
-            mm.UpdateConfiguration(m_pcInformation.Identifier, config);
+            query.UpdateConfiguration(m_pcInformation.Identifier, config);
 
             return true;
         }

@@ -196,8 +196,8 @@ public sealed class DeviceListForm : Form
         try
         {
             MobileDevice[] mobileDevices;
-            ComputerQuery GrMgr = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
-            mobileDevices = GrMgr.GetMobileDevices();
+            ComputerQuery query = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
+            mobileDevices = query.GetMobileDevices();
             // The placeholder row is cleared here on success and in the catch after an exception;
             // the form is re-enabled below either way.
             this.lstDevices.Items.Clear();
@@ -327,8 +327,8 @@ public sealed class DeviceListForm : Form
     {
         try
         {
-            ComputerQuery GrMgr = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
-            return GrMgr.BlockUnblockMobileDevice(device.Identifier, block);
+            ComputerQuery query = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
+            return query.BlockUnblockMobileDevice(device.Identifier, block);
         }
         catch (Exception ex)
         {
@@ -341,8 +341,8 @@ public sealed class DeviceListForm : Form
     {
         try
         {
-            ComputerQuery GrMgr = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
-            return GrMgr.DeleteMobileDevice(device.Identifier);
+            ComputerQuery query = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
+            return query.DeleteMobileDevice(device.Identifier);
         }
         catch (Exception ex)
         {
