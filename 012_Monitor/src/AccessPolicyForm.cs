@@ -18,25 +18,25 @@ public sealed class AccessPolicyForm : Form
     private bool _aclRetrieved = false;
     private bool _valuesChanged = false;
     private MobileDeviceAccessPolicy _mobileDeviceAccessPolicy = null;
-    private string _uri = null;
-    private SecureString _ssw = null;
-    private bool _authenticationEnabled = false;
+    private string _username = null;
+    private SecureString _password = null;
+    private bool _useDefaultProxy = false;
     private ProxySettings _proxySettings = null;
     private bool _useWebProxy = false;
-    private string _access_domain = String.Empty;
+    private string _serverAddress = String.Empty;
     private ListViewAutoSize autoSize = new ListViewAutoSize();
 
-    public AccessPolicyForm(MobileDevice mobileDevice, string uri, SecureString ssw, 
-        bool authenticationEnabled, ProxySettings proxySettings, bool useWebProxy, 
-        string access_domain)
+    public AccessPolicyForm(MobileDevice mobileDevice, string username, SecureString password, 
+        bool useDefaultProxy, ProxySettings proxySettings, bool useWebProxy, 
+        string serverAddress)
     {
         _mobileDevice = mobileDevice;
-        _uri = uri;
-        _ssw = ssw;
-        _authenticationEnabled = authenticationEnabled;
+        _username = username;
+        _password = password;
+        _useDefaultProxy = useDefaultProxy;
         _proxySettings = proxySettings;
         _useWebProxy = useWebProxy;
-        _access_domain = access_domain;
+        _serverAddress = serverAddress;
 
         InitializeComponent();
         lblMobileDeviceName.Text = HttpUtility.HtmlDecode(mobileDevice.Name);
@@ -376,9 +376,9 @@ public sealed class AccessPolicyForm : Form
 
         try
         {
-            ComputerQuery query = ComputerQuery.Connect(_uri, _ssw, 
-                string.Empty, _authenticationEnabled, _proxySettings, 
-                _useWebProxy, _access_domain);
+            ComputerQuery query = ComputerQuery.Connect(_username, _password, 
+                string.Empty, _useDefaultProxy, _proxySettings, 
+                _useWebProxy, _serverAddress);
             computersInformation = query.GetComputersInformation();
         
             lstvComputerInformation.Items.Clear();
@@ -507,9 +507,9 @@ public sealed class AccessPolicyForm : Form
 
         try
         {
-            ComputerQuery query = ComputerQuery.Connect(_uri, _ssw, 
-                string.Empty, _authenticationEnabled, _proxySettings, 
-                _useWebProxy, _access_domain);
+            ComputerQuery query = ComputerQuery.Connect(_username, _password, 
+                string.Empty, _useDefaultProxy, _proxySettings, 
+                _useWebProxy, _serverAddress);
             query.SetMobileDeviceAccessPolicy(_mobileDeviceAccessPolicy);
         }
         catch (Exception ex)
@@ -530,9 +530,9 @@ public sealed class AccessPolicyForm : Form
     {
         try
         {
-            ComputerQuery query = ComputerQuery.Connect(_uri, _ssw, 
-                string.Empty, _authenticationEnabled, _proxySettings, 
-                _useWebProxy, _access_domain);
+            ComputerQuery query = ComputerQuery.Connect(_username, _password, 
+                string.Empty, _useDefaultProxy, _proxySettings, 
+                _useWebProxy, _serverAddress);
 
             _mobileDeviceAccessPolicy = query.GetMobileDeviceAccessPolicy(
                 _mobileDevice.Identifier);

@@ -22,23 +22,23 @@ public sealed partial class AssociatedAccountForm : Form
     private bool m_CloseOK = false;
     private string m_ServerUsername;
     private System.Security.SecureString m_Password;
-    private bool m_UseSecureWebServices;
+    private bool m_UseDefaultProxy;
     private MonitorAgent.Framework.Utils.Net.ProxySettings m_ProxySettings;
     private bool m_UsernameIsCloudIdentifier;
     private string m_DistributionServer;
     private MonitorAgent.Monitor.Types.AssociatedAccount m_Account;
 
-    public AssociatedAccountForm(string username, System.Security.SecureString password, bool useSecureWebServices, MonitorAgent.Framework.Utils.Net.ProxySettings proxySettings, bool usernameIsCloudIdentifier, string distributionServer)
-        : this(null, username, password, useSecureWebServices, proxySettings, usernameIsCloudIdentifier, distributionServer)
+    public AssociatedAccountForm(string username, System.Security.SecureString password, bool useDefaultProxy, MonitorAgent.Framework.Utils.Net.ProxySettings proxySettings, bool usernameIsCloudIdentifier, string distributionServer)
+        : this(null, username, password, useDefaultProxy, proxySettings, usernameIsCloudIdentifier, distributionServer)
     { }
 
     private ListViewAutoSize m_LVAutosize = new ListViewAutoSize();
-    public AssociatedAccountForm(MonitorAgent.Monitor.Types.AssociatedAccount account, string username, System.Security.SecureString password, bool useSecureWebServices, MonitorAgent.Framework.Utils.Net.ProxySettings proxySettings, bool usernameIsCloudIdentifier, string distributionServer)
+    public AssociatedAccountForm(MonitorAgent.Monitor.Types.AssociatedAccount account, string username, System.Security.SecureString password, bool useDefaultProxy, MonitorAgent.Framework.Utils.Net.ProxySettings proxySettings, bool usernameIsCloudIdentifier, string distributionServer)
     {
         m_Account = account;
         m_ServerUsername = username;
         m_Password = password;
-        m_UseSecureWebServices = useSecureWebServices;
+        m_UseDefaultProxy = useDefaultProxy;
         m_ProxySettings = proxySettings;
         m_UsernameIsCloudIdentifier = usernameIsCloudIdentifier;
         m_DistributionServer = distributionServer;
@@ -137,7 +137,7 @@ public sealed partial class AssociatedAccountForm : Form
         {
             MonitorAgent.Monitor.Types.ComputerInformation[] computers;
 
-            ComputerQuery server = ComputerQuery.Connect(m_ServerUsername, m_Password, string.Empty, m_UseSecureWebServices, m_ProxySettings, m_UsernameIsCloudIdentifier, m_DistributionServer);
+            ComputerQuery server = ComputerQuery.Connect(m_ServerUsername, m_Password, string.Empty, m_UseDefaultProxy, m_ProxySettings, m_UsernameIsCloudIdentifier, m_DistributionServer);
             computers = server.GetComputersForAccount();
 
             m_List.CheckBoxes = true;

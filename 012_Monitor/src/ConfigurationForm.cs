@@ -19,10 +19,10 @@ public sealed class ConfigurationForm : Form
     ComputerInformation m_pcInformation;
     string m_username;
     System.Security.SecureString m_password;
-    bool m_PC2Login;
+    bool m_useDefaultProxy;
     ProxySettings m_proxy;
     bool m_useCompression;
-    string m_accessToken;
+    string m_serverAddress;
     private System.ComponentModel.IContainer components;
     private PCConfigurationControl m_configurationControl;
     private Button m_buttonOK;
@@ -34,15 +34,15 @@ public sealed class ConfigurationForm : Form
     /// <summary>
     /// Initializes a new instance of the <see cref="ConfigurationForm"/> class.
     /// </summary>
-    public ConfigurationForm(ComputerInformation pcInformation, string username, System.Security.SecureString password, bool PC2Login, ProxySettings proxy, bool useCompression, string accessToken)
+    public ConfigurationForm(ComputerInformation pcInformation, string username, System.Security.SecureString password, bool useDefaultProxy, ProxySettings proxy, bool useCompression, string serverAddress)
     {
         m_pcInformation = pcInformation;
         m_username = username;
         m_password = password;
-        m_PC2Login = PC2Login;
+        m_useDefaultProxy = useDefaultProxy;
         m_proxy = proxy;
         m_useCompression = useCompression;
-        m_accessToken = accessToken;
+        m_serverAddress = serverAddress;
 
         // Controls must exist before ReadConfiguration fills them.
         InitializeComponent();
@@ -157,7 +157,7 @@ public sealed class ConfigurationForm : Form
             // Lets the progress window paint before the blocking remote call on the UI thread.
             Application.DoEvents();
 
-            ComputerQuery query = ComputerQuery.Connect(m_username, m_password, string.Empty, m_PC2Login, m_proxy, m_useCompression, m_accessToken);
+            ComputerQuery query = ComputerQuery.Connect(m_username, m_password, string.Empty, m_useDefaultProxy, m_proxy, m_useCompression, m_serverAddress);
 
             m_configurationControl.SetConfiguration(query.GetConfiguration(m_pcInformation.Identifier));
 
@@ -220,7 +220,7 @@ public sealed class ConfigurationForm : Form
             // Same repaint step as in ReadConfiguration before the blocking save.
             Application.DoEvents();
 
-            ComputerQuery query = ComputerQuery.Connect(m_username, m_password, string.Empty, m_PC2Login, m_proxy, m_useCompression, m_accessToken);
+            ComputerQuery query = ComputerQuery.Connect(m_username, m_password, string.Empty, m_useDefaultProxy, m_proxy, m_useCompression, m_serverAddress);
             
             query.UpdateConfiguration(m_pcInformation.Identifier, config);
 

@@ -33,21 +33,21 @@ public sealed class DeviceListForm : Form
     private bool useProxySettings;
     private MonitorAgent.Framework.Utils.Net.ProxySettings proxySettings;
     private bool useCustomSettings;
-    private string customSettings;
+    private string serverAddress;
     private MonitorAgent.Framework.Utils.UI.ListViewAutoSize listViewAutoSize = new MonitorAgent.Framework.Utils.UI.ListViewAutoSize();
 
     /// <summary>
     /// Connection settings are stored before the controls exist; SetControlStatus runs only after
     /// InitializeComponent because it reads lstDevices and the buttons.
     /// </summary>
-    public DeviceListForm(string username, SecureString password, bool useProxySettings, MonitorAgent.Framework.Utils.Net.ProxySettings proxySettings, bool useCustomSettings, string customSettings)
+    public DeviceListForm(string username, SecureString password, bool useProxySettings, MonitorAgent.Framework.Utils.Net.ProxySettings proxySettings, bool useCustomSettings, string serverAddress)
     {
         this.username = username;
         this.password = password;
         this.useProxySettings = useProxySettings;
         this.proxySettings = proxySettings;
         this.useCustomSettings = useCustomSettings;
-        this.customSettings = customSettings;
+        this.serverAddress = serverAddress;
         this.InitializeComponent();
         this.listViewAutoSize.Add(this.lstDevices);
         this.SetControlStatus();
@@ -196,7 +196,7 @@ public sealed class DeviceListForm : Form
         try
         {
             MobileDevice[] mobileDevices;
-            ComputerQuery query = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
+            ComputerQuery query = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.serverAddress);
             mobileDevices = query.GetMobileDevices();
             // The placeholder row is cleared here on success and in the catch after an exception;
             // the form is re-enabled below either way.
@@ -327,7 +327,7 @@ public sealed class DeviceListForm : Form
     {
         try
         {
-            ComputerQuery query = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
+            ComputerQuery query = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.serverAddress);
             return query.BlockUnblockMobileDevice(device.Identifier, block);
         }
         catch (Exception ex)
@@ -341,7 +341,7 @@ public sealed class DeviceListForm : Form
     {
         try
         {
-            ComputerQuery query = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings);
+            ComputerQuery query = ComputerQuery.Connect(this.username, this.password, string.Empty, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.serverAddress);
             return query.DeleteMobileDevice(device.Identifier);
         }
         catch (Exception ex)
@@ -388,7 +388,7 @@ public sealed class DeviceListForm : Form
         ListViewItem item = this.lstDevices.SelectedItems[0];
         MobileDevice device = (MobileDevice)item.Tag;
 
-        using (AccessPolicyForm addmodifyDevice = new AccessPolicyForm(device, this.username, this.password, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings))
+        using (AccessPolicyForm addmodifyDevice = new AccessPolicyForm(device, this.username, this.password, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.serverAddress))
             addmodifyDevice.ShowDialog();
     }
 
@@ -406,7 +406,7 @@ public sealed class DeviceListForm : Form
         device.Description = "I have been created using a mobile device and I am in process to be identified.";
         device.Identifier = MobileDeviceAccessPolicy.DEFAULT_ACCESS_POLICY;
 
-        using (AccessPolicyForm AddMod = new AccessPolicyForm(device, this.username, this.password, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.customSettings))
+        using (AccessPolicyForm AddMod = new AccessPolicyForm(device, this.username, this.password, this.useProxySettings, this.proxySettings, this.useCustomSettings, this.serverAddress))
             AddMod.ShowDialog();
     }
 }

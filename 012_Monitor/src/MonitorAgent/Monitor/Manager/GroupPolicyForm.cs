@@ -14,13 +14,13 @@ namespace MonitorAgent.Monitor.Manager
         /// save, and HasPolicyDefined decides whether anything is downloaded.
         /// </summary>
         private GroupPolicyInfo m_groupPolicyInfo;
-        private string m_server;
+        private string m_username;
         private System.Security.SecureString m_password;
-        private bool m_useEncryption;
+        private bool m_useDefaultProxy;
         private ProxySettings m_proxySettings;
         private bool m_activeDirectoryIntegration;
         
-        private string m_domain;
+        private string m_serverAddress;
         private GroupPolicy m_groupPolicy;
 
         /// <summary>
@@ -29,15 +29,15 @@ namespace MonitorAgent.Monitor.Manager
         /// </summary>
         private bool m_groupPolicyWasDeleted;
 
-        public GroupPolicyForm(string server, System.Security.SecureString password, bool useEncryption, ProxySettings proxySettings, bool activeDirectoryIntegration, string domain, GroupPolicyInfo groupPolicyInfo)
+        public GroupPolicyForm(string username, System.Security.SecureString password, bool useDefaultProxy, ProxySettings proxySettings, bool activeDirectoryIntegration, string serverAddress, GroupPolicyInfo groupPolicyInfo)
         {
-            m_server = server;
+            m_username = username;
             m_password = password;
-            m_useEncryption = useEncryption;
+            m_useDefaultProxy = useDefaultProxy;
             m_proxySettings = proxySettings;
             m_activeDirectoryIntegration = activeDirectoryIntegration;
 
-            m_domain = domain;
+            m_serverAddress = serverAddress;
 
             m_groupPolicyInfo = groupPolicyInfo;
             
@@ -66,7 +66,7 @@ namespace MonitorAgent.Monitor.Manager
                 {
                     GlobalDelegates.FireOperationStarted("Downloading Group Policy...");
 
-                    ComputerQuery admin = ComputerQuery.Connect(m_server, m_password, string.Empty, m_useEncryption, m_proxySettings, m_activeDirectoryIntegration, m_domain);
+                    ComputerQuery admin = ComputerQuery.Connect(m_username, m_password, string.Empty, m_useDefaultProxy, m_proxySettings, m_activeDirectoryIntegration, m_serverAddress);
                     
                     m_groupPolicy = admin.GetGroupPolicy(m_groupPolicyInfo.Name);
                     
@@ -99,7 +99,7 @@ namespace MonitorAgent.Monitor.Manager
             {
                 GlobalDelegates.FireOperationStarted("Saving Group Policy...");
 
-                ComputerQuery admin = ComputerQuery.Connect(m_server, m_password, string.Empty, m_useEncryption, m_proxySettings, m_activeDirectoryIntegration, m_domain);
+                ComputerQuery admin = ComputerQuery.Connect(m_username, m_password, string.Empty, m_useDefaultProxy, m_proxySettings, m_activeDirectoryIntegration, m_serverAddress);
                 
                 // The editor is marked unchanged only when the server reports success; otherwise
                 // Save stays enabled.
