@@ -190,12 +190,10 @@ namespace GARTATRO
 		{
 			if ((bool)System.Web.HttpContext.Current.Application["IsSqlServer"])
 			{
-				var theParam = new SqlParameter(parameterName, parameterValue);
 				((System.Data.SqlClient.SqlCommand)command).Parameters.RemoveAt(parameterName);
 			}
 			else
 			{
-				var theParam = new SqlCeParameter(parameterName, parameterValue);
 				((SqlCeCommand)command).Parameters.RemoveAt(parameterName);
 			}
 		}
