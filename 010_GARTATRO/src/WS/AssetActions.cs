@@ -1294,9 +1294,8 @@ namespace GARTATRO.WS
 
                     int typeSelect = int.Parse(context.Request["typeSelect"].ToString());
                     DateTime startDate = DateTime.Now;
-                    DateTime parsedStartDate;
-                    if (DateTime.TryParseExact(context.Request["startdate"], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedStartDate))
-                        startDate = parsedStartDate;
+                    if (!DateTime.TryParseExact(context.Request["startdate"], User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate))
+                        startDate = DateTime.Now;
 
                     if (context.Request["assetOrUser"].ToString() == "-1")
                     {
