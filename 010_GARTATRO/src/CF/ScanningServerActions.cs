@@ -2747,7 +2747,7 @@ namespace GARTATRO.CF
                 {
                     int intIp = int.Parse(ippart[3]);
                     int intEnd = int.Parse(enddevicePart[3]);
-                    i_total += (long)(intEnd - intIp);
+                    i_total += intEnd - intIp;
                 }
 
                 i_total += 1;
