@@ -375,7 +375,7 @@ namespace ZENRATEC.Util.VSphere
                 var refreshHs = _vsUtil.CreateHostSystem(VimMor);
                 foreach (var naa in reFreshDs.ScsiDiskNames)
                 {
-                    var removeTargetList = new Dictionary<string, List<HostInternetScsiHbaStaticTarget>>();
+                    var removeTargetsByAdapter = new Dictionary<string, List<HostInternetScsiHbaStaticTarget>>();
                     HostInternetScsiHba iscsiHba = null;
                     foreach (VsRemoteIscsi remoteIscsi in refreshHs.GetRemoteIscsiByNaa(naa))
                     {
@@ -387,14 +387,14 @@ namespace ZENRATEC.Util.VSphere
                         // call never names one that is absent.
                         if (IsExistedInHbaConfiguredStaticTarget(iscsiHba, removeTarget))
                         {
-                            if (!removeTargetList.ContainsKey(iscsiHba.device))
+                            if (!removeTargetsByAdapter.ContainsKey(iscsiHba.device))
                             {
-                                removeTargetList[iscsiHba.device] = new List<HostInternetScsiHbaStaticTarget>();
+                                removeTargetsByAdapter[iscsiHba.device] = new List<HostInternetScsiHbaStaticTarget>();
                             }
-                            removeTargetList[iscsiHba.device].Add(removeTarget);
+                            removeTargetsByAdapter[iscsiHba.device].Add(removeTarget);
                         }
                     }
-                    foreach (var entry in removeTargetList)
+                    foreach (var entry in removeTargetsByAdapter)
                     {
                         // Each adapter gets only the targets that were found on it.
                         _vsUtil.VimSvc.RemoveInternetScsiStaticTargets(StorageSystemMor, entry.Key, entry.Value.ToArray());
