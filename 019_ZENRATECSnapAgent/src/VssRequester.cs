@@ -543,7 +543,7 @@ namespace ZENRATEC.SnapAgent
                         pStartInfo.FileName = execPath;
                         pStartInfo.Arguments = fileArg;
                         pStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        using (Process p = Process.Start(pStartInfo)) { if (p != null) p.WaitForExit(); }
+                        StartAndWait(pStartInfo);
                         break;
 
                     case ".py":  //execute python script
@@ -554,7 +554,7 @@ namespace ZENRATEC.SnapAgent
                         pStartInfo.FileName = execPath;
                         pStartInfo.Arguments = fileArg;
                         pStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        using (Process p = Process.Start(pStartInfo)) { if (p != null) p.WaitForExit(); }
+                        StartAndWait(pStartInfo);
                         break;
 
                     case ".pyw":  //execute python script without python command window
@@ -564,7 +564,7 @@ namespace ZENRATEC.SnapAgent
                         pStartInfo.FileName = execPath;
                         pStartInfo.Arguments = fileArg;
                         pStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        using (Process p = Process.Start(pStartInfo)) { if (p != null) p.WaitForExit(); }
+                        StartAndWait(pStartInfo);
                         break;
 
                     case ".pl":  //execute perl script
@@ -575,7 +575,7 @@ namespace ZENRATEC.SnapAgent
                         pStartInfo.FileName = execPath;
                         pStartInfo.Arguments = fileArg;
                         pStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        using (Process p = Process.Start(pStartInfo)) { if (p != null) p.WaitForExit(); }
+                        StartAndWait(pStartInfo);
                         break;
 
                     case ".bat":  //execute windows command script
@@ -586,7 +586,7 @@ namespace ZENRATEC.SnapAgent
                         // through cmd.exe with arguments.
                         pStartInfo.FileName = execName;
                         pStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        using (Process p = Process.Start(pStartInfo)) { if (p != null) p.WaitForExit(); }
+                        StartAndWait(pStartInfo);
                         break;
 
                     case ".xml":  //execute ant script 
@@ -602,6 +602,18 @@ namespace ZENRATEC.SnapAgent
             catch (Exception e)
             {
                 _log.Error("Run script failed: " + e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Starts a script's interpreter and waits until it exits, so the snapshot follows the
+        /// finished script.
+        /// </summary>
+        private static void StartAndWait(ProcessStartInfo startInfo)
+        {
+            using (Process p = Process.Start(startInfo))
+            {
+                if (p != null) p.WaitForExit();
             }
         }
 
