@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
 using TesterCore_SSH;
@@ -38,6 +40,18 @@ namespace Rebex.Tests
         {
             string res = SshScanning.scanDrac(Host, "drac", Pwd);
             Assert.Contains("enabledstate = enabled", res);
+        }
+
+        [Fact]
+        public void ScanDracKeepsOutputArrivingOverSeconds()
+        {
+            // A controller answering a line at a time for about five seconds, then hanging up.
+            string bin = "/home/tester/bin", script = bin + "/smclp";
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(script, "#!/bin/sh\nfor i in $(seq 100); do echo \"line $i\"; sleep 0.05; done\nkill -9 $PPID\n");
+            Process.Start("chmod", "755 " + script).WaitForExit();
+            try { Assert.Contains("line 100", SshScanning.scanDrac(Host, "tester", Pwd)); }
+            finally { Directory.Delete(bin, true); }
         }
 
         [Fact]

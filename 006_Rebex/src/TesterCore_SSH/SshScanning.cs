@@ -148,6 +148,7 @@ namespace TesterCore_SSH
 
                         //  remaining timeout
                         msTimeout -= Environment.TickCount - tsStart;
+                        tsStart = Environment.TickCount;
                         if (msTimeout <= 0) break;
                     }
                     //  strip last line (prompt? or just newline?)
