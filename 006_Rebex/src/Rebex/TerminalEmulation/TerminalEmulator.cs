@@ -445,13 +445,13 @@ namespace Rebex.TerminalEmulation
 			int mods = 32;
 
 			if (control)
-				mods |= 4;
+				mods |= 16;
 
 			if (alt)
 				mods |= 8;
 
 			if (shift)
-				mods |= 16;
+				mods |= 4;
 
 			// ... start with movement flag
 			if (PressOrRelease == PressKind.PositionOnly)
