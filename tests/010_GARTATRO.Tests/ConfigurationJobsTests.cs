@@ -81,6 +81,21 @@ namespace GARTATRO.Tests
         }
 
         [Fact]
+        public void EmailAlerts_MailGroupsAndEventMessages_AreSentAsText()
+        {
+            var session = ConfigurationTests.Session();
+            const string url = "EmailAlerts/Emailactions.aspx?action=";
+            Assert.Contains("[[\"R&amp;D\",\"rd@lab.example\"]]", Post(url + "addmailgroup", "Mailgroup=R%26D&Members=rd@lab.example&chksm=" + ConfigurationTests.Sum("R&Drd@lab.example"), session).Body);
+            Post(url + "addmailgroup", "Mailgroup=%22Ops%22+team&Members=ops@lab.example&chksm=" + ConfigurationTests.Sum("\"Ops\" teamops@lab.example"), session);
+            Assert.Contains("\"\\\"Ops\\\" team\": \"\\\"Ops\\\" team\"", SiteFixture.Send("Configuration/" + url + "getemailgroups", null, session).Body);
+            SiteFixture.Sql("INSERT INTO tsysEventAlerts (Alertname, enabled) VALUES ('Disk - 7', 1); INSERT INTO tblNtlogSource (SourcenameID, Sourcename) VALUES (77, 'Disk');" +
+                "INSERT INTO tblNtlogMessage VALUES (77, 'Free space on C: < 5% & falling'); INSERT INTO tblNtlog (AssetID, MessageID, Eventcode, SourcenameID) VALUES (1, 77, 7, 77)");
+            string alert = url + "SELECTedittsyseventalerts&Mailgroup=R%26D&AlertID=" + SiteFixture.Sql("SELECT AlertID FROM tsysEventAlerts WHERE Alertname = 'Disk - 7'");
+            Assert.StartsWith("R&amp;D\n", SiteFixture.Send("Configuration/" + alert, null, session).Body);
+            Assert.StartsWith("Free space on C: &lt; 5% &amp; falling\n", SiteFixture.Send("Configuration/" + url + "geteventdetails&EventID=7&SourcenameID=77", null, session).Body);
+        }
+
+        [Fact]
         public void ScanSchedule_OfAnIpRange_IsShownAndSaved()
         {
             var session = ConfigurationTests.Session();

@@ -308,7 +308,7 @@ namespace GARTATRO.CF
             int num = int.Parse(current.Request["EventID"]);
             int num2 = int.Parse(current.Request["SourcenameID"]);
             DataTable table = DB.ExecuteDataset("select Top 1 * from tblNtlogMessage inner join tblNtlog ON tblNtlog.MessageID = tblNtlogMessage.MessageID WHERE Eventcode=@p1 AND SourcenameID=@sourcenameid", new object[] { DB.NewDBParameter("@p1", num), DB.NewDBParameter("@sourcenameid", num2) });
-            handler.Response.Write((table.Rows.Count == 0) ? "" : table.Rows[0]["Message"].ToString());
+            handler.Response.Write((table.Rows.Count == 0) ? "" : HttpUtility.HtmlEncode(table.Rows[0]["Message"].ToString()));
         }
 
         private static void GetEmailGroups()
@@ -320,7 +320,7 @@ namespace GARTATRO.CF
             builder.Append('{');
             foreach (DataRow row in table.Rows)
             {
-                builder.AppendFormat("\"{0}\": \"{1}\",", row["Mailgroup"], row["Mailgroup"]);
+                builder.AppendFormat("\"{0}\": \"{1}\",", HttpUtility.JavaScriptStringEncode(row["Mailgroup"].ToString()), HttpUtility.JavaScriptStringEncode(row["Mailgroup"].ToString()));
             }
             if (table.Rows.Count > 0)
             {
@@ -405,7 +405,7 @@ namespace GARTATRO.CF
                     {
                         DB.ExecuteNonQuery("INSERT INTO tsysMailgroups(Mailgroup,Members) VALUES(@p1,@p2)", new object[] { DB.NewDBParameter("@p1", parms), DB.NewDBParameter("@p2", str2) });
                         DB.ExecuteNonQuery("UPDATE tsysupdate SET Mail=getdate() WHERE Config=1", new object[0]);
-                        string[] row = new string[] { parms, str2 };
+                        string[] row = new string[] { HttpUtility.HtmlEncode(parms), HttpUtility.HtmlEncode(str2) };
                         returnResult.AddedRows.Add(row);
                     }
                 }
@@ -475,7 +475,7 @@ namespace GARTATRO.CF
             string str = HttpContext.Current.Request["Mailgroup"];
             DB.ExecuteDataset("UPDATE tsysEventAlerts SET Mailgroup=@p2 WHERE AlertID=@p1", new object[] { DB.NewDBParameter("@p1", AlertID), DB.NewDBParameter("@p2", str) });
             DB.ExecuteNonQuery("UPDATE tsysupdate SET EventAlert=getdate(), Mail=getdate() WHERE Config=1", new object[0]);
-            handler.Response.Write(str);
+            handler.Response.Write(HttpUtility.HtmlEncode(str));
         }
 
         private static void SELECTedittsysreports()
