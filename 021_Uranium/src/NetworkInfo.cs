@@ -31,11 +31,11 @@ internal sealed class NetworkInfo
         // The call returns two times, each split into low and high 32-bit halves.
         uint firstLow, firstHigh, secondLow, secondHigh;
         network.GetTimeCreatedAndConnected(out firstLow, out firstHigh, out secondLow, out secondHigh);
-        // The second pair is used for the creation time: high << 32 | low gives a UTC FILETIME,
+        // The first pair is the creation time: high << 32 | low gives a UTC FILETIME,
         // e.g. high 1, low 2 gives 4294967298.
-        var fileTime = (long) secondHigh;
+        var fileTime = (long) firstHigh;
         fileTime = fileTime << 32;
-        fileTime |= secondLow;
+        fileTime |= firstLow;
         return System.DateTime.FromFileTimeUtc(fileTime);
     }
 
@@ -57,10 +57,10 @@ internal sealed class NetworkInfo
     {
         uint firstLow, firstHigh, secondLow, secondHigh;
         network.GetTimeCreatedAndConnected(out firstLow, out firstHigh, out secondLow, out secondHigh);
-        // The first pair is used for the connected time, combined the same way.
-        var fileTime = (long) firstHigh;
+        // The second pair is the last connected time, combined the same way.
+        var fileTime = (long) secondHigh;
         fileTime = fileTime << 32;
-        fileTime |= firstLow;
+        fileTime |= secondLow;
         return System.DateTime.FromFileTimeUtc(fileTime);
     }
 
