@@ -21,8 +21,8 @@ internal static class WindowGeometry {
         ClientRect clientRect;
         clientRect = default(ClientRect);
         NativeMethods.GetClientRect(window, ref clientRect);
-        // Takes left and top from both rects. For example, 120, 80 minus a client origin of 0, 0
-        // gives Size(120, 80).
-        return new Size(windowRect.GetLeft() - clientRect.Left, windowRect.GetTop() - clientRect.Top);
+        // Right minus left and bottom minus top of the window rect. For example, a window from
+        // (150, 200) to (270, 280) gives Size(120, 80).
+        return new Size(windowRect.Right - windowRect.GetLeft(), windowRect.Bottom - windowRect.GetTop());
     }
 }
