@@ -274,11 +274,11 @@ public sealed class ShellObjectWatcher : IDisposable {
         EnsureNotWatching();
         eventAggregator.RemoveHandler(ShellObjectChangeTypes.ServerDisconnect, handler);
     }
-    public void AddSystemImageUpdateHandler(EventHandler<ShellObjectChangedEventArgs> handler) {
+    public void AddSystemImageUpdateHandler(EventHandler<SystemImageUpdatedEventArgs> handler) {
         EnsureNotWatching();
         eventAggregator.AddHandler(ShellObjectChangeTypes.SystemImageUpdate, handler);
     }
-    public void RemoveSystemImageUpdateHandler(EventHandler<ShellObjectChangedEventArgs> handler) {
+    public void RemoveSystemImageUpdateHandler(EventHandler<SystemImageUpdatedEventArgs> handler) {
         EnsureNotWatching();
         eventAggregator.RemoveHandler(ShellObjectChangeTypes.SystemImageUpdate, handler);
     }
