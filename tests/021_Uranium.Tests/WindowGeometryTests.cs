@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Reflection;
 using Xunit;
 
-// Against the user32 stand-in (stubs/user32): a window from (150, 200) to (270, 280).
+// Against the fixture user32.c: a window from (150, 200) to (270, 280).
 public class WindowGeometryTests
 {
   [Fact]
