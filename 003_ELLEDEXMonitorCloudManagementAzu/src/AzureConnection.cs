@@ -348,7 +348,7 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure
                     case VirtualMachineInstanceCommand.START: client.StartRole(Settings.SubscriptionID, vm.HostedServiceName, vm.DeploymentName, vm.Name, new StartRoleOperation()); break;
                     case VirtualMachineInstanceCommand.SHUTDOWN: client.ShutdownRole(Settings.SubscriptionID, vm.HostedServiceName, vm.DeploymentName, vm.Name, new ShutdownRoleOperation()); break;
                     case VirtualMachineInstanceCommand.RESTART: client.RestartRole(Settings.SubscriptionID, vm.HostedServiceName, vm.DeploymentName, vm.Name, new RestartRoleOperation()); break;
-                    case VirtualMachineInstanceCommand.DELETE: client.DeleteRole(Settings.SubscriptionID, vm.HostedServiceName, vm.DeploymentName); break;
+                    case VirtualMachineInstanceCommand.DELETE: client.DeleteRole(Settings.SubscriptionID, vm.HostedServiceName, vm.DeploymentName, vm.Name); break;
                 }
             }
         }

@@ -151,15 +151,15 @@ class Handler(http.server.BaseHTTPRequestHandler):
         if dep is None:
             return self.error(404, 'ResourceNotFound', 'The deployment does not exist.')
         if len(p) == 6:
-            if method == 'DELETE':
-                svc['deployments'].remove(dep)
-                return self.reply(202)
             return self.reply(200, root(deployment(dep)))
         v = next((v for v in dep['vms'] if len(p) > 7 and v['name'] == p[7]), None)
         if v is None:
             return self.error(404, 'ResourceNotFound', 'The role does not exist.')
         if method == 'GET' and p[6] == 'roles' and len(p) == 8:
             return self.reply(200, root(role(v, 'PersistentVMRole')))
+        if method == 'DELETE' and p[6] == 'roles' and len(p) == 8:
+            dep['vms'].remove(v)
+            return self.reply(202)
         op = re.search(r'<OperationType>(\w+)</OperationType>', body)
         if method == 'POST' and p[6:] == ['roleinstances', v['name'], 'Operations'] and op and op.group(1) in OPERATIONS:
             v['status'], v['power'] = OPERATIONS[op.group(1)]

@@ -119,12 +119,12 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure.Tests
         }
 
         [Fact]
-        public void DeleteRemovesDeployment()
+        public void DeleteRemovesOnlyThatMachine()
         {
             using (new StandIn())
             {
                 Connect().ExecuteVirtualMachineCommand(VirtualMachineInstanceCommand.DELETE, "web01");
-                Assert.Equal(new[] { "db01" }, Connect().ListVirtualMachineInstances().Instances.Select(i => i.Name));
+                Assert.Equal(new[] { "web02", "db01" }, Connect().ListVirtualMachineInstances().Instances.Select(i => i.Name));
             }
         }
 

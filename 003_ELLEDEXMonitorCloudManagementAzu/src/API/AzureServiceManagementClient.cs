@@ -199,11 +199,12 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure.API
         /// <param name="subscriptionId">The cedentials subscription ID.</param>
         /// <param name="serviceName">The name of the hosted service.</param>
         /// <param name="deploymentName">The name of the deployment.</param>
-        public void DeleteRole(string subscriptionId, string serviceName, string deploymentName)
+        /// <param name="roleName">The name of the role being deleted.</param>
+        public void DeleteRole(string subscriptionId, string serviceName, string deploymentName, string roleName)
         {
             try
             {
-                this.Channel.DeleteRole(subscriptionId, serviceName, deploymentName);
+                this.Channel.DeleteRole(subscriptionId, serviceName, deploymentName, roleName);
             }
             catch (Exception ex)
             {

@@ -48,12 +48,9 @@ namespace ELLEDEX.Monitor.CloudManagement.Azure.API {
 		[System.ServiceModel.Web.WebInvoke(Method = "POST", UriTemplate = "/{subscriptionId}/services/hostedservices/{serviceName}/deployments/{deploymentName}/roleinstances/{roleName}/Operations")]
 		void RestartRole(string subscriptionId, string serviceName, string deploymentName, string roleName, RestartRoleOperation operation);
 
-		/// <summary>
-		/// This addresses the deployment URI. No role name is sent.
-		/// </summary>
 		[OperationContract]
-		[System.ServiceModel.Web.WebInvoke(Method = "DELETE", UriTemplate = "/{subscriptionId}/services/hostedservices/{serviceName}/deployments/{deploymentName}")]
-		void DeleteRole(string subscriptionId, string serviceName, string deploymentName);
+		[System.ServiceModel.Web.WebInvoke(Method = "DELETE", UriTemplate = "/{subscriptionId}/services/hostedservices/{serviceName}/deployments/{deploymentName}/roles/{roleName}")]
+		void DeleteRole(string subscriptionId, string serviceName, string deploymentName, string roleName);
 
 		/// <summary>
 		/// Only the subscription id forms the path, so the result covers the whole subscription.
