@@ -172,6 +172,18 @@ namespace Selrelia.Library.Web.Ajax
 				//构造函数参数字典列表
 				Dictionary<string, object> parmPairs = new Dictionary<string, object>();
 
+				//可调用的方法:类中标记为AjaxMethod且方法名或脚本名相符的方法
+				Type classType = Type.GetType(_WebContext.Request["__class"] + "," + _WebContext.Request["__assembly"]);
+				if (classType == null)
+				{
+					throw new ClassNotFoundException();
+				}
+				string methodName = _WebContext.Request["__method"];
+				MethodInfo[] targets = (from m in classType.GetMethods()
+										where m.IsDefined(typeof(AjaxMethodAttribute), false)
+											&& (m.Name == methodName || ObjectMethodHandler.GetAjaxScriptMethodName(m) == methodName)
+										select m).ToArray();
+
 				if (query.Count() > 0)
 					types = new Type[query.Count()];
 
@@ -186,6 +198,12 @@ namespace Selrelia.Library.Web.Ajax
 						new string[] { "::" }, StringSplitOptions.None);
 
 					Type parameterType = TypeFactory.CreateTypeByName(arrayVT[1]);
+					//只接受可调用方法在该位置的参数类型或可赋给它的类型
+					int position = index;
+					if (!targets.Any(m => m.GetParameters().Length > position && m.GetParameters()[position].ParameterType.IsAssignableFrom(parameterType)))
+					{
+						throw new InvalidOperationException("调用的方法不接受" + arrayVT[1] + "类型的参数" + pkey + ".");
+					}
 					ISerializeHelper jsHelper = SerializeHelper.Eval(SerializeType.JSON);
 
 					//参数赋值

@@ -38,6 +38,14 @@ namespace Selrelia.Library.Web.Ajax.Tests
         }
 
         [Fact]
+        public void Invoke_ParameterTypeTheMethodDoesNotTake_IsRefusedUnread()
+        {
+            var reply = SiteFixture.Send("WAjax.aspx", "__assembly=AjaxSite&__class=AjaxSite.Calc&__method=Greet&__returntype=html&name=%22Ann%22%3A%3ASystem.Int32");
+            Assert.Equal(500, reply.Status);
+            Assert.StartsWith("System.InvalidOperationException", reply.Body);
+        }
+
+        [Fact]
         public void Invoke_UnknownAssemblyOrClass_Fails()
         {
             Assert.StartsWith("Selrelia.Library.Web.Ajax.Exceptions.ClassNotFoundException", SiteFixture.Send("WAjax.aspx?__assembly=NoSuch&__class=AjaxSite.Calc&__method=Add&__returntype=json", null).Body);
