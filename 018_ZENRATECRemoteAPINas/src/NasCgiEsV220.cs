@@ -96,10 +96,19 @@ namespace ZENRATEC.RemoteAPI.Nas
                             return;
                         }
 
-                        // Success means only that authentication passed; no result element is
-                        // checked.
-                        this._resultCode = 0;
-                        this._resultMsg = "n/a";
+                        // Success is a result of exactly 0; a refused share (name taken, no such
+                        // pool) is reported as ERROR_MISC_UNKNOWN.
+                        xmlRead.ReadToFollowing("result");
+                        if (0 == int.Parse(xmlRead.ReadString()))
+                        {
+                            this._resultCode = 0;
+                            this._resultMsg = "n/a";
+                        }
+                        else
+                        {
+                            this._resultCode = ERROR_MISC_UNKNOWN;
+                            this._resultMsg = "Fail to create NFS share.";
+                        }
                     }
                 }
 

@@ -52,6 +52,8 @@ public class NasCgiTests : IClassFixture<NasFixture>
         NasCGI cgi = Connect(9193);
         cgi.CreateNfsShareOnPool("share1", "10", "1", 1, 0, 1, "off", "random");
         Assert.Equal(0, cgi.GetResultCode());
+        cgi.CreateNfsShareOnPool("share1", "10", "1", 1, 0, 1, "off", "random");
+        Assert.Equal(NasCGI.ERROR_MISC_UNKNOWN, cgi.GetResultCode());
         cgi.CreateNfsShareOnPool("share2", "10", "1", 0, 0, 1, "sha256", "random");
         Assert.Equal(NasCGI.ERROR_MISC_UNKNOWN, cgi.GetResultCode());
     }
