@@ -471,14 +471,14 @@ namespace ZENRATEC.SnapAgent
                             errtype = vssEx.GetType().FullName;
                             switch (errtype)
                             {
-                                // A COMException is reported as success, both in the event log and
-                                // in the task status.
+                                // A COMException is reported as a failure, both in the event log and
+                                // in the task status, since the backup has been aborted.
                                 case "System.Runtime.InteropServices.COMException":
                                     string sCaption = "ZENRATEC SnapAgent";
-                                    string sMessage = "SnapAgent take application consistent snapshot successfully.";
-                                    EventLog.WriteEntry(sCaption, sMessage, EventLogEntryType.Information);
-                                    tm.UpdateTaskStatus(taskId, lunNaa, TaskManager.TaskState.Done, 100, TaskManager.SnapAction.takeSnapshot, 0, "n/a");
-                                    return 0;
+                                    string sMessage = "SnapAgent failed to take application consistent snapshot.";
+                                    EventLog.WriteEntry(sCaption, sMessage, EventLogEntryType.Error);
+                                    tm.UpdateTaskStatus(taskId, lunNaa, TaskManager.TaskState.Error, 100, TaskManager.SnapAction.takeSnapshot, -1, vssEx.Message);
+                                    break;
                                 case "Alphaleonis.Win32.Vss.VssHoldWritesTimeoutException":
                                     tm.UpdateTaskStatus(taskId, lunNaa, TaskManager.TaskState.Error, 100, TaskManager.SnapAction.takeSnapshot, -8, "Vss can not hold writer in 10 seconds");
                                     break;
