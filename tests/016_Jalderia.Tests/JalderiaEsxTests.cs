@@ -153,6 +153,6 @@ public class JalderiaEsxTests : IDisposable
         Assert.NotNull(Fresh().FindVirtualMachineByName("db01"));
         JalderiaEsxVirtualDisk ide = esx.FindVirtualMachineByName("EsxIDE").GetCurrentConfigDisk(1);
         Assert.True(ide.IsDiskIDE());
-        Assert.Equal(new long[] { 1024, 0, 1 }, new long[] { ide.GetDiskSize(), ide.GetDiskUnitNumber(), ide.GetDiskBusNumber() });
+        Assert.Equal(new long[] { 1024 * 1024, 0, 1 }, new long[] { ide.GetDiskSize(), ide.GetDiskUnitNumber(), ide.GetDiskBusNumber() });
     }
 }

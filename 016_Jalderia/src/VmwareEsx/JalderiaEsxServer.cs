@@ -661,8 +661,8 @@ namespace Jalderia.VmwareEsx
             virtDisk.controllerKey = diskCtlrKey;
             virtDisk.unitNumber = 0;
             virtDisk.backing = virtDiskBackInfo;
-            // The value is passed through unchanged from diskSizeMB into capacityInKB.
-            virtDisk.capacityInKB = (long)diskSizeMB;
+            // diskSizeMB is in megabytes; capacityInKB takes kilobytes.
+            virtDisk.capacityInKB = (long)diskSizeMB * 1024;
             virtDisk.controllerKeySpecified = true;
             virtDisk.unitNumberSpecified = true;
             
@@ -692,7 +692,7 @@ namespace Jalderia.VmwareEsx
             virtDisk.controllerKey = diskCtlrKey;
             virtDisk.unitNumber = unitNumber;
             virtDisk.backing = virtDiskBackInfo;
-            virtDisk.capacityInKB = (long)diskSizeMB;
+            virtDisk.capacityInKB = (long)diskSizeMB * 1024;
             virtDisk.controllerKeySpecified = true;
             virtDisk.unitNumberSpecified = true;
             
