@@ -94,14 +94,14 @@ namespace Selrelia.Library.Web.Ajax
                     throw new MissingMethodException();
                 }
 
-                Type[] parmTypes = null;
-                Dictionary<string, object> parmValue = GetMethodParamters(out parmTypes);
-
                 Type t = Type.GetType(className + "," + assemblyName);
                 if (t == null)
                 {
                     throw new ClassNotFoundException();
                 }
+
+                Type[] parmTypes = null;
+                Dictionary<string, object> parmValue = GetMethodParamters(t, methodName, out parmTypes);
 
                 MethodInfo methodInfo = ObjectMethodHandler.GetMethodByName(t, methodName, parmTypes);
 
@@ -136,9 +136,11 @@ namespace Selrelia.Library.Web.Ajax
 		/// <summary>
 		/// 获取方法的参数
 		/// </summary>
+		/// <param name="classType">调用的类</param>
+		/// <param name="methodName">调用的方法名</param>
 		/// <param name="types">方法参数类型列表</param>
 		/// <returns>方法参数值列表</returns>
-		protected Dictionary<string, object> GetMethodParamters(out Type[] types)
+		protected Dictionary<string, object> GetMethodParamters(Type classType, string methodName, out Type[] types)
 		{
 			types = Type.EmptyTypes;
 
@@ -173,12 +175,6 @@ namespace Selrelia.Library.Web.Ajax
 				Dictionary<string, object> parmPairs = new Dictionary<string, object>();
 
 				//可调用的方法:类中标记为AjaxMethod且方法名或脚本名相符的方法
-				Type classType = Type.GetType(_WebContext.Request["__class"] + "," + _WebContext.Request["__assembly"]);
-				if (classType == null)
-				{
-					throw new ClassNotFoundException();
-				}
-				string methodName = _WebContext.Request["__method"];
 				MethodInfo[] targets = (from m in classType.GetMethods()
 										where m.IsDefined(typeof(AjaxMethodAttribute), false)
 											&& (m.Name == methodName || ObjectMethodHandler.GetAjaxScriptMethodName(m) == methodName)
