@@ -231,24 +231,7 @@ public class DiskMonitorTests : IDisposable
         File.WriteAllBytes(Path.Combine(dir, "sub1", "deep", "d.bin"), new byte[3000]);
         File.WriteAllBytes(Path.Combine(dir, "sub2", "b.bin"), new byte[500]);
         File.WriteAllBytes(Path.Combine(dir, "a.bin"), new byte[200]);
-        Open();
-        // The state a WMI connection to localhost leaves (WMI itself is not there on Mono).
-        Get<Hashtable>(form, "connectionDetailsHash")["localhost"] = new connectionDetails { FIRST_TIME = true, SELECTED_TAB = 5 };
-        diskInfoClass local = new diskInfoClass();
-        local.DISKDATAOBJ.LOCALHOST = true;
-        local.updateStatusEvent += form.updateStatusMethod;
-        local.DISKDATAOBJ.DISK_SERVERNAME = "localhost";
-        Get<Hashtable>(form, "diskInfoObjHash")["localhost"] = local;
-        TreeView tree = Get<TreeView>(form, "serverNamesTree");
-        tree.SelectedNode = tree.Nodes.Add("localhost");
-        tree.SelectedNode.Tag = "localhost";
-        // What getDiskInfo does next for a local server: the first drive's folder scan.
-        local.DISKDATAOBJ.SELECTEDDRIVE = dir;
-        local.DISKDATAOBJ.CURRENTPATH = dir + "\\";
-        Thread scan = new Thread(() => Call(form, "getLocalFolderInfo", "localhost"));
-        form.GetType().GetField("localFolderFileInfoThread", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, scan);
-        scan.Start();
-        Assert.True(Pump(() => local.STOREDFOLDERDATA.ContainsKey(dir + "\\") && Get<Panel>(form, "currentPathPanel").Controls.Count > 0));
+        diskInfoClass local = ScanLocalFolder(dir);
         FolderChartDataClass top = local.STOREDFOLDERDATA[dir + "\\"];
         Assert.Equal(new[] { "sub1", "sub2" }, top.FOLDERINFO_FOLDERNAMES);
         Assert.Equal(new double[] { 3000, 500 }, top.FOLDERINFO_FOLDERSIZES);
@@ -270,6 +253,7 @@ public class DiskMonitorTests : IDisposable
     private diskInfoClass ScanLocalFolder(string dir)
     {
         Open();
+        // The state a WMI connection to localhost leaves (WMI itself is not there on Mono).
         Get<Hashtable>(form, "connectionDetailsHash")["localhost"] = new connectionDetails { FIRST_TIME = true, SELECTED_TAB = 5 };
         diskInfoClass local = new diskInfoClass();
         local.DISKDATAOBJ.LOCALHOST = true;
@@ -279,6 +263,7 @@ public class DiskMonitorTests : IDisposable
         TreeView tree = Get<TreeView>(form, "serverNamesTree");
         tree.SelectedNode = tree.Nodes.Add("localhost");
         tree.SelectedNode.Tag = "localhost";
+        // What getDiskInfo does next for a local server: the first drive's folder scan.
         local.DISKDATAOBJ.SELECTEDDRIVE = dir;
         local.DISKDATAOBJ.CURRENTPATH = dir + "\\";
         Thread scan = new Thread(() => Call(form, "getLocalFolderInfo", "localhost"));
