@@ -531,6 +531,10 @@ namespace esx
                 {
                     stall++;
                 }
+                else
+                {
+                    stall = 0;
+                }
                 count = fsPos;
                 if (Process.GetCurrentProcess().PriorityClass == ProcessPriorityClass.Idle || stall > 120)
                 {

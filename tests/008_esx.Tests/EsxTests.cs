@@ -1,7 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using AppUtil;
 using Vim25Api;
 using Xunit;
@@ -18,10 +21,10 @@ public class EsxTests : IClassFixture<EsxTests.Server>
     }
 
     /// <summary>Runs esx.exe under mono; returns the exit code, stdout bytes and stderr.</summary>
-    private int Run(out byte[] stdout, out string stderr, string op, string arg = null, string password = "vmware")
+    private int Run(out byte[] stdout, out string stderr, string op, string arg = null, string password = "vmware", int port = 0)
     {
         ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("esx.exe {0} https://127.0.0.1:{1}/ {2} /USER:root {3}",
-            op, _server.Port, password, arg == null ? "" : "\"" + arg + "\""))
+            op, port == 0 ? _server.Port : port, password, arg == null ? "" : "\"" + arg + "\""))
         { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false,
           RedirectStandardOutput = true, RedirectStandardError = true };
         using (Process p = Process.Start(psi))
@@ -92,6 +95,37 @@ public class EsxTests : IClassFixture<EsxTests.Server>
         string vmx = Encoding.UTF8.GetString(o, 8, o.Length - 8);
         Assert.Contains("scsi0:0.fileName = \"db01.vmdk\"", vmx);
         Run(out o, out e, "RSNAP", "db01");
+    }
+
+    [Fact]
+    public void GetFileGoesOnThroughManyShortPauses()
+    {
+        // A relay passes the server's replies on 8 KB at a time, 18 s apart once the login is past:
+        // the disk comes in pieces for some 150 s, more than 120 of them without data.
+        TcpListener relay = new TcpListener(IPAddress.Loopback, 0);
+        relay.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                using (TcpClient c = relay.AcceptTcpClient())
+                using (TcpClient s = new TcpClient("127.0.0.1", _server.Port))
+                {
+                    new Thread(() => { try { c.GetStream().CopyTo(s.GetStream()); } catch (Exception) { } }) { IsBackground = true }.Start();
+                    byte[] b = new byte[8192];
+                    for (int n, total = 0; (n = s.GetStream().Read(b, 0, b.Length)) > 0; )
+                    {
+                        c.GetStream().Write(b, 0, n);
+                        if ((total += n) > 6000) Thread.Sleep(18000);
+                    }
+                }
+            }
+            catch (Exception) { }
+        }) { IsBackground = true }.Start();
+        byte[] o; string e;
+        Assert.Equal(0, Run(out o, out e, "GETF", "web01\\datastore1\\web01\\web01-flat.vmdk", "vmware", ((IPEndPoint)relay.LocalEndpoint).Port));
+        Assert.Equal(8 + 65536, o.Length);
+        relay.Stop();
     }
 
     [Fact]
