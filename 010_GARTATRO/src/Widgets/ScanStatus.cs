@@ -35,7 +35,10 @@ namespace GARTATRO.Widgets
                         "CASE WHEN d.sversion_name LIKE '%2012%' THEN 10 " +
                         "WHEN d.sversion_name LIKE '%2008 R2%' THEN 10 " +
                         "WHEN d.sversion_name LIKE '%2008%' THEN 4 " +
-                        "WHEN d.sversion_name LIKE '%2005%' THEN 4 END ELSE -1 END " +
+                        "WHEN d.sversion_name LIKE '%2005%' THEN 4 " +
+                        "WHEN d.sversion_name LIKE '%2014%' OR d.sversion_name LIKE '%2016%' OR d.sversion_name LIKE '%2017%' " +
+                        "OR d.sversion_name LIKE '%2019%' OR d.sversion_name LIKE '%2022%' THEN 10 " +
+                        "WHEN d.sversion_name LIKE '%2025%' THEN 50 END ELSE -1 END " +
                         "FROM (SELECT sversion_name = SUBSTRING(v.ver, 0, CHARINDEX('-', v.ver) - 1) " +
                         ", engine_edition = SERVERPROPERTY('EngineEdition') " +
                         ", edition = SERVERPROPERTY('Edition') " +
