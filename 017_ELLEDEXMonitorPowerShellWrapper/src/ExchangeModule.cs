@@ -53,7 +53,9 @@ namespace ELLEDEX.Monitor.PowerShellWrapper
 					_runspace.Open();
 				}
 				pipeline = _runspace.CreatePipeline(commandText);
+				BeginImpersonation();
 				Collection<PSObject> results = pipeline.Invoke();
+				EndImpersonation();
 				// Disposed here on success; the finally block disposes it when Invoke throws, and
 				// the null stops a second dispose.
 				pipeline.Dispose();
@@ -66,6 +68,8 @@ namespace ELLEDEX.Monitor.PowerShellWrapper
 			}
 			finally
 			{
+				// Restores the thread identity when Invoke throws.
+				EndImpersonation();
 				if (pipeline != null)
 				{
 					pipeline.Dispose();

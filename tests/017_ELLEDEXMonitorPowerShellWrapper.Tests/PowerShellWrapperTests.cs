@@ -1,5 +1,7 @@
 using System;
 using System.Management.Automation;
+using System.Management.Automation.Runspaces;
+using System.Reflection;
 using ELLEDEX.Monitor.PowerShellWrapper;
 using Xunit;
 
@@ -19,6 +21,16 @@ public class PowerShellWrapperTests
 		var e2010 = Assert.Throws<PSSnapInException>(() => new ExchangeModule(ExchangeVersion.EXCHANGE2010).Execute("Get-Mailbox"));
 		Assert.Contains("Microsoft.Exchange.Management.PowerShell.Admin", e2007.Message);
 		Assert.Contains("Microsoft.Exchange.Management.PowerShell.E2010", e2010.Message);
+	}
+
+	// No Exchange snap-in here, so the module is handed the runspace it would have opened.
+	[Fact]
+	public void ExchangeRunsItsCommandsUnderTheImpersonatedAccount()
+	{
+		var exchange = new ExchangeModule(ExchangeVersion.EXCHANGE2010);
+		typeof(ExchangeModule).GetField("_runspace", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(exchange, RunspaceFactory.CreateRunspace(null));
+		exchange.SetupImpersonation("CORP", "bob", "secret");
+		Assert.Equal("LogonUser failed with error code : 1326", Assert.Throws<Exception>(() => exchange.Execute("echo hi")).Message);
 	}
 
 	// Needs the advapi32 stand-in (stubs/advapi32) installed, as .ci/run does.
