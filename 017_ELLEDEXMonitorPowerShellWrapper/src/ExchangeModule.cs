@@ -81,9 +81,9 @@ namespace ELLEDEX.Monitor.PowerShellWrapper
 		/// <summary>
 		/// Closes the shared runspace; a later Execute call would open a new one.
 		/// </summary>
-		void IDisposable.Dispose()
+		public override void Dispose()
 		{
-			Dispose();
+			base.Dispose();
 			if (_runspace != null)
 			{
 				_runspace.Close();

@@ -102,7 +102,7 @@ namespace ELLEDEX.Monitor.PowerShellWrapper
 
 		public abstract Collection<PSObject> Execute(string commandText);
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 		}
 	}

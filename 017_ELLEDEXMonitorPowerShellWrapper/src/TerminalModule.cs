@@ -61,9 +61,9 @@ namespace ELLEDEX.Monitor.PowerShellWrapper
 			}
 		}
 
-		void IDisposable.Dispose()
+		public override void Dispose()
 		{
-			Dispose();
+			base.Dispose();
 			if (_runspace != null)
 			{
 				_runspace.Close();

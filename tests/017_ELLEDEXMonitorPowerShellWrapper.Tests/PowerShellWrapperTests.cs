@@ -10,8 +10,11 @@ public class PowerShellWrapperTests
 	[Fact]
 	public void TerminalReturnsTheCommandsTextAsOneString()
 	{
-		var results = new TerminalModule().Execute("echo one; echo two");
+		var terminal = new TerminalModule();
+		var results = terminal.Execute("echo one; echo two");
 		Assert.Equal("one\ntwo\n", Assert.Single(results).ToString());
+		terminal.Dispose();
+		Assert.Null(typeof(TerminalModule).GetField("_runspace", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(terminal));
 	}
 
 	[Fact]
@@ -28,9 +31,12 @@ public class PowerShellWrapperTests
 	public void ExchangeRunsItsCommandsUnderTheImpersonatedAccount()
 	{
 		var exchange = new ExchangeModule(ExchangeVersion.EXCHANGE2010);
-		typeof(ExchangeModule).GetField("_runspace", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(exchange, RunspaceFactory.CreateRunspace(null));
+		FieldInfo runspace = typeof(ExchangeModule).GetField("_runspace", BindingFlags.NonPublic | BindingFlags.Instance);
+		runspace.SetValue(exchange, RunspaceFactory.CreateRunspace(null));
 		exchange.SetupImpersonation("CORP", "bob", "secret");
 		Assert.Equal("LogonUser failed with error code : 1326", Assert.Throws<Exception>(() => exchange.Execute("echo hi")).Message);
+		((PowerShellModule)exchange).Dispose();
+		Assert.Null(runspace.GetValue(exchange));
 	}
 
 	// Needs the advapi32 stand-in (stubs/advapi32) installed, as .ci/run does.
