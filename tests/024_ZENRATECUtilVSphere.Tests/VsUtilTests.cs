@@ -103,6 +103,13 @@ public class VsUtilTests : IClassFixture<VCenterStandIn>
     }
 
     [Fact]
+    public void BrowserSearchesDatastoreFolders()
+    {
+        VsHostDatastoreBrowser browser = Ds("nfs1").Browser;
+        browser.SearchDatastoreSubFolders_Task("[nfs1]");
+    }
+
+    [Fact]
     public void VmSnapshotsAndShutdown()
     {
         VsVirtualMachine vm = Vm("web01");

@@ -35,8 +35,8 @@ namespace ZENRATEC.Util.VSphere.V51v {
             Vim25Api.HostDatastoreBrowserSearchSpec spec = new Vim25Api.HostDatastoreBrowserSearchSpec();
             Vim25Api.ManagedObjectReference taskMor = _vsUtil.VimSvc.SearchDatastoreSubFolders_Task(this.VimMor, datastore, spec);
             VsTask task = (VsTask)_vsUtil.CreateVsTask(taskMor);
-            // The search result is fetched but not returned or stored.
-            Vim25Api.HostDatastoreBrowserSearchResults searchResults = (Vim25Api.HostDatastoreBrowserSearchResults)task.TaskInfo.result;
+            // The search results, one per folder searched, are fetched but not returned or stored.
+            Vim25Api.HostDatastoreBrowserSearchResults[] searchResults = (Vim25Api.HostDatastoreBrowserSearchResults[])task.TaskInfo.result;
         }
     }
 }
