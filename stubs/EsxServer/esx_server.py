@@ -3,8 +3,9 @@
 # document/literal on https://127.0.0.1:PORT/sdk). It keeps a small inventory in memory, loaded
 # from inventory.json: one datacenter, one host, two datastores (VMFS, NFS), two VMs. It answers
 # the property collector (traversal specs, dotted paths, filters and WaitForUpdates), runs tasks
-# synchronously and applies what the methods do to the inventory. GET /folder/<path>?dsName=...
-# serves the datastores' files. Usage: esx_server.py PORT CERT KEY [--role host|vcenter] [--inventory FILE]
+# synchronously (a datastore search's task still shows running for half a second, as a server's
+# asynchronous task does) and applies what the methods do to the inventory.
+# GET /folder/<path>?dsName=... serves the datastores' files. Usage: esx_server.py PORT CERT KEY [--role host|vcenter] [--inventory FILE]
 import argparse, base64, copy, fnmatch, http.server, json, os, ssl, sys, threading, time, uuid
 import urllib.parse
 import xml.etree.ElementTree as ET
@@ -268,6 +269,8 @@ class Esx:
             v = o.get(first)
         elif o["_kind"] == "ServiceInstance" and first == "content":
             v = self.sc
+        elif o["_kind"] == "Task" and first == "info" and time.time() < o["_until"]:
+            v = dict(((k, x) for k, x in o["info"].items() if k not in ("result", "error")), state="running")
         else:
             v = o.get(first)
         owner = None
@@ -342,10 +345,10 @@ class Esx:
                                    for p, v, owner in props)) for m, props in found)
 
     # ---- tasks
-    def task(self, entity, name, fn):
+    def task(self, entity, name, fn, running=0):
         tid = self.new_id("task")
         info = {"_type": "TaskInfo", "key": tid, "task": mor("Task", tid), "name": name, "state": "running"}
-        self.objs[tid] = {"_kind": "Task", "info": info}
+        self.objs[tid] = {"_kind": "Task", "info": info, "_until": time.time() + running}
         try:
             result = fn()
             info["state"] = "success"
@@ -513,8 +516,8 @@ class Handler(http.server.BaseHTTPRequestHandler):
         esx.objs.pop(mor_id(this), None)
 
     def m_WaitForUpdates(self, esx, this, a, s):
-        """Tasks run synchronously, so the first call reports the final values; later calls
-        report the current values again after a short pause."""
+        """Tasks run synchronously, so the first call reports the final values (a search task's
+        may still show running); later calls report the current values again after a short pause."""
         version = a.get("version") or "0"
         if version != "0":
             esx.lock.release()
@@ -948,10 +951,10 @@ class Handler(http.server.BaseHTTPRequestHandler):
         return results if sub else results[0]
 
     def m_SearchDatastore_Task(self, esx, this, a, s):
-        return ser("returnval", esx.task(this, "SearchDatastore_Task", lambda: self.search(esx, this, a, False)))
+        return ser("returnval", esx.task(this, "SearchDatastore_Task", lambda: self.search(esx, this, a, False), 0.5))
 
     def m_SearchDatastoreSubFolders_Task(self, esx, this, a, s):
-        return ser("returnval", esx.task(this, "SearchDatastoreSubFolders_Task", lambda: self.search(esx, this, a, True)))
+        return ser("returnval", esx.task(this, "SearchDatastoreSubFolders_Task", lambda: self.search(esx, this, a, True), 0.5))
 
     # host storage
     def host_of(self, esx, this):

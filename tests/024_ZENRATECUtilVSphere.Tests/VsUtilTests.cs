@@ -106,6 +106,7 @@ public class VsUtilTests : IClassFixture<VCenterStandIn>
     public void BrowserSearchesDatastoreFolders()
     {
         VsHostDatastoreBrowser browser = Ds("nfs1").Browser;
+        Assert.Equal(new[] { "db01", "iso" }, browser.SearchDatastore_Task("[nfs1]"));
         browser.SearchDatastoreSubFolders_Task("[nfs1]");
     }
 

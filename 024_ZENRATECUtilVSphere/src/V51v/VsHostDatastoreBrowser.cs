@@ -20,8 +20,9 @@ namespace ZENRATEC.Util.VSphere.V51v {
                 query = new Vim25Api.FileQuery[]{new Vim25Api.FolderFileQuery()}
             };
             Vim25Api.ManagedObjectReference taskMor = _vsUtil.VimSvc.SearchDatastore_Task(this.VimMor, datastore, spec);
-            // The result is read straight from the task info once it is created; no waiting on the
-            // task happens here.
+            // The server runs the search as a task; its result is read from the task info once the
+            // task has ended.
+            _vsUtil.WaitForTaskDone(taskMor);
             VsTask task = (VsTask)_vsUtil.CreateVsTask(taskMor);
             // The search asks only for folders, so the returned paths are folder paths.
             Vim25Api.HostDatastoreBrowserSearchResults searchResults = (Vim25Api.HostDatastoreBrowserSearchResults)task.TaskInfo.result;
@@ -34,6 +35,7 @@ namespace ZENRATEC.Util.VSphere.V51v {
         public override void SearchDatastoreSubFolders_Task(string datastore) {
             Vim25Api.HostDatastoreBrowserSearchSpec spec = new Vim25Api.HostDatastoreBrowserSearchSpec();
             Vim25Api.ManagedObjectReference taskMor = _vsUtil.VimSvc.SearchDatastoreSubFolders_Task(this.VimMor, datastore, spec);
+            _vsUtil.WaitForTaskDone(taskMor);
             VsTask task = (VsTask)_vsUtil.CreateVsTask(taskMor);
             // The search results, one per folder searched, are fetched but not returned or stored.
             Vim25Api.HostDatastoreBrowserSearchResults[] searchResults = (Vim25Api.HostDatastoreBrowserSearchResults[])task.TaskInfo.result;
