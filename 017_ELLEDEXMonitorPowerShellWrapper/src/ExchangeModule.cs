@@ -53,7 +53,9 @@ namespace ELLEDEX.Monitor.PowerShellWrapper
 					_runspace.Open();
 				}
 				pipeline = _runspace.CreatePipeline(commandText);
+				BeginImpersonation();
 				Collection<PSObject> results = pipeline.Invoke();
+				EndImpersonation();
 				// Disposed here on success; the finally block disposes it when Invoke throws, and
 				// the null stops a second dispose.
 				pipeline.Dispose();
@@ -66,6 +68,8 @@ namespace ELLEDEX.Monitor.PowerShellWrapper
 			}
 			finally
 			{
+				// Restores the thread identity when Invoke throws.
+				EndImpersonation();
 				if (pipeline != null)
 				{
 					pipeline.Dispose();
@@ -77,9 +81,9 @@ namespace ELLEDEX.Monitor.PowerShellWrapper
 		/// <summary>
 		/// Closes the shared runspace; a later Execute call would open a new one.
 		/// </summary>
-		void IDisposable.Dispose()
+		public override void Dispose()
 		{
-			Dispose();
+			base.Dispose();
 			if (_runspace != null)
 			{
 				_runspace.Close();

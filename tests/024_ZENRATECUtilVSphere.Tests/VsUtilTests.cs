@@ -103,6 +103,14 @@ public class VsUtilTests : IClassFixture<VCenterStandIn>
     }
 
     [Fact]
+    public void BrowserSearchesDatastoreFolders()
+    {
+        VsHostDatastoreBrowser browser = Ds("nfs1").Browser;
+        Assert.Equal(new[] { "db01", "iso" }, browser.SearchDatastore_Task("[nfs1]"));
+        browser.SearchDatastoreSubFolders_Task("[nfs1]");
+    }
+
+    [Fact]
     public void VmSnapshotsAndShutdown()
     {
         VsVirtualMachine vm = Vm("web01");
