@@ -62,6 +62,8 @@ namespace ZENRATEC.RemoteAPI.Nas
         protected int _resultCode;
         protected string _resultMsg = "n/a";
         protected string _sid;
+        // Set by ReLogin while a request is sent once more; the firmware classes clear it after.
+        protected bool _reLogin;
 
         public NasCGI(NAS nas)
         {
@@ -147,6 +149,22 @@ namespace ZENRATEC.RemoteAPI.Nas
             _resultCode = 0;
             _resultMsg = "N/A";
             return _sid;
+        }
+
+        /// <summary>
+        /// Logs in again for a request whose session the NAS refused, so that the request is sent
+        /// once more. A request refused again while it is sent once more (_reLogin set) is not
+        /// logged in again: false, with ERROR_MISC_LOGIN, as Call does.
+        /// </summary>
+        protected bool ReLogin()
+        {
+            if (_reLogin)
+            {
+                _resultCode = ERROR_MISC_LOGIN;
+                _resultMsg = "Login failed: wrong username or password.";
+                return false;
+            }
+            return _reLogin = Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null;
         }
 
         public void RegisterSnapAgent(string agentId, string securityKey, int agentPort, int timeout = DEFAULT_TIMEOUT)

@@ -99,11 +99,11 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if ("1" != xmlRead.ReadString())
                         {
                             // The call is repeated once after a successful login. The retry uses
-                            // DEFAULT_TIMEOUT, not the caller's timeout. If login keeps succeeding
-                            // but authPassed stays off, the retries never stop.
-                            if (null != Login(this._nas.LoginInfo.username, this._nas.LoginInfo.password))
+                            // DEFAULT_TIMEOUT, not the caller's timeout. If authPassed stays off,
+                            // the retry ends with ERROR_MISC_LOGIN.
+                            if (ReLogin())
                             {
-                                CreateNfsShareOnPool(shareName, volcapacity, poolname, allocatedType, ssdCache, compress, dedupType, profile, DEFAULT_TIMEOUT);
+                                try { CreateNfsShareOnPool(shareName, volcapacity, poolname, allocatedType, ssdCache, compress, dedupType, profile, DEFAULT_TIMEOUT); } finally { this._reLogin = false; }
                             }
                             // Returns with whatever result the retry set. If the login failed, the
                             // result fields are left as they were.
@@ -163,11 +163,11 @@ namespace ZENRATEC.RemoteAPI.Nas
                         xmlRead.ReadToFollowing("authPassed");
                         if ("1" != xmlRead.ReadString())
                         {
-                            // Logs in again and retries with the same timeout. There is no limit
-                            // on how many times this repeats.
-                            if (null != Login(this._nas.LoginInfo.username, this._nas.LoginInfo.password))
+                            // Logs in again and retries once with the same timeout; refused
+                            // again, it ends with ERROR_MISC_LOGIN.
+                            if (ReLogin())
                             {
-                                return GetFcGroupList(timeout);
+                                try { return GetFcGroupList(timeout); } finally { this._reLogin = false; }
                             }
                             return null;
                         }
@@ -319,11 +319,11 @@ namespace ZENRATEC.RemoteAPI.Nas
                         xmlRead.ReadToFollowing("authPassed");
                         if ("1" != xmlRead.ReadString())
                         {
-                            if (null != Login(this._nas.LoginInfo.username, this._nas.LoginInfo.password))
+                            if (ReLogin())
                             {
-                                // Retries with the caller's timeout after logging in again, with
-                                // no limit on attempts.
-                                EditFcLunStatus(groupName,lunName,enabled, timeout);
+                                // Retries once with the caller's timeout after logging in again;
+                                // refused again, it ends with ERROR_MISC_LOGIN.
+                                try { EditFcLunStatus(groupName,lunName,enabled, timeout); } finally { this._reLogin = false; }
                             }
                             return;
                         }
@@ -387,9 +387,9 @@ namespace ZENRATEC.RemoteAPI.Nas
                         xmlRead.ReadToFollowing("authPassed");
                         if ("1" != xmlRead.ReadString())
                         {
-                            if (null != Login(this._nas.LoginInfo.username, this._nas.LoginInfo.password))
+                            if (ReLogin())
                             {
-                                return GetFcAdapterList(timeout);
+                                try { return GetFcAdapterList(timeout); } finally { this._reLogin = false; }
                             }
                             return null;
                         }

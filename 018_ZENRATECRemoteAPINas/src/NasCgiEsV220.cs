@@ -87,11 +87,11 @@ namespace ZENRATEC.RemoteAPI.Nas
                         xmlRead.ReadToFollowing("authPassed");
                         if ("1" != xmlRead.ReadString())
                         {
-                            if (null != Login(this._nas.LoginInfo.username, this._nas.LoginInfo.password))
+                            if (ReLogin())
                             {
-                                // The retry after login uses DEFAULT_TIMEOUT, not timeout, and
-                                // nothing limits the number of attempts.
-                                CreateNfsShareOnPool(shareName, volcapacity, poolname, allocatedType, ssdCache, compress, dedupType, profile, DEFAULT_TIMEOUT);
+                                // The one retry after login uses DEFAULT_TIMEOUT, not timeout;
+                                // refused again, it ends with ERROR_MISC_LOGIN.
+                                try { CreateNfsShareOnPool(shareName, volcapacity, poolname, allocatedType, ssdCache, compress, dedupType, profile, DEFAULT_TIMEOUT); } finally { this._reLogin = false; }
                             }
                             return;
                         }
@@ -149,11 +149,11 @@ namespace ZENRATEC.RemoteAPI.Nas
                         xmlRead.ReadToFollowing("authPassed");
                         if ("1" != xmlRead.ReadString())
                         {
-                            if (null != Login(this._nas.LoginInfo.username, this._nas.LoginInfo.password))
+                            if (ReLogin())
                             {
-                                // Logs in again and retries with the same timeout, with no limit
-                                // on attempts.
-                                return GetFcGroupList(timeout);
+                                // Logs in again and retries once with the same timeout; refused
+                                // again, it ends with ERROR_MISC_LOGIN.
+                                try { return GetFcGroupList(timeout); } finally { this._reLogin = false; }
                             }
                             return null;
                         }
@@ -289,9 +289,9 @@ namespace ZENRATEC.RemoteAPI.Nas
                         xmlRead.ReadToFollowing("authPassed");
                         if ("1" != xmlRead.ReadString())
                         {
-                            if (null != Login(this._nas.LoginInfo.username, this._nas.LoginInfo.password))
+                            if (ReLogin())
                             {
-                                return GetFcAdapterList(timeout);
+                                try { return GetFcAdapterList(timeout); } finally { this._reLogin = false; }
                             }
                             return null;
                         }

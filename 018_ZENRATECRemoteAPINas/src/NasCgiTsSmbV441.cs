@@ -101,15 +101,15 @@ namespace ZENRATEC.RemoteAPI.Nas
                         // Only the literal "1" counts as a valid session. Any other value, or a
                         // missing authPassed element, leads to a re-login.
                         strb = reader.ReadString();
-                        // After a successful login the whole request is sent again and its list is
-                        // returned. The retry repeats as long as login succeeds and authPassed is
-                        // still not "1". If login fails, null is returned and the result fields
+                        // After a successful login the whole request is sent once more and its list
+                        // is returned; if authPassed is still not "1", that gives null with
+                        // ERROR_MISC_LOGIN. If login fails, null is returned and the result fields
                         // keep whatever Login left in them.
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                return GetFcTargetPortList(timeout);
+                            if (ReLogin())
+                                try { return GetFcTargetPortList(timeout); } finally { _reLogin = false; }
                             return null;
                         }
 
@@ -206,8 +206,8 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                CreateFcPortGroup(name, timeout);
+                            if (ReLogin())
+                                try { CreateFcPortGroup(name, timeout); } finally { _reLogin = false; }
                             return;
                         }
 
@@ -276,8 +276,8 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                AddFcTargetToGroup(groupName, wwpn, timeout);
+                            if (ReLogin())
+                                try { AddFcTargetToGroup(groupName, wwpn, timeout); } finally { _reLogin = false; }
                             return;
                         }
 
@@ -348,8 +348,8 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                return CreateBlockBasedLun(allocatedType, name, capacity, poolId, sectorSize, ssdCache, compress, dedup, timeout);
+                            if (ReLogin())
+                                try { return CreateBlockBasedLun(allocatedType, name, capacity, poolId, sectorSize, ssdCache, compress, dedup, timeout); } finally { _reLogin = false; }
                             return -1;
                         }
                         reader.ReadToFollowing("result");
@@ -421,8 +421,8 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                this.MapLunToFcGroup(lunName, groupName, timeout);
+                            if (ReLogin())
+                                try { this.MapLunToFcGroup(lunName, groupName, timeout); } finally { _reLogin = false; }
                             return;
                         }
 
@@ -488,8 +488,8 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                AddLunFcAcl(lunName, initiatorWwpn, timeout);
+                            if (ReLogin())
+                                try { AddLunFcAcl(lunName, initiatorWwpn, timeout); } finally { _reLogin = false; }
                             return;
                         }
 
@@ -558,8 +558,8 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                this.EditFcLunStatus(groupName, lunName, enabled, timeout);
+                            if (ReLogin())
+                                try { this.EditFcLunStatus(groupName, lunName, enabled, timeout); } finally { _reLogin = false; }
                             return;
                         }
 
@@ -626,8 +626,8 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                this.UnmapLunFromFcGroup(groupName, lunName, timeout);
+                            if (ReLogin())
+                                try { this.UnmapLunFromFcGroup(groupName, lunName, timeout); } finally { _reLogin = false; }
                             return;
                         }
 
@@ -691,8 +691,8 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                RemoveFcPortGroup(name, timeout);
+                            if (ReLogin())
+                                try { RemoveFcPortGroup(name, timeout); } finally { _reLogin = false; }
                             return;
                         }
 
@@ -756,8 +756,8 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                return GetFcGroupList(timeout);
+                            if (ReLogin())
+                                try { return GetFcGroupList(timeout); } finally { _reLogin = false; }
                             return null;
                         }
 
@@ -949,8 +949,8 @@ namespace ZENRATEC.RemoteAPI.Nas
                         if (strb != "1")
                         {
                             //Re-login and re-send the last request.
-                            if (Login(_nas.LoginInfo.username, _nas.LoginInfo.password, null, DEFAULT_TIMEOUT) != null)
-                                return GetFcAdapterList(timeout);
+                            if (ReLogin())
+                                try { return GetFcAdapterList(timeout); } finally { _reLogin = false; }
                             return null;
                         }
 

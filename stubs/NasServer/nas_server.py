@@ -4,7 +4,9 @@
 # iSCSI LUNs and targets, FC adapters, target ports and target groups, LUN snapshots and the
 # registered snapshot agents. Replies are XML as the clients read them.
 #   python3 nas_server.py [--port 9190] [--model TS-1685] [--firmware 4.5.0]
-#                         [--user admin] [--password admin] [--force-ssl]
+#                         [--user admin] [--password admin] [--guest NAME] [--force-ssl]
+# --guest names a user who logs in with the password but is no administrator: the pages other
+# than the login refuse his session (authPassed 0).
 # GET /state returns the in-memory NAS as JSON (to look at what the calls did).
 import argparse
 import json
@@ -334,6 +336,8 @@ class Handler(BaseHTTPRequestHandler):
             sid = secrets.token_hex(8)
             SESSIONS.add(sid)
             return head + "<authPassed>1</authPassed><authSid>%s</authSid></QDocRoot>" % sid
+        if ARGS.guest and p.get("user") == ARGS.guest and p.get("pwd") == ARGS.password:
+            return head + "<authPassed>1</authPassed><authSid>%s</authSid></QDocRoot>" % secrets.token_hex(8)
         return head + "<authPassed>0</authPassed></QDocRoot>"
 
     def log_message(self, fmt, *args):
@@ -347,6 +351,7 @@ if __name__ == "__main__":
     ap.add_argument("--firmware", default="4.5.0")
     ap.add_argument("--user", default="admin")
     ap.add_argument("--password", default="admin")
+    ap.add_argument("--guest")
     ap.add_argument("--force-ssl", action="store_true")
     ARGS = ap.parse_args()
     ThreadingHTTPServer(("127.0.0.1", ARGS.port), Handler).serve_forever()

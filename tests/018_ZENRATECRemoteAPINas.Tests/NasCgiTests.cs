@@ -7,13 +7,14 @@ using Xunit;
 using ZENRATEC.RemoteAPI.Nas;
 
 // Starts two NAS stand-ins (stubs/NasServer): TS firmware 4.5.0 on 9192 and ES firmware 2.2.0 on 9193.
+// Both let the user guest log in but refuse his session on every other page.
 public class NasFixture : IDisposable
 {
     Process[] servers;
     public NasFixture()
     {
         string script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/NasServer/nas_server.py"));
-        servers = new[] { "--port 9192 --firmware 4.5.0", "--port 9193 --model ES1640dc --firmware 2.2.0" }
+        servers = new[] { "--port 9192 --firmware 4.5.0 --guest guest", "--port 9193 --model ES1640dc --firmware 2.2.0 --guest guest" }
             .Select(a => Process.Start(new ProcessStartInfo("python3", script + " " + a) { UseShellExecute = false })).ToArray();
         foreach (int port in new[] { 9192, 9193 })
             for (int i = 0; i < 50; i++)
@@ -24,10 +25,10 @@ public class NasFixture : IDisposable
 
 public class NasCgiTests : IClassFixture<NasFixture>
 {
-    static NasCGI Connect(int port, string password = "admin")
+    static NasCGI Connect(int port, string password = "admin", string user = "admin")
     {
         NasCGI cgi = NasCGI.CreateInstance(new NAS.StructConnectionInfo() { server = "127.0.0.1", port = port, protocolType = NasCGI.CONNECTION_TYPE.HTTP });
-        cgi.Login("admin", password);
+        cgi.Login(user, password);
         return cgi;
     }
 
@@ -44,6 +45,13 @@ public class NasCgiTests : IClassFixture<NasFixture>
         NasCGI cgi = Connect(9192, "wrong");
         Assert.Null(cgi.GetFcGroupList());
         Assert.Equal(NasCGI.ERROR_MISC_LOGIN, cgi.GetResultCode());
+        // A session refused again after a successful re-login ends in the login error too.
+        foreach (int port in new[] { 9192, 9193 })
+        {
+            cgi = Connect(port, "admin", "guest");
+            Assert.Null(cgi.GetFcAdapterList());
+            Assert.Equal(NasCGI.ERROR_MISC_LOGIN, cgi.GetResultCode());
+        }
     }
 
     [Fact]
