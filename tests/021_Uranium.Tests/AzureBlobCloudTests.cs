@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 /// <summary>azurite's blob service (npm azurite) on 127.0.0.1:9171 with a fresh store, for the test class.</summary>
@@ -72,6 +73,13 @@ public class AzureBlobCloudTests : IClassFixture<Azurite>
     var file = cloud.getFileList("list1/docs/").Single();
     Assert.Equal(new[] { "a.txt", "list1-681983609docs/a.txt" }, new[] { file.fileName, file.fullPath });
     Assert.Equal(5, cloud.EnumerateFiles("list1/docs/", true, true).Single().fileSize);
+    // listing a missing container ends with the service's error, and the next listing runs
+    foreach (bool isAsync in new[] { false, true })
+    {
+      var missing = Task.Run(() => cloud.EnumerateFiles("none1/", true, isAsync).Count());
+      Assert.True(((IAsyncResult) missing).AsyncWaitHandle.WaitOne(10000));
+      Assert.IsType<StorageException>(missing.Exception.InnerException);
+    }
     Assert.Equal("a.txt", cloud.EnumerateFiles("list1/", true, false).Single().fileName);
   }
 

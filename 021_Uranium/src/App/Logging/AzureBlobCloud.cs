@@ -30,6 +30,8 @@ public sealed class AzureBlobCloud : CloudClass
   private CloudSubdirectory currentDirectory;
   private System.Collections.Generic.List<CloudItem> listedItems = new System.Collections.Generic.List<CloudItem>();
   private System.Collections.Generic.List<CloudItem> asyncListedItems = new System.Collections.Generic.List<CloudItem>();
+  private Exception listingError;
+  private Exception asyncListingError;
   private dje_q9LYX3299PTFZWKWKTVWQQK9RNKND9KJRBZLSW2Q74BFVGBKCBK3H9T8SP6SH9VUZPSBJY9KH2U4VW_ejd mainWindow;
   private string login;
   private string password;
@@ -274,11 +276,13 @@ public sealed class AzureBlobCloud : CloudClass
     {
       lock (this.listedItems)
         this.listedItems = new List<CloudItem>();
+      this.listingError = null;
     }
     else
     {
       lock (this.asyncListedItems)
         this.asyncListedItems = new List<CloudItem>();
+      this.asyncListingError = null;
     }
     CloudContainer container = this.blobClient.GetContainerReference(this.currentContainerName);
     RequestOptions requestOptions = new RequestOptions();
@@ -319,11 +323,15 @@ public sealed class AzureBlobCloud : CloudClass
       lock (this.asyncListedItems)
         items = this.asyncListedItems;
     }
+    Exception error = isAsync ? this.asyncListingError : this.listingError;
     // The semaphore is released before enumeration, so a new synchronous listing may replace
     // listedItems while this one is still being read. The local items reference keeps this
     // enumeration on its own list.
     if (!isAsync)
       this.listingSemaphore.Release();
+    // A listing whose request failed throws the error its callback kept.
+    if (error != null)
+      throw error;
     foreach (CloudItem current in items)
     {
       fileDetails = this.ToFileDetails(current);
@@ -350,11 +358,21 @@ public sealed class AzureBlobCloud : CloudClass
   /// <summary>
   /// Callbacks run on I/O threads. Each one adds its segment under the list lock and then either
   /// continues from the segment's continuation token or, when no token is left, sets the waiting
-  /// event.
+  /// event. A request that failed keeps its error and sets the waiting event too.
   /// </summary>
   private void OnDirectoryListed(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment = this.currentDirectory.EndListBlobsSegmented(result);
+    ResultSegment<CloudItem> segment;
+    try
+    {
+      segment = this.currentDirectory.EndListBlobsSegmented(result);
+    }
+    catch (Exception ex)
+    {
+      this.listingError = ex;
+      this.listingDone.Set();
+      return;
+    }
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.listedItems)
@@ -374,7 +392,17 @@ public sealed class AzureBlobCloud : CloudClass
 
   private void OnContainerListed(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment = this.currentContainer.EndListBlobsSegmented(result);
+    ResultSegment<CloudItem> segment;
+    try
+    {
+      segment = this.currentContainer.EndListBlobsSegmented(result);
+    }
+    catch (Exception ex)
+    {
+      this.listingError = ex;
+      this.listingDone.Set();
+      return;
+    }
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.listedItems)
@@ -392,7 +420,17 @@ public sealed class AzureBlobCloud : CloudClass
 
   private void OnDirectoryListedAsync(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment = this.currentDirectory.EndListBlobsSegmented(result);
+    ResultSegment<CloudItem> segment;
+    try
+    {
+      segment = this.currentDirectory.EndListBlobsSegmented(result);
+    }
+    catch (Exception ex)
+    {
+      this.asyncListingError = ex;
+      this.asyncListingDone.Set();
+      return;
+    }
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.asyncListedItems)
@@ -410,7 +448,17 @@ public sealed class AzureBlobCloud : CloudClass
 
   private void OnContainerListedAsync(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment = this.currentContainer.EndListBlobsSegmented(result);
+    ResultSegment<CloudItem> segment;
+    try
+    {
+      segment = this.currentContainer.EndListBlobsSegmented(result);
+    }
+    catch (Exception ex)
+    {
+      this.asyncListingError = ex;
+      this.asyncListingDone.Set();
+      return;
+    }
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.asyncListedItems)
