@@ -157,6 +157,9 @@ public class AzureBlobCloudTests : IClassFixture<Azurite>
     up.fileLenght = 1;
     cloud.Upload(up);
     Assert.Equal("-6818741391-6818741474194314", cloud.consoleError);
+    cloud.Upload(new transferDetails { localPath = local, remotePath = "none2/big.bin", fileLenght = 4194314 });
+    Assert.Contains("(404)", cloud.consoleError);
+    File.ReadAllBytes(local); // the failed upload closed the file (Mono keeps an open file's share mode)
   }
 
   [Fact]

@@ -807,6 +807,7 @@ public sealed class AzureBlobCloud : CloudClass
       }
       catch (Exception ex1)
       {
+        fileStream.Close();
         if (upload.aborted)
         {
           if (this.hasInterface)
