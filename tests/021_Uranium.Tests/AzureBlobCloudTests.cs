@@ -119,6 +119,10 @@ public class AzureBlobCloudTests : IClassFixture<Azurite>
     cloud.UploadWithProgress(up);
     Assert.Equal(new object[] { transferDetails.currentStatus.reussi, 100, "4.88 KB" }, new object[] { up.status, up.progress, up.byteDone });
     Assert.Equal(5000, cloud.getFileInfo("up1/x/f.bin").fileSize);
+    var failed = new transferDetails { localPath = local, remotePath = "none3/f.bin", fileLenght = 5000 };
+    cloud.UploadWithProgress(failed);
+    Assert.Equal(transferDetails.currentStatus.erreur, failed.status);
+    File.WriteAllBytes(local, new byte[5000]); // the failed upload closed the file (Mono keeps an open file's share mode)
     // The folder separator is a hidden string, so the local path must hold its id text.
     var down = new transferDetails { localPath = dir + "/copy.bin", remotePath = "up1/x/f.bin", fileLenght = 5000, tranType = transferDetails.transferType.download };
     cloud.Download(down);

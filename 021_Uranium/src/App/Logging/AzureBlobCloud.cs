@@ -909,6 +909,7 @@ public sealed class AzureBlobCloud : CloudClass
     }
     catch (Exception ex1)
     {
+      ((Stream) progress).Close();
       lock (this.activeUploads)
         this.activeUploads.Remove(HttpUtility.UrlDecode(upload.AbsolutePath));
       if (upload.aborted)
