@@ -128,6 +128,14 @@ public class AzureBlobCloudTests : IClassFixture<Azurite>
     cloud.Download(down);
     Assert.Equal(transferDetails.currentStatus.reussi, down.status);
     Assert.Equal(5000, new FileInfo(dir + "/copy.bin").Length);
+    // a download that fails in transfer (the bytes miss the blob's MD5) closes the local file
+    var blob = Microsoft.WindowsAzure.Storage.CloudStorageAccount.Parse("DefaultEndpointsProtocol=http;AccountName=" + Account + ";AccountKey=" + Key + ";BlobEndpoint=" + Endpoint).CreateCloudBlobClient().GetContainerReference("up1").GetBlockBlobReference("x/f.bin");
+    blob.FetchAttributes();
+    blob.Properties.ContentMD5 = "AAAAAAAAAAAAAAAAAAAAAA==";
+    blob.SetProperties();
+    cloud.Download(down);
+    Assert.Equal(transferDetails.currentStatus.erreur, down.status);
+    File.WriteAllBytes(dir + "/copy.bin", new byte[1]);
     down.localPath = "/tmp/nosep/copy.bin";
     cloud.Download(down);
     Assert.Equal(transferDetails.currentStatus.erreur, down.status);

@@ -650,7 +650,7 @@ public sealed class AzureBlobCloud : CloudClass
     {
       return;
     }
-    FileStream fileStream;
+    FileStream fileStream = null;
     ProgressStream progressStream;
     try
     {
@@ -665,6 +665,8 @@ public sealed class AzureBlobCloud : CloudClass
     }
     catch (Exception ex)
     {
+      if (fileStream != null)
+        fileStream.Close();
       download.status = transferDetails.currentStatus.erreur;
       download.statusText = CommonLogic.Components.Translator.GetTrad(StringDecoder.GetString(-682085108)) + StringDecoder.GetString(-681884486) + ex.Message;
       if (this.refreshView)
@@ -689,6 +691,7 @@ public sealed class AzureBlobCloud : CloudClass
     }
     catch (Exception)
     {
+      ((Stream) progressStream).Close();
       // An abort raised by OnProgressChanged arrives here as an exception; without an interface
       // there is nothing to update.
       if (download.aborted)
