@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 /// <summary>azurite's blob service (npm azurite) on 127.0.0.1:9171 with a fresh store, for the test class.</summary>
@@ -72,6 +73,13 @@ public class AzureBlobCloudTests : IClassFixture<Azurite>
     var file = cloud.getFileList("list1/docs/").Single();
     Assert.Equal(new[] { "a.txt", "list1-681983609docs/a.txt" }, new[] { file.fileName, file.fullPath });
     Assert.Equal(5, cloud.EnumerateFiles("list1/docs/", true, true).Single().fileSize);
+    // listing a missing container ends with the service's error, and the next listing runs
+    foreach (bool isAsync in new[] { false, true })
+    {
+      var missing = Task.Run(() => cloud.EnumerateFiles("none1/", true, isAsync).Count());
+      Assert.True(((IAsyncResult) missing).AsyncWaitHandle.WaitOne(10000));
+      Assert.IsType<StorageException>(missing.Exception.InnerException);
+    }
     Assert.Equal("a.txt", cloud.EnumerateFiles("list1/", true, false).Single().fileName);
   }
 
@@ -111,11 +119,23 @@ public class AzureBlobCloudTests : IClassFixture<Azurite>
     cloud.UploadWithProgress(up);
     Assert.Equal(new object[] { transferDetails.currentStatus.reussi, 100, "4.88 KB" }, new object[] { up.status, up.progress, up.byteDone });
     Assert.Equal(5000, cloud.getFileInfo("up1/x/f.bin").fileSize);
+    var failed = new transferDetails { localPath = local, remotePath = "none3/f.bin", fileLenght = 5000 };
+    cloud.UploadWithProgress(failed);
+    Assert.Equal(transferDetails.currentStatus.erreur, failed.status);
+    File.WriteAllBytes(local, new byte[5000]); // the failed upload closed the file (Mono keeps an open file's share mode)
     // The folder separator is a hidden string, so the local path must hold its id text.
     var down = new transferDetails { localPath = dir + "/copy.bin", remotePath = "up1/x/f.bin", fileLenght = 5000, tranType = transferDetails.transferType.download };
     cloud.Download(down);
     Assert.Equal(transferDetails.currentStatus.reussi, down.status);
     Assert.Equal(5000, new FileInfo(dir + "/copy.bin").Length);
+    // a download that fails in transfer (the bytes miss the blob's MD5) closes the local file
+    var blob = Microsoft.WindowsAzure.Storage.CloudStorageAccount.Parse("DefaultEndpointsProtocol=http;AccountName=" + Account + ";AccountKey=" + Key + ";BlobEndpoint=" + Endpoint).CreateCloudBlobClient().GetContainerReference("up1").GetBlockBlobReference("x/f.bin");
+    blob.FetchAttributes();
+    blob.Properties.ContentMD5 = "AAAAAAAAAAAAAAAAAAAAAA==";
+    blob.SetProperties();
+    cloud.Download(down);
+    Assert.Equal(transferDetails.currentStatus.erreur, down.status);
+    File.WriteAllBytes(dir + "/copy.bin", new byte[1]);
     down.localPath = "/tmp/nosep/copy.bin";
     cloud.Download(down);
     Assert.Equal(transferDetails.currentStatus.erreur, down.status);
@@ -149,6 +169,9 @@ public class AzureBlobCloudTests : IClassFixture<Azurite>
     up.fileLenght = 1;
     cloud.Upload(up);
     Assert.Equal("-6818741391-6818741474194314", cloud.consoleError);
+    cloud.Upload(new transferDetails { localPath = local, remotePath = "none2/big.bin", fileLenght = 4194314 });
+    Assert.Contains("(404)", cloud.consoleError);
+    File.ReadAllBytes(local); // the failed upload closed the file (Mono keeps an open file's share mode)
   }
 
   [Fact]
