@@ -154,5 +154,7 @@ public class JalderiaEsxTests : IDisposable
         JalderiaEsxVirtualDisk ide = esx.FindVirtualMachineByName("EsxIDE").GetCurrentConfigDisk(1);
         Assert.True(ide.IsDiskIDE());
         Assert.Equal(new long[] { 1024 * 1024, 0, 1 }, new long[] { ide.GetDiskSize(), ide.GetDiskUnitNumber(), ide.GetDiskBusNumber() });
+        // a disk found by its key, which no other device of the VM shares
+        Assert.Equal(1024 * 1024, esx.FindVirtualMachineByName("vm-a").GetCurrentConfigDisk(1).GetDiskSize());
     }
 }

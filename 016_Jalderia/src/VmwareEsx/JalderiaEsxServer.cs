@@ -840,7 +840,8 @@ namespace Jalderia.VmwareEsx
 
             VirtualDeviceConfigSpec[] diskSpecs = new VirtualDeviceConfigSpec[2];
             diskSpecs[0] = createVirtualDiskEx(datastoreName, diskCtlrKey, datastoreRef, diskSizeMB,0,0);
-            diskSpecs[1] = createVirtualDiskEx(datastoreName, diskCtlrKey, datastoreRef, diskSizeMB,1,1);
+            // The second disk takes key -1; key 1 is the SCSI controller's.
+            diskSpecs[1] = createVirtualDiskEx(datastoreName, diskCtlrKey, datastoreRef, diskSizeMB,-1,1);
 
             VirtualDeviceConfigSpec nicSpec = new VirtualDeviceConfigSpec();
             if(networkName != null)
