@@ -155,6 +155,6 @@ public class JalderiaEsxTests : IDisposable
         Assert.True(ide.IsDiskIDE());
         Assert.Equal(new long[] { 1024 * 1024, 0, 1 }, new long[] { ide.GetDiskSize(), ide.GetDiskUnitNumber(), ide.GetDiskBusNumber() });
         // a disk found by its key, which no other device of the VM shares
-        Assert.Equal(1024 * 1024, esx.FindVirtualMachineByName("vm-a").GetCurrentConfigDisk(1).GetDiskSize());
+        Assert.Equal(new long[] { 1024 * 1024, 2048 * 1024 }, new[] { "vm-a", "vm-b" }.Select(n => esx.FindVirtualMachineByName(n).GetCurrentConfigDisk(1).GetDiskSize()));
     }
 }

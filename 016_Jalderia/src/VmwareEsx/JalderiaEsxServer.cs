@@ -1013,9 +1013,10 @@ namespace Jalderia.VmwareEsx
             VirtualDeviceConfigSpec[] diskSpecs = new VirtualDeviceConfigSpec[diskSizeMB.Length];
             for (int q = 0; q < diskSizeMB.Length; q++)
             {
-                // Disk key and unit number are both the array index, and all disks share SCSI
-                // controller key 1. For example, three disks get units 0, 1 and 2.
-                diskSpecs[q] = createVirtualDiskEx(datastoreName, diskCtlrKey, datastoreRef, diskSizeMB[q], q, q);
+                // The unit number is the array index and the disk key its negative, which is never
+                // the controller's (1), floppy's (3) or nic's (4) key. All disks share SCSI
+                // controller key 1. For example, three disks get units 0, 1 and 2, keys 0, -1, -2.
+                diskSpecs[q] = createVirtualDiskEx(datastoreName, diskCtlrKey, datastoreRef, diskSizeMB[q], -q, q);
             }
 
             VirtualDeviceConfigSpec nicSpec = new VirtualDeviceConfigSpec();
