@@ -154,7 +154,11 @@ public class JalderiaEsxTests : IDisposable
         JalderiaEsxVirtualDisk ide = esx.FindVirtualMachineByName("EsxIDE").GetCurrentConfigDisk(1);
         Assert.True(ide.IsDiskIDE());
         Assert.Equal(new long[] { 1024 * 1024, 0, 1 }, new long[] { ide.GetDiskSize(), ide.GetDiskUnitNumber(), ide.GetDiskBusNumber() });
-        // a disk found by its key, which no other device of the VM shares
-        Assert.Equal(new long[] { 1024 * 1024, 2048 * 1024 }, new[] { "vm-a", "vm-b" }.Select(n => esx.FindVirtualMachineByName(n).GetCurrentConfigDisk(1).GetDiskSize()));
+        // each disk is found by its key, which no other device of the VM shares
+        foreach (string name in new[] { "vm-a", "vm-b" }.Concat(Enum.GetNames(typeof(JalderiaEsxServer.EsxDiskControllerType))))
+        {
+            JalderiaEsxVirtualMachine vm = esx.FindVirtualMachineByName(name);
+            Assert.All(Enumerable.Range(0, vm.GetNumberDisksInCurrentConfig()), i => Assert.NotEqual(0, vm.GetCurrentConfigDisk(i).GetDiskSize()));
+        }
     }
 }

@@ -1179,9 +1179,10 @@ namespace Jalderia.VmwareEsx
                     startpos = startpos + 1;
 
                 LogDebug("CreateVMCfg: Disk " + j.ToString() + ",Controller " + diskctlrnum.ToString() + ", unit " + startpos.ToString());
-                // The disk key is j, so keys run 0, 1, 2 across all controllers. They are not
-                // reset per controller. Only the unit number restarts on each controller.
-                diskSpecs[ctlrnum + j] = createVirtualDiskEx(datastoreName, diskctlrnum, datastoreRef, diskSizeMB[j], j, startpos);
+                // The disk key is -j, so keys run 0, -1, -2 across all controllers and never meet
+                // a controller's key (1 up) or the floppy's (3) or nic's (4) key that
+                // createVMConfigSpecEx2 adds. Only the unit number restarts on each controller.
+                diskSpecs[ctlrnum + j] = createVirtualDiskEx(datastoreName, diskctlrnum, datastoreRef, diskSizeMB[j], -j, startpos);
             }
          
 
