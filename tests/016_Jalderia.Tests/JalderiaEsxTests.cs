@@ -146,7 +146,7 @@ public class JalderiaEsxTests : IDisposable
         Assert.False(esx.CreateNewVM("ha-datacenter", "no-such-host", "vm-c", "datastore1", 1024, "t", 256, 1, "otherGuest", null));
         foreach (JalderiaEsxServer.EsxDiskControllerType type in Enum.GetValues(typeof(JalderiaEsxServer.EsxDiskControllerType)))
         {
-            Assert.True(esx.CreateNewVMEx2("ha-datacenter", "esx01.local", type.ToString(), "datastore1", type, new[] { 1024, 1024 }, "t", 256, 1, "otherGuest", null));
+            Assert.True(esx.CreateNewVMEx2("ha-datacenter", "esx01.local", type.ToString(), "datastore1", type, new[] { 1024, 1024, 1024 }, "t", 256, 1, "otherGuest", null));
         }
         esx.EnumerateEsxObjects(true);
         Assert.Equal(9, esx.NumberOfVMs());

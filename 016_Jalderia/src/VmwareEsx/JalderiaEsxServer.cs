@@ -1081,11 +1081,11 @@ namespace Jalderia.VmwareEsx
                     ctlrKey = ideCtrl.key;
                 }
                 // The unit number alternates starting at 1. For example, q = 0 gives unit 1, q = 1
-                // gives unit 0 and q = 2 gives unit 1. The disk key is q + 1, so keys start at 1
-                // and leave key 0 unused.
+                // gives unit 0 and q = 2 gives unit 1. The disk key is -(q + 1), so keys run -1,
+                // -2, -3 and never meet the floppy's (3) or nic's (4) key.
                 int qq = (q + 1) % 2;
                 // First disk is index 1
-                diskSpecs[q] = createVirtualDiskEx(datastoreName, ctlrKey, datastoreRef, diskSizeMB[q], q + 1, qq);
+                diskSpecs[q] = createVirtualDiskEx(datastoreName, ctlrKey, datastoreRef, diskSizeMB[q], -(q + 1), qq);
             }
             return diskSpecs;
         }
