@@ -1115,7 +1115,7 @@ namespace Jalderia.VmwareEsx
                     case EsxDiskControllerType.EsxParaVirtual:
                         ParaVirtualSCSIController paravirtCtrl =
                                    new ParaVirtualSCSIController();
-                        paravirtCtrl.busNumber = 0;
+                        paravirtCtrl.busNumber = objnum;
                         // Controller keys start at 1 (objnum + 1) so they match the diskctlrnum
                         // computed for each disk below. If either numbering changes, disks point
                         // at a controller key that no spec adds.
@@ -1129,7 +1129,7 @@ namespace Jalderia.VmwareEsx
                     case EsxDiskControllerType.EsxLSILogic:
                         VirtualLsiLogicController lsiCtrl =
                                 new VirtualLsiLogicController();
-                        lsiCtrl.busNumber = 0;
+                        lsiCtrl.busNumber = objnum;
                         lsiCtrl.key = objnum + 1;
                         lsiCtrl.sharedBus = VirtualSCSISharing.noSharing;
                         lsiCtrl.scsiCtlrUnitNumber = 7;
@@ -1140,7 +1140,7 @@ namespace Jalderia.VmwareEsx
                     case EsxDiskControllerType.EsxLSILogicSAS:
                         VirtualLsiLogicSASController lsiSASCtrl =
                                 new VirtualLsiLogicSASController();
-                        lsiSASCtrl.busNumber = 0;
+                        lsiSASCtrl.busNumber = objnum;
                         lsiSASCtrl.key = objnum + 1;
                         lsiSASCtrl.sharedBus = VirtualSCSISharing.noSharing;
                         lsiSASCtrl.scsiCtlrUnitNumber = 7;
@@ -1151,8 +1151,7 @@ namespace Jalderia.VmwareEsx
                     default:
                         VirtualBusLogicController buslogicCtrl =
                                     new VirtualBusLogicController();
-                        // Only the BusLogic branch gives each controller its own bus number. The
-                        // other controller types all set bus 0.
+                        // As in the other branches, each controller takes its own bus number.
                         buslogicCtrl.busNumber = objnum;
                         buslogicCtrl.key = objnum + 1;
                         buslogicCtrl.sharedBus = VirtualSCSISharing.noSharing;
