@@ -146,7 +146,7 @@ public class JalderiaEsxTests : IDisposable
         Assert.False(esx.CreateNewVM("ha-datacenter", "no-such-host", "vm-c", "datastore1", 1024, "t", 256, 1, "otherGuest", null));
         foreach (JalderiaEsxServer.EsxDiskControllerType type in Enum.GetValues(typeof(JalderiaEsxServer.EsxDiskControllerType)))
         {
-            Assert.True(esx.CreateNewVMEx2("ha-datacenter", "esx01.local", type.ToString(), "datastore1", type, Enumerable.Repeat(1024, type == JalderiaEsxServer.EsxDiskControllerType.EsxIDE ? 3 : 16).ToArray(), "t", 256, 1, "otherGuest", null));
+            Assert.True(esx.CreateNewVMEx2("ha-datacenter", "esx01.local", type.ToString(), "datastore1", type, Enumerable.Repeat(1024, type == JalderiaEsxServer.EsxDiskControllerType.EsxIDE ? 3 : 31).ToArray(), "t", 256, 1, "otherGuest", null));
         }
         esx.EnumerateEsxObjects(true);
         Assert.Equal(9, esx.NumberOfVMs());
@@ -160,8 +160,8 @@ public class JalderiaEsxTests : IDisposable
             JalderiaEsxVirtualMachine vm = esx.FindVirtualMachineByName(name);
             Assert.All(Enumerable.Range(0, vm.GetNumberDisksInCurrentConfig()), i => Assert.NotEqual(0, vm.GetCurrentConfigDisk(i).GetDiskSize()));
         }
-        // the 16th SCSI disk is on the second controller, bus 1
+        // the 16th and 31st SCSI disks are on the second and third controllers, buses 1 and 2
         foreach (string name in new[] { "EsxBusLogic", "EsxParaVirtual", "EsxLSILogic", "EsxLSILogicSAS" })
-            Assert.Equal(new[] { 0, 1 }, new[] { 0, 15 }.Select(i => esx.FindVirtualMachineByName(name).GetCurrentConfigDisk(i).GetDiskBusNumber()));
+            Assert.Equal(new[] { 0, 1, 2 }, new[] { 0, 15, 30 }.Select(i => esx.FindVirtualMachineByName(name).GetCurrentConfigDisk(i).GetDiskBusNumber()));
     }
 }

@@ -1116,10 +1116,11 @@ namespace Jalderia.VmwareEsx
                         ParaVirtualSCSIController paravirtCtrl =
                                    new ParaVirtualSCSIController();
                         paravirtCtrl.busNumber = objnum;
-                        // Controller keys start at 1 (objnum + 1) so they match the diskctlrnum
-                        // computed for each disk below. If either numbering changes, disks point
-                        // at a controller key that no spec adds.
-                        paravirtCtrl.key = objnum + 1;
+                        // Controller keys start at 1000 (1000 + objnum) so they match the
+                        // diskctlrnum computed for each disk below and stay clear of the floppy's
+                        // (3), nic's (4) and cdrom's (20) keys. If either numbering changes, disks
+                        // point at a controller key that no spec adds.
+                        paravirtCtrl.key = 1000 + objnum;
                         paravirtCtrl.sharedBus = VirtualSCSISharing.noSharing;
                         paravirtCtrl.scsiCtlrUnitNumber = 7;
                         paravirtCtrl.scsiCtlrUnitNumberSpecified = true;
@@ -1130,7 +1131,7 @@ namespace Jalderia.VmwareEsx
                         VirtualLsiLogicController lsiCtrl =
                                 new VirtualLsiLogicController();
                         lsiCtrl.busNumber = objnum;
-                        lsiCtrl.key = objnum + 1;
+                        lsiCtrl.key = 1000 + objnum;
                         lsiCtrl.sharedBus = VirtualSCSISharing.noSharing;
                         lsiCtrl.scsiCtlrUnitNumber = 7;
                         lsiCtrl.scsiCtlrUnitNumberSpecified = true;
@@ -1141,7 +1142,7 @@ namespace Jalderia.VmwareEsx
                         VirtualLsiLogicSASController lsiSASCtrl =
                                 new VirtualLsiLogicSASController();
                         lsiSASCtrl.busNumber = objnum;
-                        lsiSASCtrl.key = objnum + 1;
+                        lsiSASCtrl.key = 1000 + objnum;
                         lsiSASCtrl.sharedBus = VirtualSCSISharing.noSharing;
                         lsiSASCtrl.scsiCtlrUnitNumber = 7;
                         lsiSASCtrl.scsiCtlrUnitNumberSpecified = true;
@@ -1153,7 +1154,7 @@ namespace Jalderia.VmwareEsx
                                     new VirtualBusLogicController();
                         // As in the other branches, each controller takes its own bus number.
                         buslogicCtrl.busNumber = objnum;
-                        buslogicCtrl.key = objnum + 1;
+                        buslogicCtrl.key = 1000 + objnum;
                         buslogicCtrl.sharedBus = VirtualSCSISharing.noSharing;
                         buslogicCtrl.scsiCtlrUnitNumber = 7;
                         buslogicCtrl.scsiCtlrUnitNumberSpecified = true;
@@ -1168,7 +1169,7 @@ namespace Jalderia.VmwareEsx
             {
                 
                 // Disk Controller Number
-                int diskctlrnum = 1 + j / 15;
+                int diskctlrnum = 1000 + j / 15;
                 // startnumber
                 int startpos = (j % 15);
                 // if 7, skip off one
@@ -1179,7 +1180,7 @@ namespace Jalderia.VmwareEsx
 
                 LogDebug("CreateVMCfg: Disk " + j.ToString() + ",Controller " + diskctlrnum.ToString() + ", unit " + startpos.ToString());
                 // The disk key is -j, so keys run 0, -1, -2 across all controllers and never meet
-                // a controller's key (1 up) or the floppy's (3) or nic's (4) key that
+                // a controller's key (1000 up) or the floppy's (3) or nic's (4) key that
                 // createVMConfigSpecEx2 adds. Only the unit number restarts on each controller.
                 diskSpecs[ctlrnum + j] = createVirtualDiskEx(datastoreName, diskctlrnum, datastoreRef, diskSizeMB[j], -j, startpos);
             }
