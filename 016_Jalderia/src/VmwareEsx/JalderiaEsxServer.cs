@@ -840,7 +840,8 @@ namespace Jalderia.VmwareEsx
 
             VirtualDeviceConfigSpec[] diskSpecs = new VirtualDeviceConfigSpec[2];
             diskSpecs[0] = createVirtualDiskEx(datastoreName, diskCtlrKey, datastoreRef, diskSizeMB,0,0);
-            diskSpecs[1] = createVirtualDiskEx(datastoreName, diskCtlrKey, datastoreRef, diskSizeMB,1,1);
+            // The second disk takes key -1; key 1 is the SCSI controller's.
+            diskSpecs[1] = createVirtualDiskEx(datastoreName, diskCtlrKey, datastoreRef, diskSizeMB,-1,1);
 
             VirtualDeviceConfigSpec nicSpec = new VirtualDeviceConfigSpec();
             if(networkName != null)
@@ -1012,9 +1013,10 @@ namespace Jalderia.VmwareEsx
             VirtualDeviceConfigSpec[] diskSpecs = new VirtualDeviceConfigSpec[diskSizeMB.Length];
             for (int q = 0; q < diskSizeMB.Length; q++)
             {
-                // Disk key and unit number are both the array index, and all disks share SCSI
-                // controller key 1. For example, three disks get units 0, 1 and 2.
-                diskSpecs[q] = createVirtualDiskEx(datastoreName, diskCtlrKey, datastoreRef, diskSizeMB[q], q, q);
+                // The unit number is the array index and the disk key its negative, which is never
+                // the controller's (1), floppy's (3) or nic's (4) key. All disks share SCSI
+                // controller key 1. For example, three disks get units 0, 1 and 2, keys 0, -1, -2.
+                diskSpecs[q] = createVirtualDiskEx(datastoreName, diskCtlrKey, datastoreRef, diskSizeMB[q], -q, q);
             }
 
             VirtualDeviceConfigSpec nicSpec = new VirtualDeviceConfigSpec();
@@ -1079,11 +1081,11 @@ namespace Jalderia.VmwareEsx
                     ctlrKey = ideCtrl.key;
                 }
                 // The unit number alternates starting at 1. For example, q = 0 gives unit 1, q = 1
-                // gives unit 0 and q = 2 gives unit 1. The disk key is q + 1, so keys start at 1
-                // and leave key 0 unused.
+                // gives unit 0 and q = 2 gives unit 1. The disk key is -(q + 1), so keys run -1,
+                // -2, -3 and never meet the floppy's (3) or nic's (4) key.
                 int qq = (q + 1) % 2;
                 // First disk is index 1
-                diskSpecs[q] = createVirtualDiskEx(datastoreName, ctlrKey, datastoreRef, diskSizeMB[q], q + 1, qq);
+                diskSpecs[q] = createVirtualDiskEx(datastoreName, ctlrKey, datastoreRef, diskSizeMB[q], -(q + 1), qq);
             }
             return diskSpecs;
         }
@@ -1113,11 +1115,12 @@ namespace Jalderia.VmwareEsx
                     case EsxDiskControllerType.EsxParaVirtual:
                         ParaVirtualSCSIController paravirtCtrl =
                                    new ParaVirtualSCSIController();
-                        paravirtCtrl.busNumber = 0;
-                        // Controller keys start at 1 (objnum + 1) so they match the diskctlrnum
-                        // computed for each disk below. If either numbering changes, disks point
-                        // at a controller key that no spec adds.
-                        paravirtCtrl.key = objnum + 1;
+                        paravirtCtrl.busNumber = objnum;
+                        // Controller keys start at 1000 (1000 + objnum) so they match the
+                        // diskctlrnum computed for each disk below and stay clear of the floppy's
+                        // (3), nic's (4) and cdrom's (20) keys. If either numbering changes, disks
+                        // point at a controller key that no spec adds.
+                        paravirtCtrl.key = 1000 + objnum;
                         paravirtCtrl.sharedBus = VirtualSCSISharing.noSharing;
                         paravirtCtrl.scsiCtlrUnitNumber = 7;
                         paravirtCtrl.scsiCtlrUnitNumberSpecified = true;
@@ -1127,8 +1130,8 @@ namespace Jalderia.VmwareEsx
                     case EsxDiskControllerType.EsxLSILogic:
                         VirtualLsiLogicController lsiCtrl =
                                 new VirtualLsiLogicController();
-                        lsiCtrl.busNumber = 0;
-                        lsiCtrl.key = objnum + 1;
+                        lsiCtrl.busNumber = objnum;
+                        lsiCtrl.key = 1000 + objnum;
                         lsiCtrl.sharedBus = VirtualSCSISharing.noSharing;
                         lsiCtrl.scsiCtlrUnitNumber = 7;
                         lsiCtrl.scsiCtlrUnitNumberSpecified = true;
@@ -1138,8 +1141,8 @@ namespace Jalderia.VmwareEsx
                     case EsxDiskControllerType.EsxLSILogicSAS:
                         VirtualLsiLogicSASController lsiSASCtrl =
                                 new VirtualLsiLogicSASController();
-                        lsiSASCtrl.busNumber = 0;
-                        lsiSASCtrl.key = objnum + 1;
+                        lsiSASCtrl.busNumber = objnum;
+                        lsiSASCtrl.key = 1000 + objnum;
                         lsiSASCtrl.sharedBus = VirtualSCSISharing.noSharing;
                         lsiSASCtrl.scsiCtlrUnitNumber = 7;
                         lsiSASCtrl.scsiCtlrUnitNumberSpecified = true;
@@ -1149,10 +1152,9 @@ namespace Jalderia.VmwareEsx
                     default:
                         VirtualBusLogicController buslogicCtrl =
                                     new VirtualBusLogicController();
-                        // Only the BusLogic branch gives each controller its own bus number. The
-                        // other controller types all set bus 0.
+                        // As in the other branches, each controller takes its own bus number.
                         buslogicCtrl.busNumber = objnum;
-                        buslogicCtrl.key = objnum + 1;
+                        buslogicCtrl.key = 1000 + objnum;
                         buslogicCtrl.sharedBus = VirtualSCSISharing.noSharing;
                         buslogicCtrl.scsiCtlrUnitNumber = 7;
                         buslogicCtrl.scsiCtlrUnitNumberSpecified = true;
@@ -1167,7 +1169,7 @@ namespace Jalderia.VmwareEsx
             {
                 
                 // Disk Controller Number
-                int diskctlrnum = 1 + j / 15;
+                int diskctlrnum = 1000 + j / 15;
                 // startnumber
                 int startpos = (j % 15);
                 // if 7, skip off one
@@ -1177,9 +1179,10 @@ namespace Jalderia.VmwareEsx
                     startpos = startpos + 1;
 
                 LogDebug("CreateVMCfg: Disk " + j.ToString() + ",Controller " + diskctlrnum.ToString() + ", unit " + startpos.ToString());
-                // The disk key is j, so keys run 0, 1, 2 across all controllers. They are not
-                // reset per controller. Only the unit number restarts on each controller.
-                diskSpecs[ctlrnum + j] = createVirtualDiskEx(datastoreName, diskctlrnum, datastoreRef, diskSizeMB[j], j, startpos);
+                // The disk key is -j, so keys run 0, -1, -2 across all controllers and never meet
+                // a controller's key (1000 up) or the floppy's (3) or nic's (4) key that
+                // createVMConfigSpecEx2 adds. Only the unit number restarts on each controller.
+                diskSpecs[ctlrnum + j] = createVirtualDiskEx(datastoreName, diskctlrnum, datastoreRef, diskSizeMB[j], -j, startpos);
             }
          
 
