@@ -356,23 +356,41 @@ public sealed class AzureBlobCloud : CloudClass
   }
 
   /// <summary>
-  /// Callbacks run on I/O threads. Each one adds its segment under the list lock and then either
-  /// continues from the segment's continuation token or, when no token is left, sets the waiting
-  /// event. A request that failed keeps its error and sets the waiting event too.
+  /// Ends a listing request. A request that failed keeps its error for EnumerateFiles, sets the
+  /// waiting event and gives null.
   /// </summary>
-  private void OnDirectoryListed(IAsyncResult result)
+  private ResultSegment<CloudItem> EndListing(Func<IAsyncResult, ResultSegment<CloudItem>> end, IAsyncResult result, bool isAsync)
   {
-    ResultSegment<CloudItem> segment;
     try
     {
-      segment = this.currentDirectory.EndListBlobsSegmented(result);
+      return end(result);
     }
     catch (Exception ex)
     {
-      this.listingError = ex;
-      this.listingDone.Set();
-      return;
+      if (isAsync)
+      {
+        this.asyncListingError = ex;
+        this.asyncListingDone.Set();
+      }
+      else
+      {
+        this.listingError = ex;
+        this.listingDone.Set();
+      }
+      return null;
     }
+  }
+
+  /// <summary>
+  /// Callbacks run on I/O threads. Each one adds its segment under the list lock and then either
+  /// continues from the segment's continuation token or, when no token is left, sets the waiting
+  /// event; EndListing ends a request that failed.
+  /// </summary>
+  private void OnDirectoryListed(IAsyncResult result)
+  {
+    ResultSegment<CloudItem> segment = this.EndListing(this.currentDirectory.EndListBlobsSegmented, result, false);
+    if (segment == null)
+      return;
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.listedItems)
@@ -392,17 +410,9 @@ public sealed class AzureBlobCloud : CloudClass
 
   private void OnContainerListed(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment;
-    try
-    {
-      segment = this.currentContainer.EndListBlobsSegmented(result);
-    }
-    catch (Exception ex)
-    {
-      this.listingError = ex;
-      this.listingDone.Set();
+    ResultSegment<CloudItem> segment = this.EndListing(this.currentContainer.EndListBlobsSegmented, result, false);
+    if (segment == null)
       return;
-    }
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.listedItems)
@@ -420,17 +430,9 @@ public sealed class AzureBlobCloud : CloudClass
 
   private void OnDirectoryListedAsync(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment;
-    try
-    {
-      segment = this.currentDirectory.EndListBlobsSegmented(result);
-    }
-    catch (Exception ex)
-    {
-      this.asyncListingError = ex;
-      this.asyncListingDone.Set();
+    ResultSegment<CloudItem> segment = this.EndListing(this.currentDirectory.EndListBlobsSegmented, result, true);
+    if (segment == null)
       return;
-    }
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.asyncListedItems)
@@ -448,17 +450,9 @@ public sealed class AzureBlobCloud : CloudClass
 
   private void OnContainerListedAsync(IAsyncResult result)
   {
-    ResultSegment<CloudItem> segment;
-    try
-    {
-      segment = this.currentContainer.EndListBlobsSegmented(result);
-    }
-    catch (Exception ex)
-    {
-      this.asyncListingError = ex;
-      this.asyncListingDone.Set();
+    ResultSegment<CloudItem> segment = this.EndListing(this.currentContainer.EndListBlobsSegmented, result, true);
+    if (segment == null)
       return;
-    }
     foreach (CloudItem blobContent in segment.Results)
     {
       lock (this.asyncListedItems)
