@@ -106,7 +106,7 @@ namespace ZENRATEC.RemoteAPI.Nas
                                 try { CreateNfsShareOnPool(shareName, volcapacity, poolname, allocatedType, ssdCache, compress, dedupType, profile, DEFAULT_TIMEOUT); } finally { this._reLogin = false; }
                             }
                             // Returns with whatever result the retry set. If the login failed, the
-                            // result fields are left as they were.
+                            // result fields hold the login's error.
                             return;
                         }
 
